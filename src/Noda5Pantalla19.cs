@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Capturas;
 using UnityEngine.UI;
 using UnityEngine.Events;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 
 public class Oda2_1_Reto1 : MonoBehaviour

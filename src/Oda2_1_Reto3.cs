@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CapNSave;
 using System.Collections;
 
 /// <summary>

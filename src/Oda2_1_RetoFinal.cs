@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using UnityEngine.Purchasing.Security;
 using Purchasing = UnityEngine.Purchasing;
 using System.Linq;
 using System.Runtime;

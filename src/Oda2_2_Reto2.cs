@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using CaptureAndSaveLib;
 using System.Collections.Generic;
 
 public class Oda2_2_Reto2 : MonoBehaviour {

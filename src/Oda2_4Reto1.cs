@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Linq;
-using CaptureAndSave;
 
 
 public class Oda2_4Reto1 : MonoBehaviour {

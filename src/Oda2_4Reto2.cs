@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using CaptureAndSaveLib;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CaptureAndSaveLib;
 using UnityEngine.SceneManagement;
 using Text = UnityEngine.UI.Text;
 using Image = UnityEngine.UI.Image;
@@ -174,11 +173,11 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                             // valid index into both arrays; anything else throws and ends the
                             // frame's Update early. The home position is local (relative to the
                             // parent), unlike the world positions used for snapping.
-                            elem.transform.localPosition = papeles[int.Parse(elem.name)];
+                            elem.transform.localPosition = (Vector3)papeles[int.Parse(elem.name)];
                             // posiciones holds each index's resting rotation, restored together
                             // with the home position. Example: piece "4" returns to papeles[4]
                             // with rotation posiciones[4].
-                            elem.transform.GetComponent<RectTransform>().rotation = posiciones[int.Parse(elem.name)];
+                            elem.transform.GetComponent<RectTransform>().rotation = (Quaternion)posiciones[int.Parse(elem.name)];
                             dragging = false;
                         }
                     } else if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("posiciones").Find("0").position) < 0.5f) {
@@ -224,8 +223,8 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                     } else {
                         // Same return-home rule as in variant "1". Both variants share the arrays,
                         // so index N gives piece N the same home whichever variant is shown.
-                        elem.transform.localPosition = papeles[int.Parse(elem.name)];
-                        elem.transform.GetComponent<RectTransform>().rotation = posiciones[int.Parse(elem.name)];
+                        elem.transform.localPosition = (Vector3)papeles[int.Parse(elem.name)];
+                        elem.transform.GetComponent<RectTransform>().rotation = (Quaternion)posiciones[int.Parse(elem.name)];
                         dragging = false;
                     }
                     // Swap pass. It runs on every release on pantalla4, after the snap or

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.XR;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using CaptureAndSaveLib;
 using System.Xml.Serialization;
 using System;
 using UnityEngine.EventSystems;

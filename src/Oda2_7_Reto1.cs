@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Collections;
-using CaptureAndSaveLib;
 using System.Collections.Generic;
 using System;
 

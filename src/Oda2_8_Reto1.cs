@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Networking;
 
 public class Oda2_8_Reto1 : MonoBehaviour
 {

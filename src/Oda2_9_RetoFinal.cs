@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 
 public class Oda2_9_RetoFinal : MonoBehaviour {
 	GameObject retoFinalObj;

@@ -1,0 +1,4 @@
+public interface Noda3Pantalla
+{
+    void Inicio();
+}

@@ -1,0 +1,4 @@
+public interface Noda5Pantalla
+{
+    void Inicio();
+}
