@@ -5,11 +5,13 @@ using UnityEngine;
 
 public static partial class SceneTable
 {
+    /// <summary>A root object with its components, all attached before it wakes.</summary>
     static GameObject Root(string name, params Type[] components)
     {
         return Engine.CreateObject(name, null, components);
     }
 
+    /// <summary>The scene's main camera (tag MainCamera) with these components beside Camera.</summary>
     static GameObject Camera(params Type[] components)
     {
         var types = new Type[components.Length + 1];
@@ -21,8 +23,12 @@ public static partial class SceneTable
         return cam;
     }
 
+    /// <summary>Registers the shell's scenes, then each ODA's (every other static Register*
+    /// method of this class, one a file under Scenes/).</summary>
     public static void RegisterAll()
     {
+        foreach (var m in typeof(SceneTable).GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
+            if (m.Name.StartsWith("Register") && m.Name != nameof(RegisterAll) && m.GetParameters().Length == 0) m.Invoke(null, null);
         Engine.RegisterScene("Splash", () => { Camera(); Root("Splash", typeof(Splash)); });
         Engine.RegisterScene("Login", () => { Camera(); });
         Engine.RegisterScene("Home", () => { Camera(); });
