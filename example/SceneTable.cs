@@ -17,10 +17,7 @@ public static partial class SceneTable
         var types = new Type[components.Length + 1];
         types[0] = typeof(Camera);
         components.CopyTo(types, 1);
-        GameObject cam = Engine.CreateObject("Main Camera", null, new Type[0]);
-        cam.tag = "MainCamera";
-        foreach (Type t in types) Engine.AddComponent(cam, t);
-        return cam;
+        return Engine.CreateObject("Main Camera", "MainCamera", null, types);
     }
 
     /// <summary>Registers the shell's scenes, then each ODA's (every other static Register*

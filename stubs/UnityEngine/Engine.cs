@@ -57,7 +57,12 @@ namespace UnityEngine
         /// the object wakes.</summary>
         public static GameObject CreateObject(string name, Transform parent, params Type[] types)
         {
-            var go = new GameObject(name, false);
+            return CreateObject(name, "Untagged", parent, types);
+        }
+
+        public static GameObject CreateObject(string name, string tag, Transform parent, params Type[] types)
+        {
+            var go = new GameObject(name, false) { tag = tag };
             go.activeSelfFlag = false;
             if (parent != null) go.transform.SetParent(parent, false); else AddRoot(go);
             foreach (Type type in types) Attach(go, type, true);
