@@ -250,7 +250,7 @@ namespace UnityEngine
                 if (!invokes.Contains(e) || e.at > Time.time + 1e-5f) continue;
                 if (e.mb.destroyed) { invokes.Remove(e); continue; }
                 if (e.repeat > 0) e.at += e.repeat; else invokes.Remove(e);
-                CallByName(e.mb, e.method, null);
+                Call(e.mb, e.method); // as in Unity, the overload without parameters
             }
         }
 
