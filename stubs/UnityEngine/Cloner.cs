@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): Instantiate as a deep copy of an object, its
-// children and its components' fields. References into the copied hierarchy point at the copies;
-// collections are copied, not shared.
+// children and its components' fields (a script's serialized fields only, as in Unity). References
+// into the copied hierarchy point at the copies; collections are copied, not shared.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -71,6 +71,9 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(Engine.AnyInstance | BindingFlags.DeclaredOnly))
                 {
                     if (internals.Contains(f.Name) || f.IsInitOnly && f.FieldType.IsValueType) continue;
+                    // A script's fields are copied as Unity serializes them: public or
+                    // [SerializeField], not [NonSerialized]; the others keep their initial values.
+                    if (!GameObject.IsEngineType(t) && (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute)))) continue;
                     f.SetValue(to, Copy(f.GetValue(from), map));
                 }
         }
