@@ -79,6 +79,7 @@ public class Noda3GPantalla9 : MonoBehaviour, Noda3Pantalla
             {
                 pops.Find("PopCorrecto").gameObject.SetActive(false);
                 menu.reproducirMusicaFondo("Tropical_Jazz_Paradise");
+                menu.marcador.GuardarEstrellas();
                 menu.SiguienteNivel(11);
             });
 
@@ -97,6 +98,7 @@ public class Noda3GPantalla9 : MonoBehaviour, Noda3Pantalla
                 {
                     pops.Find("PopCorrecto").gameObject.SetActive(false);
                     menu.reproducirMusicaFondo("Tropical_Jazz_Paradise");
+                    menu.marcador.GuardarEstrellas();
                     menu.SiguienteNivel(11);
                 });
             });
@@ -114,6 +116,7 @@ public class Noda3GPantalla9 : MonoBehaviour, Noda3Pantalla
                 {
                     pops.Find("PopCorrecto").gameObject.SetActive(false);
                     menu.reproducirMusicaFondo("Tropical_Jazz_Paradise");
+                    menu.marcador.GuardarEstrellas();
                     menu.SiguienteNivel(11);
                 });
             });
