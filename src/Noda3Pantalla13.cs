@@ -107,13 +107,13 @@ public class Noda3Pantalla13 : MonoBehaviour, Noda3Pantalla
         }
     }
 	/// <summary>
-	/// True when any plant still has a Button whose price is at most the current stars; with no
+	/// True when any plant not bought yet has a price at most the current stars; with no
 	/// plants left it is false.
 	/// </summary>
 	bool canBuySomething(){
 		bool canbuy = false;
 		foreach(var btn in plantas.GetComponentsInChildren<Button>()){
-			if(int.Parse(btn.transform.Find("Precio").GetComponent<Text>().text) <= menu.marcador.Estrellas){
+			if(!compra.Contains(btn.name) && int.Parse(btn.transform.Find("Precio").GetComponent<Text>().text) <= menu.marcador.Estrellas){
 				print ("Correcto");
 				canbuy = true;
 				break;
