@@ -1,4 +1,5 @@
-// The start: builds the scenes, loads Splash and reads the player's commands, one a line.
+// The start: starts the server stand-in, builds the scenes, loads Splash and reads the player's
+// commands, one a line.
 using System;
 using UnityEngine;
 
@@ -6,6 +7,8 @@ public static class Program
 {
     public static void Main(string[] args)
     {
+        using var server = Server.GameServer.Start();
+        SceneTable.ServerUrl = server.Url;
         var host = new Host();
         host.Start();
         Console.WriteLine("scene: " + Engine.ActiveScene);

@@ -5,6 +5,9 @@ using UnityEngine;
 
 public static partial class SceneTable
 {
+    /// <summary>The server's address, the sign-in scene's setting (ends in "/").</summary>
+    public static string ServerUrl = "http://127.0.0.1/";
+
     /// <summary>A root object with its components, all attached before it wakes.</summary>
     static GameObject Root(string name, params Type[] components)
     {
@@ -27,7 +30,23 @@ public static partial class SceneTable
         foreach (var m in typeof(SceneTable).GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
             if (m.Name.StartsWith("Register") && m.Name != nameof(RegisterAll) && m.GetParameters().Length == 0) m.Invoke(null, null);
         Engine.RegisterScene("Splash", () => { Camera(); Root("Splash", typeof(Splash)); });
-        Engine.RegisterScene("Login", () => { Camera(); });
-        Engine.RegisterScene("Home", () => { Camera(); });
+        Engine.RegisterScene("Login", () =>
+        {
+            Camera();
+            Root("Login", typeof(Login)).GetComponent<Login>().server = ServerUrl;
+        });
+        Engine.RegisterScene("Home", () =>
+        {
+            // The station list sits two levels down (Estaciones scales its rows to its
+            // grandparent); help, settings and the attempts panel start hidden.
+            GameObject home = Root("Home");
+            GameObject lista = Engine.CreateObject("Lista", home.transform);
+            GameObject estaciones = Engine.CreateObject("Estaciones", lista.transform, typeof(Estaciones));
+            Home2 home2 = Camera(typeof(Home2), typeof(Descarga)).GetComponent<Home2>();
+            home2.inicio = estaciones;
+            home2.ayuda.SetActive(false);
+            home2.config.SetActive(false);
+            home2.detalle.SetActive(false);
+        });
     }
 }

@@ -1,21 +1,20 @@
 using UnityEngine;
 using Xunit;
 
-[Collection("engine")]
 public class SplashTests
 {
     [Fact]
-    public void UnknownUserGoesToLoginWithPrefsWipedAndKnownUserGoesHome()
+    public void UnknownUserGoesToLoginWithPrefsWipedAndRememberedUserGoesHome()
     {
         using var world = new World();
-        PlayerPrefs.SetString("Server", "http://old/");
+        PlayerPrefs.SetInt("IdOda", 6);
         world.Start();
         Assert.Equal("Login", Engine.ActiveScene);
-        Assert.False(PlayerPrefs.HasKey("Server"));
+        Assert.False(PlayerPrefs.HasKey("IdOda"));
 
-        PlayerPrefs.SetInt("IdUsuario", 3);
+        world.SignIn();
         world.Start();
         Assert.Equal("Home", Engine.ActiveScene);
-        Assert.True(PlayerPrefs.HasKey("IdUsuario"));
+        Assert.Equal(1, PlayerPrefs.GetInt("IdUsuario"));
     }
 }

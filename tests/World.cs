@@ -1,13 +1,17 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>A fresh start for one test: its own data folder (GAME_DATA), the example's host.</summary>
+/// <summary>A fresh start for one test: its own data folder (GAME_DATA), the example's host,
+/// and the server stand-in once signed in.</summary>
 public sealed class World : Host, IDisposable
 {
+    public Server.GameServer Server;
+
     public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
     public World()
@@ -18,8 +22,30 @@ public sealed class World : Host, IDisposable
         Debug.Verbose = false;
     }
 
+    /// <summary>Starts the server stand-in and the app, and signs in through the Login scene.</summary>
+    public void SignIn(string user = "alumno", string password = "alumno1")
+    {
+        Server ??= global::Server.GameServer.Start();
+        SceneTable.ServerUrl = Server.Url;
+        Start();
+        Type("usuario", user);
+        Type("password", password);
+        Tk("Login", "upEntrar");
+        Frames(3);
+    }
+
+    /// <summary>Taps the station of this package in Home's list: its download, then its scene.</summary>
+    public void OpenStation(string package)
+    {
+        string title = Server.Stations.First(s => s.paquete == package).titulo;
+        filaEstacion row = UnityEngine.Object.FindObjectsOfType<filaEstacion>().First(r => r.title.text == title);
+        Engine.CallByName(row, "click", row.GetComponent<tk2dUIItem>());
+        Frames(3);
+    }
+
     public void Dispose()
     {
+        Server?.Dispose();
         Assert.Empty(Engine.Exceptions);
         Engine.Reset();
         try { Directory.Delete(DataDir, true); } catch (IOException) { }

@@ -63,7 +63,7 @@ namespace UnityEngine
             return copy;
         }
 
-        static readonly HashSet<string> internals = new HashSet<string> { "owner", "awoken", "started", "enabledCalled", "destroyed" };
+        static readonly HashSet<string> internals = new HashSet<string> { "owner", "awoken", "started", "destroyed" };
 
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {

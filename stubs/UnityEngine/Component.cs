@@ -8,7 +8,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject owner;
-        internal bool awoken, started, enabledCalled;
+        internal bool awoken, started;
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }

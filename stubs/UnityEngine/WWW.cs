@@ -67,7 +67,9 @@ namespace UnityEngine
             }
         }
 
-        public bool isDone { get { return task.IsCompleted; } }
+        // The simulated clock doesn't wait for the network: a request completes within the frame
+        // that first asks whether it is done (or after 30 seconds of real time).
+        public bool isDone { get { task.Wait(TimeSpan.FromSeconds(30)); return task.IsCompleted; } }
         public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get { return isDone ? failure : null; } }
         public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
@@ -79,7 +81,6 @@ namespace UnityEngine
 
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
         {
-            if (!isDone) task.Wait();
             var clip = new AudioClip { name = Path.GetFileNameWithoutExtension(Uri.UnescapeDataString(address)) };
             clip.loadState = failure == null ? AudioDataLoadState.Loaded : AudioDataLoadState.Failed;
             return clip;
