@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not the real one): a small HttpListener on 127.0.0.1 that
 // answers the requests the scripts make, with the form fields they send. Its data lives in
-// memory, seeded from ServerData/seed.json (users) and ServerData/stations/*.json (one station
+// memory, seeded from ServerData/seed.json (users, the shop's packages and who has access to
+// them) and ServerData/stations/*.json (one station
 // each: id, subject, title, package, the sounds its package holds, the users who see it).
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,21 @@ namespace Server
             public List<int> usuarios = new List<int>();
         }
 
+        public sealed class Licencia { public int idLicencia, usuarios, costo; }
+        public sealed class Tipo { public int idTipo; public string NombreTipo; }
+
+        /// <summary>A package of the shop: "producto" is the store's product id before the number of users.</summary>
+        public sealed class Paquete
+        {
+            public int idPaquete;
+            public string titulo, descripcion, producto;
+            public List<Licencia> licencias = new List<Licencia>();
+            public List<Tipo> tipos = new List<Tipo>();
+        }
+
+        public sealed class Acceso { public int usuario, idPaquete; }
+        public sealed class Factura { public int idFactura, usuario, idPaquete, idLicencia, costo; public bool pagada; }
+
         readonly HttpListener listener = new HttpListener();
         readonly object gate = new object();
         readonly HashSet<string> sessions = new HashSet<string>();
@@ -35,6 +51,9 @@ namespace Server
 
         public readonly List<User> Users = new List<User>();
         public readonly List<Station> Stations = new List<Station>();
+        public readonly List<Paquete> Paquetes = new List<Paquete>();
+        public readonly List<Acceso> Accesos = new List<Acceso>();
+        readonly List<Factura> facturas = new List<Factura>();
 
         /// <summary>The base address, ending in "/".</summary>
         public string Url { get; private set; }
@@ -72,6 +91,8 @@ namespace Server
             var options = new JsonSerializerOptions { IncludeFields = true };
             JsonNode seed = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "seed.json")));
             Users.AddRange(seed["usuarios"].Deserialize<List<User>>(options));
+            Paquetes.AddRange(seed["paquetes"].Deserialize<List<Paquete>>(options));
+            Accesos.AddRange(seed["accesos"].Deserialize<List<Acceso>>(options));
             foreach (string file in Directory.GetFiles(Path.Combine(dir, "stations"), "*.json").OrderBy(f => f))
                 Stations.Add(JsonSerializer.Deserialize<Station>(File.ReadAllText(file), options));
         }
@@ -103,6 +124,10 @@ namespace Server
                         case "user/login": body = Text(Login(form)); break;
                         case "user/logout": body = Text(Logout(form)); break;
                         case "user/saveReto": body = Text(SaveReto(form)); type = "text/plain; charset=utf-8"; break;
+                        case "user/paquetes": body = Text(PaquetesDe(form)); break;
+                        case "user/licencias": body = Text(LicenciasDe(form)); break;
+                        case "user/factura": body = Text(CrearFactura(form)); break;
+                        case "user/ligarCompra": body = Text(LigarCompra(form)); break;
                         default:
                             body = Package(path);
                             type = "application/zip";
@@ -189,6 +214,67 @@ namespace Server
             if (!Stations.Any(s => s.idEstacion.ToString() == Field(form, "idOda"))) return Error("Estación desconocida.");
             attempts.Add(new Dictionary<string, string>(form));
             return Field(form, "idCola");
+        }
+
+        // The shop's packages, each with access 1 when the user has it, else 0.
+        string PaquetesDe(Dictionary<string, string> form)
+        {
+            User user = FindUser(Field(form, "usuario"));
+            if (user == null) return Error("Usuario desconocido.");
+            var list = new JsonArray();
+            foreach (Paquete p in Paquetes)
+                list.Add(new JsonObject
+                {
+                    ["idPaquete"] = p.idPaquete,
+                    ["titulo"] = p.titulo,
+                    ["descripcion"] = p.descripcion,
+                    ["producto"] = p.producto,
+                    ["access"] = Accesos.Any(a => a.usuario == user.id && a.idPaquete == p.idPaquete) ? 1 : 0,
+                });
+            return new JsonObject { ["paquetes"] = list }.ToJsonString();
+        }
+
+        Paquete FindPaquete(string id) { return Paquetes.FirstOrDefault(p => p.idPaquete.ToString() == id); }
+
+        // A package's licence options and payment types.
+        string LicenciasDe(Dictionary<string, string> form)
+        {
+            Paquete p = FindPaquete(Field(form, "idPaquete"));
+            if (p == null) return Error("Paquete desconocido.");
+            var options = new JsonSerializerOptions { IncludeFields = true };
+            return new JsonObject
+            {
+                ["licencias"] = JsonSerializer.SerializeToNode(p.licencias, options),
+                ["tipos"] = JsonSerializer.SerializeToNode(p.tipos, options),
+            }.ToJsonString();
+        }
+
+        // An unpaid invoice for the package's licence of that many users; answers its idFactura.
+        string CrearFactura(Dictionary<string, string> form)
+        {
+            User user = FindUser(Field(form, "usuario"));
+            if (user == null) return Error("Usuario desconocido.");
+            Paquete p = FindPaquete(Field(form, "idPaquete"));
+            if (p == null) return Error("Paquete desconocido.");
+            Licencia l = p.licencias.FirstOrDefault(x => x.usuarios.ToString() == Field(form, "usuarios"));
+            if (l == null) return Error("El paquete no tiene una licencia de " + Field(form, "usuarios") + " usuarios.");
+            var f = new Factura { idFactura = facturas.Count + 1, usuario = user.id, idPaquete = p.idPaquete, idLicencia = l.idLicencia, costo = l.costo };
+            facturas.Add(f);
+            return new JsonObject { ["idFactura"] = f.idFactura }.ToJsonString();
+        }
+
+        // A paid invoice: marks it paid and gives its user access to its package.
+        string LigarCompra(Dictionary<string, string> form)
+        {
+            Factura f = facturas.FirstOrDefault(x => x.idFactura.ToString() == Field(form, "idFactura") && x.usuario.ToString() == Field(form, "usuario"));
+            if (f == null) return Error("Factura desconocida.");
+            if (f.pagada) return Error("La factura ya está ligada a una compra.");
+            f.pagada = true;
+            if (!Accesos.Any(a => a.usuario == f.usuario && a.idPaquete == f.idPaquete))
+                Accesos.Add(new Acceso { usuario = f.usuario, idPaquete = f.idPaquete });
+            Paquete p = FindPaquete(f.idPaquete.ToString());
+            int usuarios = p.licencias.First(l => l.idLicencia == f.idLicencia).usuarios;
+            return new JsonObject { ["mensaje"] = "Compra registrada: " + p.titulo + ", " + usuarios + (usuarios == 1 ? " usuario." : " usuarios.") }.ToJsonString();
         }
 
         // A station's package: a zip of its sounds (blank placeholders: the art and sound are not
