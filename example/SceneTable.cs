@@ -42,7 +42,7 @@ public static partial class SceneTable
             GameObject home = Root("Home");
             GameObject lista = Engine.CreateObject("Lista", home.transform);
             GameObject estaciones = Engine.CreateObject("Estaciones", lista.transform, typeof(Estaciones));
-            Home2 home2 = Camera(typeof(Home2), typeof(Descarga)).GetComponent<Home2>();
+            Home2 home2 = Camera(typeof(Home2), typeof(Descarga), typeof(HomeGeneral)).GetComponent<Home2>();
             home2.inicio = estaciones;
             home2.ayuda.SetActive(false);
             home2.config.SetActive(false);
