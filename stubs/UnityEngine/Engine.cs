@@ -20,6 +20,7 @@ namespace UnityEngine
         static readonly List<(Object obj, float at)> toDestroy = new List<(Object, float)>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<Running> coroutines = new List<Running>();
+        static readonly List<Tween> tweens = new List<Tween>();
         static string pendingScene;
 
         /// <summary>Exceptions that scripts threw, in order (Unity logs them and goes on).</summary>
@@ -29,6 +30,8 @@ namespace UnityEngine
         public static string ActiveScene { get; private set; } = "";
 
         class InvokeEntry { public MonoBehaviour mb; public string method; public float at, repeat; }
+
+        class Tween { public Transform t; public Vector3 from, to; public float start, duration; }
 
         class Running
         {
@@ -48,7 +51,7 @@ namespace UnityEngine
         public static void Reset()
         {
             roots.Clear(); kept.Clear(); scenes.Clear(); toDestroy.Clear(); invokes.Clear();
-            coroutines.Clear(); Exceptions.Clear(); pendingScene = null; ActiveScene = "";
+            coroutines.Clear(); tweens.Clear(); Exceptions.Clear(); pendingScene = null; ActiveScene = "";
             Time.Reset(); Input.Reset();
         }
 
@@ -99,6 +102,7 @@ namespace UnityEngine
                 if (!mb.started && Alive(mb)) { mb.started = true; object r = Call(mb, "Start"); if (r is IEnumerator e) StartCoroutine(mb, e, null); }
             foreach (MonoBehaviour mb in behaviours)
                 if (mb.started && Alive(mb)) Call(mb, "Update");
+            RunTweens();
             RunInvokes();
             RunCoroutines();
             foreach (MonoBehaviour mb in behaviours)
@@ -324,6 +328,25 @@ namespace UnityEngine
         {
             r.handle.done = true;
             coroutines.Remove(r);
+        }
+
+        /// <summary>Moves t to a position over duration seconds of game time (a tween, as GoKit's
+        /// positionTo); a new tween of the same transform replaces the one running.</summary>
+        internal static void AddTween(Transform t, Vector3 to, float duration)
+        {
+            tweens.RemoveAll(w => w.t == t);
+            tweens.Add(new Tween { t = t, from = t.position, to = to, start = Time.time, duration = duration });
+        }
+
+        static void RunTweens()
+        {
+            foreach (Tween w in tweens.ToArray())
+            {
+                if (w.t.destroyed) { tweens.Remove(w); continue; }
+                float k = w.duration <= 0 ? 1f : Math.Min(1f, (Time.time - w.start) / w.duration);
+                w.t.position = Vector3.Lerp(w.from, w.to, k);
+                if (k >= 1f) tweens.Remove(w);
+            }
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)

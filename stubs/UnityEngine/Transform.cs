@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine (not Unity itself): Transform and RectTransform. Positions are
-// plain offsets: position = parent's position + localPosition (rotation and scale are kept, not
-// applied). A child looked up by name or index that is not there is added blank.
+// Stand-in for the Unity engine (not Unity itself): Transform and RectTransform, and GoKit's
+// positionTo tween. Positions are plain offsets: position = parent's position + localPosition
+// (rotation and scale are kept, not applied). A child looked up by name or index that is not
+// there is added blank.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -176,5 +177,15 @@ namespace UnityEngine
         }
 
         public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
+    }
+
+    /// <summary>GoKit's tween of a transform (asset code the scripts call), as the engine runs it:
+    /// the transform moves to the position over duration seconds of game time.</summary>
+    public static class GoKitTweenExtensions
+    {
+        public static void positionTo(this Transform self, float duration, Vector3 endValue)
+        {
+            Engine.AddTween(self, endValue, duration);
+        }
     }
 }
