@@ -783,10 +783,11 @@ public class Oda1_7_Reto1 : MonoBehaviour {
         //If no more matches
         if (potentialMatches == null)
         {
-            // With no possible moves, time is frozen and the popup container is shown;
+            // With no possible moves, time is frozen and the "no more matches" popup is shown;
             // noMoreMatches builds a new board and sets timeScale back to 1.
             Time.timeScale=0;
             popUpElements.SetActive(true);
+            noMoreMatchesButton.gameObject.SetActive(true);
             state = GameState.None;
             print("Ya no se puede hacer nada");
         }                 

@@ -556,7 +556,7 @@ public class Oda1_7_RetoFinal : MonoBehaviour
         form.AddField("fecha", temporal[6].ToString());
         
         print(colas.ToString());
-        string urlo = "https://www.quiz-results.example/Api/index.php/user/saveReto";
+        string urlo = PlayerPrefs.GetString("Server") + "user/saveReto";
         WWW www = new WWW(urlo, form);
         print("request ");
         StartCoroutine(WaitForRequest(www));
