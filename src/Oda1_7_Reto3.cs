@@ -135,6 +135,7 @@ public class Oda1_7_Reto3: MonoBehaviour
         #region ExitButtonPause
         exitButtonPause.onClick.AddListener(() =>
         {
+            Score = 0;
             ExitGame();
         });
         #endregion
