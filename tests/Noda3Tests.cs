@@ -8,7 +8,6 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>ODA 2-3 (Noda3*), played through its scene "Oda2_3".</summary>
-[Collection("engine")]
 public class Noda3Tests
 {
     static ANoda3Menu Menu { get { return Object.FindObjectOfType<ANoda3Menu>(); } }
@@ -17,13 +16,13 @@ public class Noda3Tests
     static int Saved { get { return PlayerPrefs.GetInt("od2_od3_estrellas"); } }
     static string Text(World w, string path) { return w.Find(S(path)).GetComponent<Text>().text; }
 
-    /// <summary>The ODA's scene, past its cover, on the challenge menu.</summary>
+    /// <summary>Signs in, opens the station from Home and passes the ODA's cover: the challenge menu.</summary>
     static World Open()
     {
         var world = new World();
-        world.Start();
-        Engine.LoadScene("Oda2_3");
-        world.Frames(2);
+        world.SignIn();
+        world.OpenStation("Oda2_3");
+        Until(world, () => Menu != null);
         world.Press(S("1/Entrar"));
         return world;
     }
@@ -50,16 +49,24 @@ public class Noda3Tests
     }
 
     [Fact]
-    public void CoverLeadsToTheChallengeMenu()
+    public void TheStationOpensTheCoverWhichLeadsToTheChallengeMenu()
     {
-        using var w = Open();
+        using var w = new World();
+        w.SignIn();
+        w.OpenStation("Oda2_3");
+        Until(w, () => Menu != null);
+        Assert.Equal("Oda2_3", Engine.ActiveScene);
+        Assert.True(Shown(w, "1"));
+        Assert.False(w.Find(S("Interfaz")).activeSelf);
+        Until(w, () => Heard(0, "Sound_selva3"));
+
+        w.Press(S("1/Entrar"));
         Assert.False(Shown(w, "1"));
         Assert.True(Shown(w, "2"));
         Assert.True(w.Find(S("Interfaz/Botones/Salir")).GetComponent<Button>().enabled);
         Assert.False(w.Find(S("Interfaz/Botones/Inicio")).GetComponent<Button>().enabled);
         Assert.True(w.Press(S("2/pop")));
         Assert.False(Shown(w, "2/pop"));
-        Until(w, () => Heard(0, "Sound_selva3"));
     }
 
     [Fact]
@@ -193,25 +200,57 @@ public class Noda3Tests
         Assert.Equal("Noda3(Clone)", Menu.name);
     }
 
-    [Fact]
-    public void RetoFinalGradesTheAnswersQueuesTheGradeAndReturnsToTheMenu()
+    static void AnswerFourOfFive(World w)
     {
-        using var w = Open();
         w.Press(S("2/Retos/RetoFinal"));
         string page = (Menu.ruta == 0 ? "15/Pops1" : "15/Pops2") + "/Preguntas/";
         string[] key = Menu.ruta == 0 ? new[] { "C", "A", "C", "B", "A" } : new[] { "B", "A", "C", "A", "B" };
         for (int q = 0; q < 4; q++) w.Press(S(page + (q + 1) + "/" + key[q]));
         w.Press(S(page + "5/C"));
         w.Press(S(page + "Terminar"));
+    }
+
+    [Fact]
+    public void RetoFinalGradesTheAnswersPostsTheGradeAndReturnsToTheMenu()
+    {
+        using var w = Open();
+        AnswerFourOfFive(w);
         Assert.Equal("8/10", Text(w, "15/Resultado/Calificacion"));
         Assert.Equal("Incorrecto", Text(w, "15/Resultado/1/5"));
 
         w.Press(S("15/Resultado/Terminar"));
         w.Press(S("15/PopSalir/Inicio"));
-        string[] record = PlayerPrefs.GetString("colasOda2_3").Split(',');
-        Assert.Equal(new[] { "0", "0", "3", "8", DateTime.Now.ToString("dd-MM-yyyy") }, new[] { record[0], record[3], record[4], record[5], record[6] });
+        Assert.Equal(0, PlayerPrefs.GetInt("indexOda2_3"));
         Until(w, () => Menu.name == "Noda3(Clone)");
         Assert.True(Shown(w, "2"));
+        Assert.Equal("", PlayerPrefs.GetString("colasOda2_3"));
+        var attempt = Assert.Single(w.Server.Attempts);
+        Assert.Equal(("0", "1", "8", "8", DateTime.Now.ToString("dd-MM-yyyy")),
+            (attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"]));
+
+        // Signed in again, Home lists the attempt under the station.
+        w.Start();
+        w.Tk("Main Camera", "upCerrarSesion");
+        w.Frames(2);
+        w.SignIn();
+        filaEstacion row = Object.FindObjectsOfType<filaEstacion>().First(r => r.title.text == "ODA 2.3");
+        Engine.CallByName(row, "clickDetalle", null);
+        w.Frames(1);
+        Assert.Equal("8/10", Object.FindObjectsOfType<filaReto>().Single().calif.text);
+    }
+
+    [Fact]
+    public void AGradeTheServerDidNotTakeStaysQueued()
+    {
+        using var w = Open();
+        AnswerFourOfFive(w);
+        w.Press(S("15/Resultado/Terminar"));
+        w.Server.Dispose();
+        w.Press(S("15/PopSalir/Proyecto"));
+        Until(w, () => Shown(w, "14"));
+        string[] record = PlayerPrefs.GetString("colasOda2_3").Split(',');
+        Assert.Equal(new[] { "0", "1", "8", "8" }, new[] { record[0], record[3], record[4], record[5] });
+        w.Server = null;
     }
 
     [Fact]
