@@ -152,6 +152,7 @@ public class Noda5Pantalla12 : MonoBehaviour, Noda5Pantalla
                         if (cadena.Count == 1)
                         {
                             touch = false;
+                            menu.marcador.GuardarEstrellas();
                             menu.SiguienteNivel(11);
                             GetComponent<Noda5Pantalla11>().DeshabilitarMision(1);
                         }

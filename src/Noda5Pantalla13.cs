@@ -149,6 +149,7 @@ public class Noda5Pantalla13 : MonoBehaviour, Noda5Pantalla
                     // menu and mission 2 is locked.
                     if (cadena.Count == 1)
                     {
+                        menu.marcador.GuardarEstrellas();
                         menu.SiguienteNivel(11);
                         menu.reproducirMusicaFondo("Sound_selva");
                         touch = false;

@@ -148,6 +148,7 @@ public class Noda5Pantalla14 : MonoBehaviour,Noda5Pantalla
                     // screen.
                     if (cadena.Count == 1)
                     {
+                        menu.marcador.GuardarEstrellas();
                         menu.SiguienteNivel(11);
                         touch = false;
       

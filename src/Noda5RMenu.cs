@@ -302,15 +302,13 @@ public class Noda5RMenu : MonoBehaviour
         script = gameObject.GetComponent(script.GetType()) as Noda5Pantalla;
         script.Inicio();
         pantallaScriptActual = script;
-        // Always true here, so the else branch never runs when this method reaches this point.
+        // Always true here, because a is at least 3.
         if (a > 2)
         {
             interfaz.gameObject.SetActive(true);
         }
-        else
-        {
-            marcador.CargarEstrellas();
-        }
+        // A jump reloads the saved stars, as the menu copy swapped in at screen 2 starts with none.
+        marcador.CargarEstrellas();
     }
 
     //Reproduce el sonido de fondo desde un archivo ogg local
