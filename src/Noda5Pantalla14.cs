@@ -134,8 +134,8 @@ public class Noda5Pantalla14 : MonoBehaviour,Noda5Pantalla
                 // The eaten prey must be the current head of the chain (index 0) and within 3.2
                 // units of the predator's drop point.
                 int i = cadena.IndexOf(obj);
-                print("borrar" + cadena[i - 1].name);
-                if (cadena.IndexOf(cadena[i - 1]) == 0 && Vector2.Distance(obj.position, cadena[i - 1].position) < 3.2f)
+                if (i > 0) print("borrar" + cadena[i - 1].name);
+                if (i > 0 && cadena.IndexOf(cadena[i - 1]) == 0 && Vector2.Distance(obj.position, cadena[i - 1].position) < 3.2f)
                 {
                     Destroy(cadena[i - 1].gameObject);
                     cadena.Remove(cadena[i - 1]);

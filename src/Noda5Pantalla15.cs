@@ -137,10 +137,10 @@ public class Noda5Pantalla15 : MonoBehaviour,Noda5Pantalla
             {
                 dragging = false;
                 int i = cadena.IndexOf(obj);
-                print("borrar" + cadena[i - 1].name);
+                if (i > 0) print("borrar" + cadena[i - 1].name);
                 // Only the chain's current head can be eaten, and only if the drop lands within
                 // 3.2 units of it.
-                if (cadena.IndexOf(cadena[i - 1]) == 0 && Vector2.Distance(obj.position, cadena[i - 1].position) < 3.2f)
+                if (i > 0 && cadena.IndexOf(cadena[i - 1]) == 0 && Vector2.Distance(obj.position, cadena[i - 1].position) < 3.2f)
                 {
                     Destroy(cadena[i - 1].gameObject);
                     cadena.Remove(cadena[i - 1]);
