@@ -1,0 +1,97 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("engine")]
+public class Oda2_4Tests
+{
+    const string R = "Oda2_4/";
+    const string P1 = "Reto1/Canvas/pantalla1/";
+
+    /// <summary>Opens the ODA and enters its cover.</summary>
+    static void Cover(World world)
+    {
+        world.Start();
+        Engine.LoadScene("Oda2_4");
+        world.Frames(2);
+        Assert.True(world.Press(R + "index/Canvas/#6"));
+    }
+
+    static void Tap(World world, string path, float seconds = 0)
+    {
+        Assert.True(world.Press(R + path), path);
+        if (seconds > 0) world.Wait(seconds);
+    }
+
+    static void Drag(World world, string from, string to) { world.Drag(R + from, R + to); }
+
+    static bool Shown(World world, string path) { return world.Find(R + path).activeInHierarchy; }
+
+    static string Text(World world, string path) { return world.Find(R + path).GetComponent<Text>().text; }
+
+    [Fact]
+    public void Reto1FindsTheUtensilsTestsWhatDissolvesCooksDinnerAndSortsTheMixtures()
+    {
+        using var world = new World();
+        Cover(world);
+        Tap(world, "portada/Canvas/Reto1", 0.1f);
+        Tap(world, P1 + "pop1", 4.6f);
+        Tap(world, P1 + "pop2", 7.1f);
+        Tap(world, P1 + "popP1/#2");
+        foreach (string utensil in new[] { "cuchara", "tenedor", "tazon", "cuchillo" })
+            Drag(world, P1 + "iman", P1 + utensil);
+        Assert.Equal("8", Text(world, P1 + "estrellas/#1"));
+        Tap(world, P1 + "popImantacion/#2", 0.1f);
+        Tap(world, P1 + "pop1", 4.6f);
+        Tap(world, P1 + "pop2", 6.1f);
+        Tap(world, P1 + "popMezclas/#2");
+
+        // The four test items of the layout shown; coffee, sugar and chocolate dissolve.
+        bool first = Shown(world, P1 + "#32");
+        for (int i = first ? 32 : 40; i < (first ? 40 : 48); i += 2)
+        {
+            string item = world.Find(R + P1 + "#" + i).name;
+            Drag(world, P1 + "#" + i, P1 + "#31");
+            world.Wait(4.2f);
+            bool soluble = item == "cafe" || item == "azucar" || item == "chocolate";
+            Tap(world, P1 + (soluble ? "soluble" : "insoluble"));
+            Assert.StartsWith("¡Bien hecho!", Text(world, P1 + "popRetroMezcla/#1"));
+            Tap(world, P1 + "popRetroMezcla/#2");
+        }
+        Assert.Equal("16", Text(world, P1 + "estrellas/#1"));
+
+        world.Wait(1.1f);
+        Tap(world, P1 + "pop2", 4.6f);
+        Tap(world, P1 + "pop1", 6.1f);
+        Tap(world, P1 + "popComida/#2");
+        Cook(world, "tazonGrande", "fresas", "frambuesas", "melon", "kiwi");
+        if (first) Cook(world, "tazonGrande", "aguaCom", "jitomate", "brocoli", "calabazas", "zanahorias");
+        else Cook(world, "tazonGrande", "cereal", "lecheCom");
+        Cook(world, "vaso", "aguaCom", first ? "jugo" : "jugoNaranja", "azucar");
+        Cook(world, "taza", "aguaCom", "azucar", "cafe");
+        Assert.Equal("24", Text(world, P1 + "estrellas/#1"));
+        world.Wait(2.1f);
+        Assert.Equal("¡Genial! La cena está lista.", Text(world, P1 + "popFinalComida/#1"));
+
+        Tap(world, P1 + "popFinalComida/#2");
+        Tap(world, P1 + "globoGrandeM", 4.6f);
+        Tap(world, P1 + "globoGrandeC", 4.3f);
+        Tap(world, P1 + "popHete/#2");
+        foreach (string dish in new[] { "ensaladaF", first ? "sopaVerdura" : "cerealM" })
+            Drag(world, P1 + dish, P1 + "canasta1B");
+        foreach (string dish in new[] { "cafeM", first ? "aguaL" : "aguaN" })
+            Drag(world, P1 + dish, P1 + "canasta2B");
+        Assert.Equal("32", Text(world, P1 + "estrellas2/#1"));
+        world.Wait(2.1f);
+        Tap(world, P1 + "popFinalReto/#2");
+        Assert.Equal(32, PlayerPrefs.GetInt("od2_od4_estrellas"));
+        Assert.True(Shown(world, "Reto2"));
+    }
+
+    /// <summary>Drags each ingredient of a dish into its bowl, glass or cup.</summary>
+    static void Cook(World world, string dish, params string[] ingredients)
+    {
+        foreach (string ingredient in ingredients) Drag(world, P1 + ingredient, P1 + dish);
+    }
+}
