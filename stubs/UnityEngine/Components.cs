@@ -148,5 +148,8 @@ namespace UnityEngine
         public float angularVelocity;
         public void AddForce(Vector2 force) { velocity += force; }
         public void AddForce(Vector2 force, ForceMode2D mode) { velocity += force; }
+
+        // Each frame the body moves by its velocity (gravity and collisions are not simulated).
+        internal void Move(float deltaTime) { if (velocity != Vector2.zero) transform.position += (Vector3)(velocity * deltaTime); }
     }
 }

@@ -97,6 +97,9 @@ namespace UnityEngine
                     if (c is MonoBehaviour mb && mb.enabledFlag && mb.awoken) behaviours.Add(mb);
             foreach (MonoBehaviour mb in behaviours)
                 if (!mb.started && Alive(mb)) { mb.started = true; object r = Call(mb, "Start"); if (r is IEnumerator e) StartCoroutine(mb, e, null); }
+            foreach (GameObject go in AllObjects(false))
+                foreach (Component c in go.components.ToArray())
+                    if (c is Rigidbody2D body) body.Move(Time.deltaTime);
             foreach (MonoBehaviour mb in behaviours)
                 if (mb.started && Alive(mb)) Call(mb, "Update");
             RunInvokes();
