@@ -89,6 +89,43 @@ public class Oda2_4Tests
         Assert.True(Shown(world, "Reto2"));
     }
 
+    [Fact]
+    public void Reto2SeparatesTheMixturesWalksTheDogThroughTheMazeAndCarriesTheStars()
+    {
+        using var world = new World();
+        Cover(world);
+        PlayerPrefs.SetInt("od2_od4_estrellas", 32);
+        const string S1 = "Reto2/Canvas/pantalla1/", S2 = "Reto2/Canvas/pantalla2/";
+        Tap(world, "portada/Canvas/Reto2", 0.3f);
+        Tap(world, S1 + "pop1", 4.6f);
+        Tap(world, S1 + "popUpInicial/#2");
+        var tools = new[] { ("te", "colador"), ("pasta", "escurridor"), ("aguaAceite", "decantador"),
+            ("aguaArroz", "colador"), ("vino", "decantador"), ("aguaAvena", "colador") };
+        for (int i = 0; i < 4; i++)
+        {
+            string tool = tools.First(t => Shown(world, S1 + t.Item1)).Item2;
+            Drag(world, S1 + tool, S1 + "objetoBase");
+            Assert.StartsWith("¡Bien", Text(world, S1 + "popUpRetros1/#1"));
+            Tap(world, S1 + "popUpRetros1/#2");
+        }
+        Assert.True(Shown(world, S2 + "pop1"));
+        Assert.Equal("40", Text(world, S2 + "estrellas/#1"));
+
+        Tap(world, S2 + "pop1", 3.6f);
+        Tap(world, S2 + "popUpInicial/#2");
+        for (int pulls = 0; pulls < 10 && !Shown(world, S2 + "popUpRetros1"); pulls++)
+            Drag(world, S2 + "correa", S2 + "croquetas");
+        Assert.True(Shown(world, S2 + "popUpRetros1"));
+        Assert.Equal("42", Text(world, S2 + "estrellas/#1"));
+        Tap(world, S2 + "popUpRetros1/btnTamizar");
+        Assert.StartsWith("¡Correcto!", Text(world, S2 + "popUpTamizar/#1"));
+        Tap(world, S2 + "popUpTamizar/#3");
+        Tap(world, S2 + "pop3", 4.6f);
+        Tap(world, S2 + "popUpFinal/#2");
+        Assert.Equal(44, PlayerPrefs.GetInt("od2_od4_estrellas"));
+        Assert.True(Shown(world, "Reto3"));
+    }
+
     /// <summary>Drags each ingredient of a dish into its bowl, glass or cup.</summary>
     static void Cook(World world, string dish, params string[] ingredients)
     {
