@@ -126,6 +126,121 @@ public class Oda2_4Tests
         Assert.True(Shown(world, "Reto3"));
     }
 
+    [Fact]
+    public void Reto3JudgesTheFourStatementsAboutTheWaterAndSavesTheStars()
+    {
+        using var world = new World();
+        Cover(world);
+        PlayerPrefs.SetInt("od2_od4_estrellas", 44);
+        const string S = "Reto3/Canvas/pantalla1/";
+        Tap(world, "portada/Canvas/Reto3", 0.3f);
+        Tap(world, S + "pop1", 5.6f);
+        Tap(world, S + "pop/#3");
+        bool first = Shown(world, S + "tabla1");
+        foreach (string drop in first ? new[] { "gotaF1", "gotaT2", "gotaT3", "gotaF4" } : new[] { "gotaT1", "gotaF2", "gotaT3", "gotaT4" })
+            Tap(world, S + drop);
+        Assert.Equal("52", Text(world, S + "estrellas/#1"));
+        world.Wait(2.1f);
+        Tap(world, S + "popFinal/#3");
+        Assert.Equal(52, PlayerPrefs.GetInt("od2_od4_estrellas"));
+        Assert.True(Shown(world, "Reto4"));
+    }
+
+    /// <summary>Answers the final evaluation (all right, or the first question wrong) up to its
+    /// end panel.</summary>
+    static void Evaluate(World world, bool firstWrong = false)
+    {
+        const string E1 = "RetoFinal/Canvas/pantalla1/";
+        Tap(world, "portada/Canvas/RetoFinal");
+        int v = Shown(world, E1 + "versiones/version1/p1") ? 1 : 2;
+        int[] right = v == 1 ? new[] { 2, 1, 3, 2, 3 } : new[] { 2, 2, 2, 3, 3 };
+        for (int q = 0; q < 5; q++)
+        {
+            int option = firstWrong && q == 0 ? 1 : right[q];
+            Tap(world, E1 + "versiones/version" + v + "/p" + (q + 1) + "/opcion" + option);
+            Tap(world, E1 + "siguiente");
+        }
+        Assert.True(Shown(world, "RetoFinal/Canvas/pantalla2"));
+        Tap(world, "RetoFinal/Canvas/pantalla2/terminar");
+    }
+
+    [Fact]
+    public void RetoFinalGradesTheFiveAnswersQueuesTheGradeAndGoesBackToTheCover()
+    {
+        using var world = new World();
+        Cover(world);
+        Evaluate(world);
+        Tap(world, "RetoFinal/Canvas/pantalla2/fin/inicio");
+        Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_4"));
+        string[] record = PlayerPrefs.GetString("colasOda2_4").Split(',');
+        Assert.Equal(new[] { "0", "0", "4", "10", System.DateTime.Now.ToString("dd-MM-yyyy") }, new[] { record[0], record[3], record[4], record[5], record[6] });
+        Assert.True(world.Find("Oda2_4(Clone)/portada").activeInHierarchy);
+    }
+
+    [Fact]
+    public void RetoFinalCountsAWrongAnswerAsIncorrectAndCanGoOnToTheProject()
+    {
+        using var world = new World();
+        Cover(world);
+        Evaluate(world, firstWrong: true);
+        Assert.Equal("Incorrecto", Text(world, "RetoFinal/Canvas/pantalla2/retros/#0"));
+        Tap(world, "RetoFinal/Canvas/pantalla2/fin/proyecto");
+        Until(world, () => !Shown(world, "RetoFinal"));
+        Assert.Equal("8", PlayerPrefs.GetString("colasOda2_4").Split(',')[5]);
+        Assert.True(Shown(world, "Proyecto/Canvas/pantalla1"));
+        Assert.False(Shown(world, "RetoFinal/Canvas/pantalla2/cortina"));
+    }
+
+    [Fact]
+    public void ProyectoOpensTheRecipeBookShowsARecipeAndLeavesToTheCover()
+    {
+        using var world = new World();
+        Cover(world);
+        const string PR = "Proyecto/Canvas/pantalla1/";
+        Tap(world, "portada/Canvas/Proyecto");
+        Tap(world, PR + "pantallaInicio/#1");
+        Assert.False(Shown(world, PR + "pantallaInicio"));
+        Tap(world, PR + "recetario", 1.1f);
+        Assert.True(Shown(world, PR + "receAbierto"));
+        Tap(world, PR + "receAbierto/malteada");
+        Assert.Equal("Malteada de galleta", Text(world, PR + "hoja/titulo"));
+        Assert.True(Shown(world, PR + "hoja/malteada"));
+        Tap(world, PR + "BtnRegresar");
+        Assert.False(Shown(world, PR + "hoja"));
+        Tap(world, PR + "BtnSalir");
+        world.Frames(1);
+        Assert.True(world.Find("Oda2_4(Clone)/portada").activeInHierarchy);
+    }
+
+    [Fact]
+    public void MenusOpenTheirPanelsGoHomeFromAChallengeAndReloadFromTheCover()
+    {
+        using var world = new World();
+        Cover(world);
+        const string M = "portada/Canvas/Menu/";
+        Tap(world, M + "btnMenu");
+        Assert.Equal("menuAbrir", world.Find(R + M + "desplegable").GetComponent<Animator>().state);
+        Tap(world, M + "desplegable/2");
+        Assert.True(Shown(world, M + "fondo/glosario"));
+        Tap(world, M + "fondo/zona");
+        Assert.False(Shown(world, M + "fondo"));
+
+        Tap(world, "portada/Canvas/Reto1");
+        Tap(world, "Reto1/Canvas/Menu1/desplegable/4");
+        Assert.True(world.Find("Oda2_4(Clone)/portada").activeInHierarchy);
+        Assert.True(world.Press("Oda2_4(Clone)/portada/Canvas/Menu/desplegable/4"));
+        world.Frames(1);
+        Assert.True(world.Find("Oda2_4/index").activeInHierarchy);
+        Assert.DoesNotContain(Engine.Roots, r => r.name == "Oda2_4(Clone)");
+    }
+
+    /// <summary>Runs frames until the condition holds (an upload takes real time), at most 10 s.</summary>
+    static void Until(World world, System.Func<bool> done)
+    {
+        for (int i = 0; i < 1000 && !done(); i++) { world.Frames(1); System.Threading.Thread.Sleep(10); }
+        Assert.True(done());
+    }
+
     /// <summary>Drags each ingredient of a dish into its bowl, glass or cup.</summary>
     static void Cook(World world, string dish, params string[] ingredients)
     {
