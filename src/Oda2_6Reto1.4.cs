@@ -699,6 +699,7 @@ public partial class Oda2_6Reto1 : MonoBehaviour
             // This runs after the loop has already hidden all children, so the named child is
             // already off.
             reto1.transform.Find("pantalla5").Find("1").Find("incorrecto").Find("retro").Find(elem.name).gameObject.SetActive(false);
+            if (cont2 == 4) reto1.transform.Find("pantalla5").Find("1").Find("terminar").gameObject.SetActive(true);
 
         }
         else if (boton == btnAceptar16)  //btnaceptar click retro reto 2 incorrecto
@@ -710,6 +711,7 @@ public partial class Oda2_6Reto1 : MonoBehaviour
             }
             reto1.transform.Find("pantalla5").Find("2").Find("incorrecto").gameObject.SetActive(false);
             reto1.transform.Find("pantalla5").Find("2").Find("incorrecto").Find("retro").Find(elem.name).gameObject.SetActive(false);
+            if (cont2 == 4) reto1.transform.Find("pantalla5").Find("2").Find("terminar").gameObject.SetActive(true);
         }
         else if (boton == btnAceptar17) //pasar al reto 2 desde reto 1
         {
