@@ -265,11 +265,11 @@ public class Oda2_6Reto2 : MonoBehaviour {
 				reto3.transform.Find ("pantalla9").Find ("2").gameObject.SetActive (true);
 			}
 		}else if (boton == btnAceptar10){
+			platanos += 2;
 			PlayerPrefs.SetInt("oda2_oda6_platanos", platanos);
 			reto2.transform.Find ("pantalla8").Find ("1").Find ("correcto").gameObject.SetActive(false);
 			reto2.SetActive (false);
 			reto3.SetActive (true);
-			platanos += 2;
 			if (rand == 0) {
 				reto3.transform.Find ("pantalla9").Find ("1").gameObject.SetActive (true);
 			} else {
@@ -277,11 +277,11 @@ public class Oda2_6Reto2 : MonoBehaviour {
 			}
 
 		}else if (boton == btnAceptar11){
+			platanos += 2;
 			PlayerPrefs.SetInt("oda2_oda6_platanos", platanos);
 			reto2.transform.Find ("pantalla8").Find ("2").Find ("correcto").gameObject.SetActive(false);
 			reto2.SetActive (false);
 			reto3.SetActive (true);
-			platanos += 2;
 			if (rand == 0) {
 				reto3.transform.Find ("pantalla9").Find ("1").gameObject.SetActive (true);
 			} else {
