@@ -246,6 +246,7 @@ public class Oda2_6Reto2 : MonoBehaviour {
 
 			playSound("winning", audios[1]); 
 			reto3.SetActive (true);
+			GetComponent<Oda2_6Reto3>().enabled = true;
 			// Reto3 opens the same variant that was used in this challenge.
 			if (rand == 0) {
 				reto3.transform.Find ("pantalla9").Find ("1").gameObject.SetActive (true);
@@ -259,6 +260,7 @@ public class Oda2_6Reto2 : MonoBehaviour {
 
 			playSound("winning", audios[1]); 
 			reto3.SetActive (true);
+			GetComponent<Oda2_6Reto3>().enabled = true;
 			if (rand == 0) {
 				reto3.transform.Find ("pantalla9").Find ("1").gameObject.SetActive (true);
 			} else {
@@ -270,6 +272,7 @@ public class Oda2_6Reto2 : MonoBehaviour {
 			reto2.transform.Find ("pantalla8").Find ("1").Find ("correcto").gameObject.SetActive(false);
 			reto2.SetActive (false);
 			reto3.SetActive (true);
+			GetComponent<Oda2_6Reto3>().enabled = true;
 			if (rand == 0) {
 				reto3.transform.Find ("pantalla9").Find ("1").gameObject.SetActive (true);
 			} else {
@@ -282,6 +285,7 @@ public class Oda2_6Reto2 : MonoBehaviour {
 			reto2.transform.Find ("pantalla8").Find ("2").Find ("correcto").gameObject.SetActive(false);
 			reto2.SetActive (false);
 			reto3.SetActive (true);
+			GetComponent<Oda2_6Reto3>().enabled = true;
 			if (rand == 0) {
 				reto3.transform.Find ("pantalla9").Find ("1").gameObject.SetActive (true);
 			} else {

@@ -563,6 +563,7 @@ public class Oda2_6Reto3 : MonoBehaviour {
 			PlayerPrefs.SetInt ("oda2_oda6_platanos", platanos);
 			reto3.SetActive (false);
 			reto4.SetActive (true);
+			GetComponent<Oda2_6Reto4>().enabled = true;
 
 			audios [0].volume = 0.4f;
 			playSound ("Tropical_Jazz_Paradise", audios[0]);
@@ -574,6 +575,7 @@ public class Oda2_6Reto3 : MonoBehaviour {
 			PlayerPrefs.SetInt ("oda2_oda6_platanos", platanos);
 			reto3.SetActive (false);
 			reto4.SetActive (true);
+			GetComponent<Oda2_6Reto4>().enabled = true;
 
 			audios [0].volume = 0.4f;
 			playSound ("Tropical_Jazz_Paradise", audios[0]);

@@ -517,6 +517,7 @@ public class Oda2_6Reto4 : MonoBehaviour {
             PlayerPrefs.SetInt("oda2_oda6_platanos", 0);
             this.reto4.SetActive(false);
             this.evaluacion.SetActive(true);
+            this.GetComponent<Oda2_6RetoFinal>().enabled = true;
             this.audios[1].volume = 1f;
             playSound("Sound_OpenPopUp", this.audios[1]);
             // The start of the evaluation is stored on Oda2_6Reto1 as local time in the forms
