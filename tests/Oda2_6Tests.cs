@@ -77,4 +77,200 @@ public class Oda2_6Tests
         Assert.False(Shown(world, "Reto1"));
         Assert.True(Shown(world, "Reto2/pantalla6"));
     }
+    [Fact]
+    public void Reto2NamesTheFableAnswersBothTablesAndCarriesTheBananasIntoReto3()
+    {
+        using var world = new World();
+        Menu(world);
+        PlayerPrefs.SetInt("oda2_oda6_platanos", 16);
+        Tap(world, "Retos/reto2/#0");
+        Tap(world, "Reto2/pantalla6/pop/fabula", 10.5f);
+        Assert.False(Shown(world, "Reto2/pantalla6"));
+        string v = Variant(world, "Reto2/pantalla7"), p7 = "Reto2/pantalla7/" + v + "/";
+        Assert.Equal("18", Text(world, p7 + "bananas/#0"));
+        foreach (string answer in v == "1" ? new[] { "correcta" } : new[] { "correcta1", "correcta2" })
+            Tap(world, p7 + answer);
+        world.Wait(0.6f);
+        Tap(world, p7 + "correcto/aceptar");
+        string p8 = "Reto2/pantalla8/" + v + "/";
+        Tap(world, p8 + "bien");
+        Tap(world, p8 + "correcto/aceptar");
+        Assert.Equal(22, PlayerPrefs.GetInt("oda2_oda6_platanos"));
+        Assert.False(Shown(world, "Reto2"));
+
+        string p9 = "Reto3/pantalla9/" + v + "/";
+        Assert.True(Shown(world, p9 + "pregunta"));
+        Tap(world, p9 + "pregunta/continuar");
+        Assert.True(Shown(world, p9 + "pop"));
+        Assert.Equal("22", Text(world, p9 + "bananas/#0"));
+    }
+
+    [Fact]
+    public void Reto3AnswersTheCicadaQuestionsPlaysItsStoryAndCarriesTheBananasIntoReto4()
+    {
+        using var world = new World();
+        Menu(world);
+        PlayerPrefs.SetInt("oda2_oda6_platanos", 22);
+        Tap(world, "Retos/reto3/#0");
+        string v = Variant(world, "Reto3/pantalla9"), p9 = "Reto3/pantalla9/" + v + "/", p10 = "Reto3/pantalla10/" + v + "/";
+        Assert.Equal(v == "1" ? 0 : 1, PlayerPrefs.GetInt("oda2_oda6_random"));
+        Tap(world, p9 + "pregunta/continuar");
+        Tap(world, p9 + "pop/bien");
+        Tap(world, p9 + "correcto/aceptar");
+        Tap(world, p10 + "cartel/continuar");
+        Tap(world, p10 + "pregunta/bien");
+        Tap(world, p10 + "correcto/aceptar");
+        Assert.Equal("26", Text(world, p10 + "bananas/#0"));
+        Tap(world, p10 + "pop/caso1");
+
+        Tap(world, "Reto3/pantalla11/1/cigarra");
+        Assert.Equal("Guitarra", world.Find(C + "Reto3/pantalla11/1/cigarra").GetComponent<Animator>().state);
+        world.Wait(11.1f);
+        Tap(world, "Reto3/pantalla11/1/continuar/aceptar", 1.1f);
+        Tap(world, "Reto3/pantalla12/1/globo", 5.1f);
+        Assert.Equal("Ya aprendí la lección, trabajaré para no pasar hambre.", Text(world, "Reto3/pantalla12/1/globo/#0"));
+        Tap(world, "Reto3/pantalla12/1/continuar/aceptar");
+        Assert.Equal(26, PlayerPrefs.GetInt("oda2_oda6_platanos"));
+        Assert.False(Shown(world, "Reto3"));
+
+        Tap(world, "Reto4/pantalla13/pop/aceptar");
+        Assert.Equal("26", Text(world, "Reto4/pantalla13/bananas/#0"));
+    }
+
+    [Fact]
+    public void Reto4BuysTipsWithTheBananasPlacesTheRightCardsAndOpensTheEvaluation()
+    {
+        using var world = new World();
+        Menu(world);
+        PlayerPrefs.SetInt("oda2_oda6_platanos", 26);
+        Tap(world, "Retos/reto4/#0");
+        const string P13 = "Reto4/pantalla13/", P15 = "Reto4/pantalla15/";
+        Tap(world, P13 + "pop/aceptar");
+        foreach (int tip in new[] { 2, 1, 3 })
+        {
+            Tap(world, P13 + "consejo" + tip);
+            Assert.NotEqual("", Text(world, P13 + "consejo/consejo"));
+            Tap(world, P13 + "consejo/aceptar");
+        }
+        Assert.False(world.Find(C + P13 + "consejo2").GetComponent<Button>().enabled);
+        Assert.True(Shown(world, "Reto4/pantalla15"));
+        Drag(world, P15 + "papeles/1", P15 + "posiciones/1");
+        Drag(world, P15 + "papeles/2", P15 + "posiciones/2");
+        Assert.False(Shown(world, P15 + "terminar"));
+        Drag(world, P15 + "papeles/3", P15 + "posiciones/2");
+        Drag(world, P15 + "papeles/4", P15 + "posiciones/3");
+        Assert.True(Shown(world, P15 + "terminar"));
+        Tap(world, P15 + "terminar/aceptar");
+        Assert.Equal(0, PlayerPrefs.GetInt("oda2_oda6_platanos"));
+        Assert.False(Shown(world, "Reto4"));
+
+        Tap(world, "Evaluacion/pop/aceptar");
+        Assert.StartsWith("1. ", Question(world).Find("Text").GetComponent<Text>().text);
+    }
+
+    /// <summary>The evaluation's question on show.</summary>
+    static Transform Question(World world)
+    {
+        return world.Find(C + "Evaluacion/preguntas").GetComponentsInChildren<Transform>().First(t => t.parent != null && t.parent.name == "preguntas");
+    }
+
+    [Fact]
+    public void EvaluacionGradesFiveShuffledQuestionsQueuesTheGradeAndGoesBackToTheMenu()
+    {
+        using var world = new World();
+        Menu(world);
+        Tap(world, "Retos/reto5/#0");
+        Tap(world, "Evaluacion/pop/aceptar");
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.True(world.Press(C + "Evaluacion/preguntas/" + Question(world).name + "/bien"));
+            Tap(world, i < 4 ? "Evaluacion/siguiente" : "Evaluacion/terminar");
+        }
+        Assert.Equal("10/10", Text(world, "Evaluacion/resultados/calificacion"));
+        Assert.Equal("2", Text(world, "Evaluacion/resultados/respuestas/4/puntos"));
+        Tap(world, "Evaluacion/inicio");
+        Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_6"));
+        string[] record = PlayerPrefs.GetString("colasOda2_6").Split(',');
+        Assert.Equal(new[] { "0", "0", "6", "10", System.DateTime.Now.ToString("dd-MM-yyyy") }, new[] { record[0], record[3], record[4], record[5], record[6] });
+        Assert.True(world.Find("Oda2_6(Clone)/Canvas/Retos").activeInHierarchy);
+    }
+
+    [Fact]
+    public void MenuOpensItsPanelsGoesHomeFromAChallengeAndLeavesFromTheChallengeMenu()
+    {
+        using var world = new World();
+        Menu(world);
+        Assert.True(Shown(world, "Menu/desplegable/salir"));
+        Assert.False(Shown(world, "Menu/desplegable/inicio"));
+        Tap(world, "Menu/btnMenu");
+        Assert.Equal("Menu", world.Find(C + "Menu/desplegable").GetComponent<Animator>().state);
+        Tap(world, "Menu/desplegable/creditos");
+        Assert.True(Shown(world, "Menu/fondo/creditos"));
+        Tap(world, "Menu/fondo/zona");
+        Assert.False(Shown(world, "Menu/fondo"));
+
+        Tap(world, "Retos/reto2/#0");
+        Tap(world, "Menu/desplegable/inicio");
+        Assert.True(world.Find("Oda2_6(Clone)/Canvas/Retos").activeInHierarchy);
+        Assert.True(world.Press("Oda2_6(Clone)/Canvas/Menu/desplegable/salir"));
+        world.Frames(1);
+        Assert.True(world.Find("Oda2_6/Canvas/Index").activeInHierarchy);
+        Assert.DoesNotContain(Engine.Roots, r => r.name == "Oda2_6(Clone)");
+    }
+
+    [Fact]
+    public void Reto1GivesASecondTryThenShowsTheCorrectionAndMovesOnWithoutBananas()
+    {
+        using var world = new World();
+        Menu(world);
+        string v = Puzzles(world), p4 = "Reto1/pantalla4/" + v + "/";
+        Tap(world, p4 + "aceptar");
+        Assert.True(Shown(world, p4 + "intento"));
+        Tap(world, p4 + "intento/aceptar");
+        Tap(world, p4 + "aceptar");
+        Assert.True(Shown(world, p4 + "incorrecto/retro/0"));
+        Tap(world, p4 + "incorrecto/aceptar");
+        Assert.False(Shown(world, p4 + "incorrecto"));
+        Assert.Equal(v == "1" ? 7 : 5, world.Find(C + p4 + "papeles/1").transform.childCount);
+        Assert.Equal("0", Text(world, p4 + "bananas/#0"));
+    }
+
+    [Fact]
+    public void Reto1EndsAfterTheLastMonkeyEvenOnAWrongBench()
+    {
+        using var world = new World();
+        Menu(world);
+        string v = Puzzles(world), p4 = "Reto1/pantalla4/" + v + "/";
+        for (int j = 0; j < 4; j++)
+        {
+            Tap(world, p4 + "aceptar");
+            Tap(world, p4 + "intento/aceptar");
+            Tap(world, p4 + "aceptar");
+            Tap(world, p4 + "incorrecto/aceptar");
+        }
+        Tap(world, p4 + "terminar/aceptar");
+        string p5 = "Reto1/pantalla5/" + v + "/";
+        int[] bench = v == "1" ? new[] { 2, 3, 0, 1 } : new[] { 3, 2, 1, 0 };
+        for (int m = 0; m < 3; m++)
+        {
+            Drag(world, p5 + "changos/" + m, p5 + "bancas/" + bench[m]);
+            world.Wait(0.6f);
+            Tap(world, p5 + "correcto/aceptar");
+        }
+        Drag(world, p5 + "changos/3", p5 + "bancas/" + bench[0]);
+        Assert.True(Shown(world, p5 + "incorrecto/retro/3"));
+        Assert.False(Shown(world, p5 + "changos/3"));
+        Tap(world, p5 + "incorrecto/aceptar");
+        Assert.True(Shown(world, p5 + "terminar"));
+        Tap(world, p5 + "terminar/aceptar");
+        Assert.Equal(6, PlayerPrefs.GetInt("oda2_oda6_platanos"));
+        Assert.True(Shown(world, "Reto2"));
+    }
+
+    /// <summary>Runs frames until the condition holds (an upload takes real time), at most 10 s.</summary>
+    static void Until(World world, System.Func<bool> done)
+    {
+        for (int i = 0; i < 1000 && !done(); i++) { world.Frames(1); System.Threading.Thread.Sleep(10); }
+        Assert.True(done());
+    }
 }
