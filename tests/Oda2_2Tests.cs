@@ -209,7 +209,8 @@ public class Oda2_2Tests
         Tap(world, "Reto2/pantalla3/pregunta/btnSi");
         Assert.DoesNotContain(world.Find(C + "Reto2/pantalla3/juego").GetComponentsInChildren<Transform>(), t => t.name.StartsWith("v"));
         Assert.True(world.Find(C + "Reto2/pantalla3/juego/tarj1").GetComponent<Button>().enabled);
-        Assert.Contains("Sound_error", WaitPlayed(world, 1));
+        var effects = world.Find("Oda2_2").GetComponents<AudioSource>()[1];
+        Until(world, () => effects.played.Contains("Sound_error"));
     }
 
     [Fact]
@@ -232,11 +233,11 @@ public class Oda2_2Tests
         Assert.Equal("0", Text(world, "Reto3/pantalla2/estrellas/Text"));
     }
 
-    /// <summary>The clips played on the root's AudioSource n, once the files have loaded.</summary>
-    static System.Collections.Generic.List<string> WaitPlayed(World world, int n)
+    /// <summary>Runs frames until the condition holds (a sound loads in real time), at most 10 s.</summary>
+    static void Until(World world, System.Func<bool> done)
     {
-        world.Wait(0.3f);
-        return world.Find("Oda2_2").GetComponents<AudioSource>()[n].played;
+        for (int i = 0; i < 1000 && !done(); i++) { world.Frames(1); System.Threading.Thread.Sleep(10); }
+        Assert.True(done());
     }
 
     /// <summary>Drags a planet onto its orbit and accepts the "well done" pop-up.</summary>
