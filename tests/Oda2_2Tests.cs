@@ -8,12 +8,13 @@ public class Oda2_2Tests
 {
     const string C = "Oda2_2/Canvas/";
 
-    /// <summary>Opens the ODA and enters its cover.</summary>
+    /// <summary>Signs in, opens the station from Home (its download, then its scene) and enters
+    /// its cover.</summary>
     static void Cover(World world)
     {
-        world.Start();
-        Engine.LoadScene("Oda2_2");
-        world.Frames(2);
+        world.SignIn();
+        world.OpenStation("Oda2_2");
+        Assert.Equal("Oda2_2", Engine.ActiveScene);
         Assert.True(world.Press(C + "index/btnEntrar"));
     }
 

@@ -9,12 +9,13 @@ public class Oda2_4Tests
     const string R = "Oda2_4/";
     const string P1 = "Reto1/Canvas/pantalla1/";
 
-    /// <summary>Opens the ODA and enters its cover.</summary>
+    /// <summary>Signs in, opens the station from Home (its download, then its scene) and enters
+    /// its cover.</summary>
     static void Cover(World world)
     {
-        world.Start();
-        Engine.LoadScene("Oda2_4");
-        world.Frames(2);
+        world.SignIn();
+        world.OpenStation("Oda2_4");
+        Assert.Equal("Oda2_4", Engine.ActiveScene);
         Assert.True(world.Press(R + "index/Canvas/#6"));
     }
 
@@ -165,16 +166,33 @@ public class Oda2_4Tests
     }
 
     [Fact]
-    public void RetoFinalGradesTheFiveAnswersQueuesTheGradeAndGoesBackToTheCover()
+    public void RetoFinalGradesTheFiveAnswersPostsTheGradeAndGoesBackToTheCover()
     {
         using var world = new World();
         Cover(world);
         Evaluate(world);
+        Assert.Equal("10", Text(world, "RetoFinal/Canvas/pantalla2/Cal"));
+        Tap(world, "RetoFinal/Canvas/pantalla2/fin/inicio");
+        Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_4"));
+        var attempt = Assert.Single(world.Server.Attempts);
+        Assert.Equal(new[] { "0", "1", "9", "10", System.DateTime.Now.ToString("dd-MM-yyyy") },
+            new[] { attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"] });
+        Assert.Equal("", PlayerPrefs.GetString("colasOda2_4"));
+        Assert.True(world.Find("Oda2_4(Clone)/portada").activeInHierarchy);
+    }
+
+    [Fact]
+    public void RetoFinalKeepsTheGradeQueuedWhenTheServerDoesNotTakeIt()
+    {
+        using var world = new World();
+        Cover(world);
+        Evaluate(world);
+        world.Server.Dispose();
         Tap(world, "RetoFinal/Canvas/pantalla2/fin/inicio");
         Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_4"));
         string[] record = PlayerPrefs.GetString("colasOda2_4").Split(',');
-        Assert.Equal(new[] { "0", "0", "4", "10", System.DateTime.Now.ToString("dd-MM-yyyy") }, new[] { record[0], record[3], record[4], record[5], record[6] });
-        Assert.True(world.Find("Oda2_4(Clone)/portada").activeInHierarchy);
+        Assert.Equal(new[] { "0", "1", "9", "10" }, new[] { record[0], record[3], record[4], record[5] });
+        world.Server = null;
     }
 
     [Fact]
@@ -186,7 +204,7 @@ public class Oda2_4Tests
         Assert.Equal("Incorrecto", Text(world, "RetoFinal/Canvas/pantalla2/retros/#0"));
         Tap(world, "RetoFinal/Canvas/pantalla2/fin/proyecto");
         Until(world, () => !Shown(world, "RetoFinal"));
-        Assert.Equal("8", PlayerPrefs.GetString("colasOda2_4").Split(',')[5]);
+        Assert.Equal("8", Assert.Single(world.Server.Attempts)["calificacion"]);
         Assert.True(Shown(world, "Proyecto/Canvas/pantalla1"));
         Assert.False(Shown(world, "RetoFinal/Canvas/pantalla2/cortina"));
     }

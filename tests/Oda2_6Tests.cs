@@ -8,12 +8,13 @@ public class Oda2_6Tests
 {
     const string C = "Oda2_6/Canvas/";
 
-    /// <summary>Opens the ODA and enters its challenge menu.</summary>
+    /// <summary>Signs in, opens the station from Home (its download, then its scene) and enters
+    /// its challenge menu.</summary>
     static void Menu(World world)
     {
-        world.Start();
-        Engine.LoadScene("Oda2_6");
-        world.Frames(2);
+        world.SignIn();
+        world.OpenStation("Oda2_6");
+        Assert.Equal("Oda2_6", Engine.ActiveScene);
         Assert.True(world.Press(C + "Index/entrar"));
     }
 
@@ -175,7 +176,7 @@ public class Oda2_6Tests
     }
 
     [Fact]
-    public void EvaluacionGradesFiveShuffledQuestionsQueuesTheGradeAndGoesBackToTheMenu()
+    public void EvaluacionGradesFiveShuffledQuestionsPostsTheGradeAndGoesBackToTheMenu()
     {
         using var world = new World();
         Menu(world);
@@ -190,9 +191,33 @@ public class Oda2_6Tests
         Assert.Equal("2", Text(world, "Evaluacion/resultados/respuestas/4/puntos"));
         Tap(world, "Evaluacion/inicio");
         Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_6"));
-        string[] record = PlayerPrefs.GetString("colasOda2_6").Split(',');
-        Assert.Equal(new[] { "0", "0", "6", "10", System.DateTime.Now.ToString("dd-MM-yyyy") }, new[] { record[0], record[3], record[4], record[5], record[6] });
+        var attempt = Assert.Single(world.Server.Attempts);
+        Assert.Equal(new[] { "0", "1", "11", "10", System.DateTime.Now.ToString("dd-MM-yyyy") },
+            new[] { attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"] });
+        Assert.Equal("", PlayerPrefs.GetString("colasOda2_6"));
         Assert.True(world.Find("Oda2_6(Clone)/Canvas/Retos").activeInHierarchy);
+    }
+
+    [Fact]
+    public void EvaluacionKeepsAWrongAnswersGradeQueuedWhenTheServerDoesNotTakeIt()
+    {
+        using var world = new World();
+        Menu(world);
+        Tap(world, "Retos/reto5/#0");
+        Tap(world, "Evaluacion/pop/aceptar");
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.True(world.Press(C + "Evaluacion/preguntas/" + Question(world).name + (i == 0 ? "/mal1" : "/bien")));
+            Tap(world, i < 4 ? "Evaluacion/siguiente" : "Evaluacion/terminar");
+        }
+        Assert.Equal("8/10", Text(world, "Evaluacion/resultados/calificacion"));
+        Assert.True(Shown(world, "Evaluacion/resultados/respuestas/0/incorrecto"));
+        world.Server.Dispose();
+        Tap(world, "Evaluacion/inicio");
+        Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_6"));
+        string[] record = PlayerPrefs.GetString("colasOda2_6").Split(',');
+        Assert.Equal(new[] { "0", "1", "11", "8" }, new[] { record[0], record[3], record[4], record[5] });
+        world.Server = null;
     }
 
     [Fact]
