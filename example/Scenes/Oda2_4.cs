@@ -72,7 +72,7 @@ public static partial class SceneTable
                 "zanahorias", "jugo", "azucar", "cafe", "cereal", "lecheCom", null, "jugoNaranja" };
             // Where the utensils (6, 8-10), the magnet (13), the utensils' places when found (14-17)
             // and their other layout (18-21), the glass (31), the test items (32-47, even) and
-            // the dinner's bowl, glass and cup (75, 74, 72) lie; the food lies in two rows.
+            // the dinner's bowl, glass and cup (75, 74, 72) lie; the food (58-73) lies in two rows.
             var at = new Dictionary<int, Vector2>
             {
                 [6] = new Vector2(-600, 300), [8] = new Vector2(-400, 300), [9] = new Vector2(-200, 300),
@@ -85,11 +85,10 @@ public static partial class SceneTable
             for (int i = 0; i < 78; i++)
             {
                 string name = named.TryGetValue(i, out string n) ? n : "GameObject";
-                bool piece = i == 13 || i >= 32 && i < 48 && i % 2 == 0 || i >= 58 && i < 74 && i != 72;
                 if (i >= 32 && i < 48 && i % 2 == 0) name = tested[(i - 32) / 2];
-                if (i >= 58 && i < 74 && i != 72) name = food[i - 58];
+                if (i >= 58 && i < 74 && food[i - 58] != null) name = food[i - 58];
                 Vector2 place = at.TryGetValue(i, out Vector2 v) ? v : Vector2.zero;
-                if (piece) Piece(p1, name, place.x, place.y);
+                if (i == 13 || Array.IndexOf(tested, name) >= 0 || Array.IndexOf(food, name) >= 0) Piece(p1, name, place.x, place.y);
                 else Add(p1, name, i < 22 || i == 23, place.x, place.y);
             }
             foreach (string pop in new[] { "popHete", "popFinalReto", "globoGrandeM", "globoGrandeC", "picnic" })
