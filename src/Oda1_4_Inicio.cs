@@ -6,7 +6,7 @@ public class Oda1_4_Inicio : MonoBehaviour {
 	private Button btnEntrar;
 	private GameObject inicio, menu;
 
-	private Oda1_4_ASoundManager soundManager;
+	private Oda1_1ASoundManager soundManager;
 
 	public string tiempoInicio;
 	public string fecha;
@@ -21,7 +21,7 @@ public class Oda1_4_Inicio : MonoBehaviour {
 			PlayerPrefs.SetInt ("IdOda", 15);
 		}
 
-		soundManager = gameObject.transform.GetComponent<Oda1_4_ASoundManager>();
+		soundManager = gameObject.transform.GetComponent<Oda1_1ASoundManager>();
 		soundManager.playSound ("Fondo_piano", 0);
 		inicio = gameObject.transform.Find ("Inicio").gameObject;
 		inicio.GetComponent<Canvas> ().worldCamera = Camera.main;

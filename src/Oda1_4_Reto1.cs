@@ -29,7 +29,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 	Oda1_4_Menu menuScript;
 	GameObject popIndicacion, popAcierto, popError1, popError2, popFinReto;
 
-	Oda1_4_ASoundManager soundManager;
+	Oda1_1ASoundManager soundManager;
 	GameObject puntuacion;
 	readonly List<GameObject> preguntas = new List<GameObject>(), puertas = new List<GameObject>();
 	List<int> preguntasRandom = new List<int>();
@@ -42,7 +42,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 	void Start()
 	{
 		menuScript = transform.GetComponent<Oda1_4_Menu>();
-		soundManager = transform.GetComponent<Oda1_4_ASoundManager>();
+		soundManager = transform.GetComponent<Oda1_1ASoundManager>();
 
 		// All scene lookups go under retos[0] by child name. A renamed child makes Find return
 		// null and these lines throw.

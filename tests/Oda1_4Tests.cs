@@ -1,0 +1,128 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class Oda1_4Tests
+{
+    // Reto 1's answer key (Oda1_4_Reto1.respuestas): the right button of Pregunta1..10.
+    static readonly string[] Clave = { "btnA", "btnC", "btnB", "btnB", "btnA", "btnB", "btnC", "btnA", "btnC", "btnC" };
+
+    static World Open()
+    {
+        var world = new World();
+        world.Start();
+        Engine.LoadScene("Oda1_4");
+        world.Frames(2);
+        return world;
+    }
+
+    /// <summary>Runs frames until the condition holds (files and requests load on real time).</summary>
+    static void Until(World world, System.Func<bool> done)
+    {
+        for (int i = 0; i < 400 && !done(); i++) { world.Frames(1); System.Threading.Thread.Sleep(5); }
+        Assert.True(done());
+    }
+
+    static AudioSource Channel(World world, int i) { return world.Find("ODA4").GetComponents<AudioSource>()[i]; }
+
+    static void ToMenu(World world)
+    {
+        world.Press("ODA4/Inicio/btnGoMenu");
+    }
+
+    /// <summary>Opens the door's question once its background has shown; the question's number.</summary>
+    static int OpenDoor(World world, int door)
+    {
+        Assert.True(world.Press("ODA4/Reto1/Puerta" + door + "/btnPuerta"));
+        world.Wait(2.1f);
+        return Enumerable.Range(1, 10).Single(n => world.Find("ODA4/Reto1/Pregunta" + n).activeSelf);
+    }
+
+    [Fact]
+    public void IntroPlaysThePianoAndEntersTheMenu()
+    {
+        using var world = Open();
+        Until(world, () => Channel(world, 0).played.Count > 0);
+        Assert.Equal("Fondo_piano", Channel(world, 0).played.Single());
+        ToMenu(world);
+        Assert.False(world.Find("ODA4/Inicio").activeSelf);
+        Assert.True(world.Find("ODA4/Menu").activeSelf);
+    }
+
+    [Fact]
+    public void FiveDoorsRightAnswersEachAddAMaskThenReto2()
+    {
+        using var world = Open();
+        ToMenu(world);
+        world.Press("ODA4/Menu/btnReto1");
+        Assert.True(world.Find("ODA4/Reto1").activeSelf);
+        world.Press("ODA4/Reto1/btnEntrar");
+        world.Wait(0.6f);
+        Assert.True(world.Press("ODA4/Reto1/popIndicacion/btnAceptar"));
+        for (int door = 1; door <= 5; door++)
+        {
+            int n = OpenDoor(world, door);
+            world.Press("ODA4/Reto1/Pregunta" + n + "/" + Clave[n - 1]);
+            Assert.True(world.Press("ODA4/Reto1/Pregunta" + n + "/popAcierto/Button"));
+            Assert.Equal(door, PlayerPrefs.GetInt("mascarasODA1_ODA4"));
+            Assert.Equal(door.ToString(), world.Find("ODA4/Reto1/puntuacion/Text").GetComponent<UnityEngine.UI.Text>().text);
+            world.Wait(1.9f);
+        }
+        Assert.True(world.Press("ODA4/Reto1/popFinReto/btnAceptar"));
+        Assert.False(world.Find("ODA4/Reto1").activeSelf);
+        Assert.True(world.Find("ODA4/Reto2").activeSelf);
+    }
+
+    [Fact]
+    public void SecondWrongAnswerShowsOnlyTheLastErrorAndMovesOnWithoutAMask()
+    {
+        using var world = Open();
+        ToMenu(world);
+        world.Press("ODA4/Menu/btnReto1");
+        world.Press("ODA4/Reto1/btnEntrar");
+        world.Wait(0.6f);
+        world.Press("ODA4/Reto1/popIndicacion/btnAceptar");
+        int n = OpenDoor(world, 1);
+        string wrong = new[] { "btnA", "btnB", "btnC" }.First(b => b != Clave[n - 1]);
+        string q = "ODA4/Reto1/Pregunta" + n;
+        world.Press(q + "/" + wrong);
+        Assert.True(world.Find(q + "/popError1").activeSelf);
+        world.Press(q + "/popError1/Button");
+        world.Press(q + "/" + wrong);
+        Assert.True(world.Find(q + "/popError2").activeSelf);
+        Assert.False(world.Find(q + "/popError1").activeSelf);
+        world.Press(q + "/popError2/Button");
+        Assert.True(world.Find("ODA4/Reto1/Puerta2").activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("mascarasODA1_ODA4"));
+    }
+
+    [Fact]
+    public void FinalEvaluationScoresTheMasksQueuesTheResultAndGoesBackToTheMenu()
+    {
+        using var world = Open();
+        PlayerPrefs.SetInt("mascarasODA1_ODA4", 4);
+        ToMenu(world);
+        world.Press("ODA4/Menu/btnRetoFinal");
+        Assert.True(world.Find("ODA4/RetoFinal/preguntas/pregunta1").activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("mascarasODA1_ODA4"));
+        foreach (string answer in new[] { "bien", "mal1", "bien", "bien", "mal2" })
+            Assert.True(world.Press("ODA4/RetoFinal/preguntas/" + PreguntaActiva(world) + "/" + answer));
+        world.Wait(0.2f);
+        Assert.Equal("6 / 10", world.Find("ODA4/RetoFinal/resultados/txtCalificacion").GetComponent<UnityEngine.UI.Text>().text);
+        world.Press("ODA4/RetoFinal/resultados/btnSalir");
+        Until(world, () => world.Find("ODA4/Menu").activeSelf);
+        string[] record = PlayerPrefs.GetString("colasOda1_4").Split(',');
+        Assert.Equal(7, record.Length);
+        Assert.Equal(new[] { "0", "0", "15", "6" }, new[] { record[0], record[3], record[4], record[5] });
+        Assert.Equal(System.DateTime.Now.ToString("dd-MM-yyyy"), record[6]);
+        Assert.Single(Engine.Roots, r => r.name == "ODA4");
+        Assert.True(world.Find("ODA4/Menu").activeSelf);
+        Assert.False(world.Find("ODA4/RetoFinal").activeSelf);
+    }
+
+    static string PreguntaActiva(World world)
+    {
+        return Enumerable.Range(1, 5).Select(i => "pregunta" + i).Single(p => world.Find("ODA4/RetoFinal/preguntas/" + p).activeSelf);
+    }
+}
