@@ -306,7 +306,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 						popError2.SetActive(true);
 						soundManager.playSound("Sound_incorrecto_19", 1);
 					}
-					popError1.SetActive(true);
+					else popError1.SetActive(true);
 					soundManager.playSound("Sound_incorrecto_19", 1);
 				}
 				break;
@@ -323,7 +323,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 						popError2.SetActive(true);
 						soundManager.playSound("Sound_incorrecto_19", 1);
 					}
-					popError1.SetActive(true);
+					else popError1.SetActive(true);
 					soundManager.playSound("Sound_incorrecto_19", 1);
 				}
 				break;
@@ -340,7 +340,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 						popError2.SetActive(true);
 						soundManager.playSound("Sound_incorrecto_19", 1);
 					}
-					popError1.SetActive(true);
+					else popError1.SetActive(true);
 					soundManager.playSound("Sound_incorrecto_19", 1);
 				}
 				break;
