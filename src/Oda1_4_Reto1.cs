@@ -262,7 +262,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 			popAcierto.SetActive(false);
 			preguntas[index].SetActive(false);
 			
-			soundManager.playSound("Sound_cerrar_3", 1);
+			soundManager.playSound("Sound_Cerrar_3", 1);
 
 			mascarasTotal++;
 			mascarasText.text = "" + mascarasTotal;
@@ -276,11 +276,11 @@ public class Oda1_4_Reto1 : MonoBehaviour
 		});
 		btnAceptarError1.onClick.AddListener(() => {
 			popError1.SetActive(false);
-			soundManager.playSound("Sound_cerrar_3", 1);
+			soundManager.playSound("Sound_Cerrar_3", 1);
 		});
 		btnAceptarError2.onClick.AddListener(() => {
 			popError2.SetActive(false);
-			soundManager.playSound("Sound_cerrar_3", 1);
+			soundManager.playSound("Sound_Cerrar_3", 1);
 			siguientePuerta();
 		});
 	}

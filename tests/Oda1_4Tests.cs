@@ -24,6 +24,14 @@ public class Oda1_4Tests
         Assert.True(done());
     }
 
+    /// <summary>The sounds of a station's package (its seed's "sonidos").</summary>
+    static string[] Sonidos(string package)
+    {
+        string file = System.IO.Path.Combine(System.AppContext.BaseDirectory, "../../../../stubs/Server/stations", package + ".json");
+        using var json = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(file));
+        return json.RootElement.GetProperty("sonidos").EnumerateArray().Select(e => e.GetString()).ToArray();
+    }
+
     static AudioSource Channel(World world, int i) { return world.Find("ODA4").GetComponents<AudioSource>()[i]; }
 
     static void ToMenu(World world)
@@ -95,6 +103,22 @@ public class Oda1_4Tests
         world.Press(q + "/popError2/Button");
         Assert.True(world.Find("ODA4/Reto1/Puerta2").activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("mascarasODA1_ODA4"));
+    }
+
+    [Fact]
+    public void ClosingARightAnswerPlaysASoundOfThePackage()
+    {
+        using var world = Open();
+        ToMenu(world);
+        world.Press("ODA4/Menu/btnReto1");
+        world.Press("ODA4/Reto1/btnEntrar");
+        world.Wait(0.6f);
+        world.Press("ODA4/Reto1/popIndicacion/btnAceptar");
+        int n = OpenDoor(world, 1);
+        world.Press("ODA4/Reto1/Pregunta" + n + "/" + Clave[n - 1]);
+        world.Press("ODA4/Reto1/Pregunta" + n + "/popAcierto/Button");
+        Until(world, () => Channel(world, 1).played.Count == 5);
+        Assert.Subset(Sonidos("Oda1_4").ToHashSet(), Channel(world, 1).played.ToHashSet());
     }
 
     [Fact]
