@@ -23,8 +23,9 @@ public static partial class SceneTable
             // the final's curtain.
             Oda1Hide(oda, "Menu", "GenericUI", "GenericUI/imgBlockScreen/popUpInfo", "GenericUI/imgBlockScreen/popUp2Button",
                 "GenericUI/imgBlockScreen/PopUpNoReto4", "reto1", "reto2", "reto3", "reto4", "retoFinal", "retoFinal/cortina");
-            // The backpack's nine slots, in the order of Oda1_1GenericUI.Herramientas; an earned
-            // slot's name contains "act".
+            // The backpack's nine slots, in the order of Oda1_1GenericUI.Herramientas, and the two
+            // hidden sets that a slot copies when earned (its name then contains "act") or reset.
+            Oda1Hide(oda, "GenericUI/gameUI/herramientasActivas", "GenericUI/gameUI/herramientasInactivas");
             foreach (string tool in System.Enum.GetNames(typeof(Oda1_1GenericUI.Herramientas)))
             {
                 oda.transform.Find("GenericUI/gameUI/herramientas/" + tool);
