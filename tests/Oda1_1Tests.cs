@@ -15,9 +15,8 @@ public class Oda1_1Tests
     static World Open()
     {
         var world = new World();
-        world.Start();
-        Engine.LoadScene("Oda1_1");
-        world.Frames(2);
+        world.SignIn();
+        world.OpenStation("Oda1_1");
         return world;
     }
 
@@ -203,7 +202,7 @@ public class Oda1_1Tests
     }
 
     [Fact]
-    public void FinalQuizScoresQueuesTheResultResetsTheToolsAndGoesBackToTheMenu()
+    public void FinalQuizScoresPostsTheResultResetsTheToolsAndGoesBackToTheMenu()
     {
         using var world = Open();
         PlayerPrefs.SetInt("lapiz", 1);
@@ -222,8 +221,10 @@ public class Oda1_1Tests
         Assert.Equal("8 / 10", world.Find("ODA1/instanciaReto5/resultados/txtCalificacion").GetComponent<Text>().text);
         world.Press("ODA1/instanciaReto5/resultados/btnSalir");
         Until(world, () => Shown(world, "ODA1/Menu"));
-        string[] record = PlayerPrefs.GetString("colasOda1_1").Split(',');
-        Assert.Equal(new[] { "0", "0", "18", "8" }, new[] { record[0], record[3], record[4], record[5] });
+        var attempt = Assert.Single(world.Server.Attempts);
+        Assert.Equal(new[] { "0", "1", "1", "8", System.DateTime.Now.ToString("dd-MM-yyyy") },
+            new[] { attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"] });
+        Assert.Equal("", PlayerPrefs.GetString("colasOda1_1"));
         Assert.Equal(0, PlayerPrefs.GetInt("lapiz"));
         world.Frames(1);
         Assert.DoesNotContain(world.Find("ODA1").transform.Cast<Transform>(), t => t.name == "instanciaReto5");

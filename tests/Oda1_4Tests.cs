@@ -11,9 +11,8 @@ public class Oda1_4Tests
     static World Open()
     {
         var world = new World();
-        world.Start();
-        Engine.LoadScene("Oda1_4");
-        world.Frames(2);
+        world.SignIn();
+        world.OpenStation("Oda1_4");
         return world;
     }
 
@@ -121,28 +120,45 @@ public class Oda1_4Tests
         Assert.Subset(Sonidos("Oda1_4").ToHashSet(), Channel(world, 1).played.ToHashSet());
     }
 
-    [Fact]
-    public void FinalEvaluationScoresTheMasksQueuesTheResultAndGoesBackToTheMenu()
+    /// <summary>From the menu, the final evaluation answered (masks reset first), up to its results.</summary>
+    static void Evaluate(World world, params string[] answers)
     {
-        using var world = Open();
         PlayerPrefs.SetInt("mascarasODA1_ODA4", 4);
         ToMenu(world);
         world.Press("ODA4/Menu/btnRetoFinal");
-        Assert.True(world.Find("ODA4/RetoFinal/preguntas/pregunta1").activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("mascarasODA1_ODA4"));
-        foreach (string answer in new[] { "bien", "mal1", "bien", "bien", "mal2" })
+        foreach (string answer in answers)
             Assert.True(world.Press("ODA4/RetoFinal/preguntas/" + PreguntaActiva(world) + "/" + answer));
         world.Wait(0.2f);
+    }
+
+    [Fact]
+    public void FinalEvaluationScoresTheMasksPostsTheResultAndGoesBackToTheMenu()
+    {
+        using var world = Open();
+        Evaluate(world, "bien", "mal1", "bien", "bien", "mal2");
         Assert.Equal("6 / 10", world.Find("ODA4/RetoFinal/resultados/txtCalificacion").GetComponent<UnityEngine.UI.Text>().text);
+        world.Press("ODA4/RetoFinal/resultados/btnSalir");
+        Until(world, () => world.Find("ODA4/Menu").activeSelf);
+        var attempt = Assert.Single(world.Server.Attempts);
+        Assert.Equal(new[] { "0", "1", "2", "6", System.DateTime.Now.ToString("dd-MM-yyyy") },
+            new[] { attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"] });
+        Assert.Equal("", PlayerPrefs.GetString("colasOda1_4"));
+        Assert.Single(Engine.Roots, r => r.name == "ODA4");
+        Assert.False(world.Find("ODA4/RetoFinal").activeSelf);
+    }
+
+    [Fact]
+    public void AResultTheServerDidNotTakeStaysQueued()
+    {
+        using var world = Open();
+        Evaluate(world, "bien", "bien", "bien", "bien", "bien");
+        world.Server.Dispose();
         world.Press("ODA4/RetoFinal/resultados/btnSalir");
         Until(world, () => world.Find("ODA4/Menu").activeSelf);
         string[] record = PlayerPrefs.GetString("colasOda1_4").Split(',');
         Assert.Equal(7, record.Length);
-        Assert.Equal(new[] { "0", "0", "15", "6" }, new[] { record[0], record[3], record[4], record[5] });
-        Assert.Equal(System.DateTime.Now.ToString("dd-MM-yyyy"), record[6]);
-        Assert.Single(Engine.Roots, r => r.name == "ODA4");
-        Assert.True(world.Find("ODA4/Menu").activeSelf);
-        Assert.False(world.Find("ODA4/RetoFinal").activeSelf);
+        Assert.Equal(new[] { "0", "1", "2", "10" }, new[] { record[0], record[3], record[4], record[5] });
     }
 
     static string PreguntaActiva(World world)

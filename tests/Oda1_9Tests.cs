@@ -8,13 +8,12 @@ public class Oda1_9Tests
     public void IntroEntersTheMenuAndTheSharedInterface()
     {
         using var world = new World();
-        world.Start();
-        Engine.LoadScene("Oda1_9");
-        world.Frames(2);
+        world.SignIn();
+        world.OpenStation("Oda1_9");
         Assert.True(world.Press("ODA9/inicio/btnEntrar"));
         Assert.False(world.Find("ODA9/inicio").activeSelf);
         Assert.True(world.Find("ODA9/menu").activeSelf);
         Assert.True(world.Find("ODA9/genericUI").activeSelf);
-        Assert.Equal(14, PlayerPrefs.GetInt("IdOda"));
+        Assert.Equal(4, PlayerPrefs.GetInt("IdOda"));
     }
 }
