@@ -23,14 +23,6 @@ public class Oda1_4Tests
         Assert.True(done());
     }
 
-    /// <summary>The sounds of a station's package (its seed's "sonidos").</summary>
-    static string[] Sonidos(string package)
-    {
-        string file = System.IO.Path.Combine(System.AppContext.BaseDirectory, "../../../../stubs/Server/stations", package + ".json");
-        using var json = System.Text.Json.JsonDocument.Parse(System.IO.File.ReadAllText(file));
-        return json.RootElement.GetProperty("sonidos").EnumerateArray().Select(e => e.GetString()).ToArray();
-    }
-
     static AudioSource Channel(World world, int i) { return world.Find("ODA4").GetComponents<AudioSource>()[i]; }
 
     static void ToMenu(World world)
@@ -117,7 +109,7 @@ public class Oda1_4Tests
         world.Press("ODA4/Reto1/Pregunta" + n + "/" + Clave[n - 1]);
         world.Press("ODA4/Reto1/Pregunta" + n + "/popAcierto/Button");
         Until(world, () => Channel(world, 1).played.Count == 5);
-        Assert.Subset(Sonidos("Oda1_4").ToHashSet(), Channel(world, 1).played.ToHashSet());
+        Assert.Subset(world.Server.Stations.Single(st => st.paquete == "Oda1_4").sonidos.ToHashSet(), Channel(world, 1).played.ToHashSet());
     }
 
     /// <summary>From the menu, the final evaluation answered (masks reset first), up to its results.</summary>
