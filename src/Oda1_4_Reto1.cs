@@ -29,7 +29,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 	Oda1_4_Menu menuScript;
 	GameObject popIndicacion, popAcierto, popError1, popError2, popFinReto;
 
-	Oda1_4_ASoundManager soundManager;
+	Oda1_1ASoundManager soundManager;
 	GameObject puntuacion;
 	readonly List<GameObject> preguntas = new List<GameObject>(), puertas = new List<GameObject>();
 	List<int> preguntasRandom = new List<int>();
@@ -42,7 +42,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 	void Start()
 	{
 		menuScript = transform.GetComponent<Oda1_4_Menu>();
-		soundManager = transform.GetComponent<Oda1_4_ASoundManager>();
+		soundManager = transform.GetComponent<Oda1_1ASoundManager>();
 
 		// All scene lookups go under retos[0] by child name. A renamed child makes Find return
 		// null and these lines throw.
@@ -262,7 +262,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 			popAcierto.SetActive(false);
 			preguntas[index].SetActive(false);
 			
-			soundManager.playSound("Sound_cerrar_3", 1);
+			soundManager.playSound("Sound_Cerrar_3", 1);
 
 			mascarasTotal++;
 			mascarasText.text = "" + mascarasTotal;
@@ -276,11 +276,11 @@ public class Oda1_4_Reto1 : MonoBehaviour
 		});
 		btnAceptarError1.onClick.AddListener(() => {
 			popError1.SetActive(false);
-			soundManager.playSound("Sound_cerrar_3", 1);
+			soundManager.playSound("Sound_Cerrar_3", 1);
 		});
 		btnAceptarError2.onClick.AddListener(() => {
 			popError2.SetActive(false);
-			soundManager.playSound("Sound_cerrar_3", 1);
+			soundManager.playSound("Sound_Cerrar_3", 1);
 			siguientePuerta();
 		});
 	}
@@ -306,7 +306,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 						popError2.SetActive(true);
 						soundManager.playSound("Sound_incorrecto_19", 1);
 					}
-					popError1.SetActive(true);
+					else popError1.SetActive(true);
 					soundManager.playSound("Sound_incorrecto_19", 1);
 				}
 				break;
@@ -323,7 +323,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 						popError2.SetActive(true);
 						soundManager.playSound("Sound_incorrecto_19", 1);
 					}
-					popError1.SetActive(true);
+					else popError1.SetActive(true);
 					soundManager.playSound("Sound_incorrecto_19", 1);
 				}
 				break;
@@ -340,7 +340,7 @@ public class Oda1_4_Reto1 : MonoBehaviour
 						popError2.SetActive(true);
 						soundManager.playSound("Sound_incorrecto_19", 1);
 					}
-					popError1.SetActive(true);
+					else popError1.SetActive(true);
 					soundManager.playSound("Sound_incorrecto_19", 1);
 				}
 				break;
