@@ -9,6 +9,9 @@ public static class Program
     {
         using var server = Server.GameServer.Start();
         SceneTable.ServerUrl = server.Url;
+        // A remembered sign-in skips the Login scene, whose setting points the app at the server:
+        // the host points it at this start's server.
+        if (PlayerPrefs.HasKey("Server")) PlayerPrefs.SetString("Server", server.Url);
         var host = new Host();
         host.Start();
         Console.WriteLine("scene: " + Engine.ActiveScene);

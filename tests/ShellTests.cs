@@ -151,10 +151,10 @@ public class ShellTests
     {
         using var world = new World();
         world.SignIn();
-        PlayerPrefs.SetInt("IdUsuario", 2);
+        PlayerPrefs.SetInt("IdUsuario", 99);
         world.Tk("Main Camera", "upCerrarSesion");
         world.Frames(2);
-        Assert.Equal("No hay una sesión abierta para este usuario.", AlertText());
+        Assert.Equal("Usuario desconocido.", AlertText());
         Assert.True(PlayerPrefs.HasKey("IdUsuario"));
         world.Tk("Alerta(Clone)", "upAceptar");
         world.Frames(1);

@@ -46,7 +46,6 @@ namespace Server
 
         readonly HttpListener listener = new HttpListener();
         readonly object gate = new object();
-        readonly HashSet<string> sessions = new HashSet<string>();
         readonly List<Dictionary<string, string>> attempts = new List<Dictionary<string, string>>();
 
         public readonly List<User> Users = new List<User>();
@@ -178,7 +177,6 @@ namespace Server
         {
             User user = Users.FirstOrDefault(u => u.usuario == Field(form, "usuario") && u.password == Field(form, "password"));
             if (user == null) return Error("Usuario o contraseña incorrectos.");
-            sessions.Add(user.id + "|" + Field(form, "device"));
             var list = new JsonArray();
             foreach (Station s in Stations.Where(s => s.usuarios.Contains(user.id)).OrderBy(s => s.asignatura, StringComparer.Ordinal).ThenBy(s => s.idEstacion))
             {
@@ -199,8 +197,7 @@ namespace Server
 
         string Logout(Dictionary<string, string> form)
         {
-            string session = Field(form, "usuario") + "|" + Field(form, "device");
-            if (!sessions.Remove(session)) return Error("No hay una sesión abierta para este usuario.");
+            if (FindUser(Field(form, "usuario")) == null) return Error("Usuario desconocido.");
             return new JsonObject { ["mensaje"] = "Sesión cerrada correctamente." }.ToJsonString();
         }
 
