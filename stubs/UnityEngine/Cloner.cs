@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity itself): Instantiate as a deep copy of an object, its
-// children and its components' fields. References into the copied hierarchy point at the copies;
-// collections are copied, not shared.
+// children and its components' serialized fields (a script's public and [SerializeField] ones, as
+// Unity copies them; an engine component's state). References into the copied hierarchy point at
+// the copies; collections are copied, not shared.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,10 +68,12 @@ namespace UnityEngine
 
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
+            bool engine = GameObject.IsEngineType(from.GetType());
             for (Type t = from.GetType(); t != null && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Engine.AnyInstance | BindingFlags.DeclaredOnly))
                 {
                     if (internals.Contains(f.Name) || f.IsInitOnly && f.FieldType.IsValueType) continue;
+                    if (!engine && !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     f.SetValue(to, Copy(f.GetValue(from), map));
                 }
         }
