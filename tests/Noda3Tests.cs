@@ -39,7 +39,7 @@ public class Noda3Tests
 
     static bool Heard(int source, string clip) { return Menu.GetComponents<AudioSource>()[source].played.Contains(clip); }
 
-    static void PlayReto1(World w)
+    static void FindTheSources(World w)
     {
         w.Press(S("2/Retos/Reto1"));
         w.Press(S("3/Pops/0/Ok"));
@@ -73,7 +73,7 @@ public class Noda3Tests
     public void Reto1FindsSourcesMatchesDevicesAndSortsEnergyThenSavesItsStars()
     {
         using var w = Open();
-        PlayReto1(w);
+        FindTheSources(w);
         Assert.True(Shown(w, "4"));
         Assert.Equal(4, Menu.marcador.Estrellas);
 
@@ -257,7 +257,7 @@ public class Noda3Tests
     public void InicioSavesTheStarsAndTheSavedCopyOfTheMenuWorks()
     {
         using var w = Open();
-        PlayReto1(w);
+        FindTheSources(w);
         w.Press(S("Interfaz/Botones/Inicio"));
         Assert.Equal("Noda3(Clone)", Menu.name);
         Assert.True(Shown(w, "2"));
