@@ -69,6 +69,7 @@ namespace UnityEngine
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             bool engine = GameObject.IsEngineType(from.GetType());
+            if (from is Behaviour b) ((Behaviour)to).enabledFlag = b.enabledFlag;
             for (Type t = from.GetType(); t != null && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Engine.AnyInstance | BindingFlags.DeclaredOnly))
                 {
