@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): Instantiate as a deep copy of an object, its
-// children and its components' fields. References into the copied hierarchy point at the copies;
-// collections are copied, not shared.
+// children and its components' fields (a script's serialized fields only, as Unity copies them).
+// References into the copied hierarchy point at the copies; collections are copied, not shared.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -71,8 +71,26 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(Engine.AnyInstance | BindingFlags.DeclaredOnly))
                 {
                     if (internals.Contains(f.Name) || f.IsInitOnly && f.FieldType.IsValueType) continue;
+                    if (!GameObject.IsEngineType(f.DeclaringType) && !Serialized(f)) continue;
                     f.SetValue(to, Copy(f.GetValue(from), map));
                 }
+        }
+
+        // A script's field is copied only when Unity serializes it: public or [SerializeField],
+        // not [NonSerialized] or readonly, of a type it serializes. The others keep the values
+        // the copy was constructed with.
+        static bool Serialized(FieldInfo f)
+        {
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute))
+                && !f.IsInitOnly && Serializable(f.FieldType);
+        }
+
+        static bool Serializable(Type t)
+        {
+            if (t.IsArray) return Serializable(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+                || t.Assembly == typeof(Object).Assembly || t.IsDefined(typeof(SerializableAttribute), false) && !typeof(IEnumerable).IsAssignableFrom(t);
         }
 
         static object Copy(object value, Dictionary<Object, Object> map)
