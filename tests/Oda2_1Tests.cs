@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -82,7 +83,196 @@ public class Oda2_1Tests
         Assert.True(Shown(w, p + "/Reto2") && !Shown(w, p + "/Reto1"));
     }
 
+    [Theory, MemberData(nameof(Odas))]
+    public void Reto2CollectsTheRubbishJudgesTheStallsAndAddsTheStars(string p, string key)
+    {
+        using var w = new World();
+        Enter(w, p, "Reto2", key, 10);
+        PlayReto2(w, p, "14");
+        Assert.Equal(10 + 4 + 3, PlayerPrefs.GetInt(key));
+        Assert.True(Shown(w, p + (p == "Demo" ? "/Reto4" : "/Reto3")) && !Shown(w, p + "/Reto2"));
+    }
+
+    [Theory, MemberData(nameof(Odas))]
+    public void Reto3OpensTheThreeChestsWithTheRightAnswersAndSavesTheStars(string p, string key)
+    {
+        using var w = new World();
+        Enter(w, p, "Reto3", key, 17);
+        string s = p + "/Reto3/#0/#0", riddles = s + "/#7";
+        w.Press(s + "/#4/#3");
+        Assert.Equal("17", Text(w, s + "/#2/#1"));
+        w.Wait(3.3f);
+        Assert.Equal("Caminar", w.Find(s + "/#3").GetComponent<Animator>().state);
+        string version = Shown(w, riddles + "/#3/#0") ? "/#3" : "/#4";
+        for (int q = 0; q < 3; q++)
+        {
+            Assert.True(Shown(w, riddles + version + "/#" + q));
+            w.Press(riddles + version + "/#" + q + "/0");
+            Assert.True(Shown(w, s + "/#1/#" + q + (version == "/#3" ? "/#0" : "/#1")));
+            w.Wait(3.1f);
+            Assert.StartsWith("¡Muy bien", Text(w, s + "/#5/#2"));
+            w.Press(s + "/#5/#3");
+            w.Wait(1.6f);
+        }
+        Assert.Equal("20", Text(w, s + "/#2/#1"));
+        Assert.True(Shown(w, s + "/#6") && Heard(w, p, 1, "TerminarReto"));
+        w.Press(s + "/#6/#3");
+        Assert.Equal(20, PlayerPrefs.GetInt(key));
+        Assert.True(Shown(w, p + "/Reto4") && !Shown(w, p + "/Reto3"));
+    }
+
+    [Theory, MemberData(nameof(Odas))]
+    public void Reto4GathersEggsThenSpendsTheStarsOnRescuesAndOpensThePen(string p, string key)
+    {
+        using var w = new World();
+        Enter(w, p, "Reto4", key, 2);
+        string eggs = p + "/Reto4/#0/#0", rescue = p + "/Reto4/#0/#1", pen = p + "/Reto4/#0/#2";
+        w.Wait(0.3f);
+        Assert.Equal("2", Text(w, eggs + "/#3/#1"));
+        Talk(w, eggs + "/#1/#2", 5); Talk(w, eggs + "/#1/#1", 7);
+        w.Press(eggs + "/#6/#3");
+        Assert.True(Shown(w, eggs + "/#2") && Shown(w, eggs + "/#4"));
+        w.Drag(eggs + "/#2/#0", eggs + "/#2/#11");
+        w.Drag(eggs + "/#2/#1", eggs + "/#2/#11");
+        Assert.Equal("6", Text(w, eggs + "/#3/#1"));
+        w.Wait(16);
+        Assert.StartsWith("Recolectaste 2 huevos.", Text(w, eggs + "/#7/#2"));
+        Assert.True(Heard(w, p, 1, "TimeOver"));
+
+        w.Press(eggs + "/#7/#3");
+        Assert.Equal(6, PlayerPrefs.GetInt(key));
+        Assert.True(Shown(w, rescue) && Text(w, rescue + "/#2/#10/#0") == "6");
+        for (int i = 0; i < 6; i++) w.Press(rescue + "/#2/#" + (i % 2));
+        Assert.Equal(new[] { "3", "3", "0" }, new[] { Text(w, rescue + "/#2/#0/#1"), Text(w, rescue + "/#2/#1/#1"), Text(w, rescue + "/#2/#10/#0") });
+        Assert.True(Shown(w, rescue + "/#4"));
+
+        w.Press(rescue + "/#4/#3");
+        Assert.True(Shown(w, pen) && Shown(w, pen + "/#7"));
+        Talk(w, pen + "/Image", 3.5f);
+        Assert.Equal("Ayúdame a abrir la puerta del corral.", Text(w, pen + "/#7/#0"));
+        Assert.Equal("brillo", w.Find(pen + "/#0/#0/#0").GetComponent<Animator>().state);
+        w.Press(pen + "/#0/#0/#0");
+        Assert.Equal("puerta", w.Find(pen + "/#0/#0/#0").GetComponent<Animator>().state);
+        w.Wait(2.1f);
+        Assert.True(Shown(w, pen + "/#4"));
+        w.Press(pen + "/#4/#3");
+        Assert.True(Shown(w, p + "/RetoFinal") && !Shown(w, p + "/Reto4"));
+        Assert.Equal(0, PlayerPrefs.GetInt(key, -1));
+        Assert.NotEqual("", Reto1Field(w, p, "tiempoInicio"));
+    }
+
+    [Fact]
+    public void FinalEvaluationGradesTheAnswersQueuesTheGradeAndGoesHome()
+    {
+        using var w = new World();
+        Enter(w, "Oda2_1", "RetoFinal");
+        PlayerPrefs.SetString("Server", "http://localhost:9/");
+        string f = "Oda2_1/RetoFinal/#0", quiz = f + "/#0", results = f + "/#1";
+        Answer(w, new[] { 2, 2, 1, 2, 1 }, new[] { 2, 1, 1, 2, 3 });
+        Assert.True(Shown(w, results) && !Shown(w, quiz));
+        Assert.Equal("10", Text(w, results + "/cal"));
+        Assert.Equal("Correcto", Text(w, results + "/#4/#4"));
+        w.Press(results + "/#5");
+        w.Press(results + "/#7/#3");
+        Assert.Matches(@"^0,\d\d:\d\d,\d\d:\d\d,0,1,10,\d\d-\d\d-\d{4}$", PlayerPrefs.GetString("colasOda1"));
+        Until(w, () => w.Find("Oda2_1(Clone)").activeSelf);
+        Assert.True(Shown(w, "Oda2_1(Clone)/Portada"));
+        Assert.StartsWith("0,", PlayerPrefs.GetString("colasOda1")); // unsent, so kept
+    }
+
+    [Theory, MemberData(nameof(Packages))]
+    public void ProjectPagesStepForwardAndBackThenLeaveForTheCover(string p)
+    {
+        using var w = new World();
+        Enter(w, p, "Proyecto");
+        string s = p + "/Proyecto/#0/#0", pop = s + "/#1";
+        GameObject played = w.Find(p);
+        w.Press(s + "/#7/#1");
+        w.Press(s + "/#6/#4");
+        Assert.False(Shown(w, s + "/#7") || Shown(w, s + "/#6"));
+        w.Press(s + "/#2");
+        Assert.True(!Shown(w, pop + "/#0") && Shown(w, pop + "/#1") && Shown(w, pop + "/#2"));
+        string[] pages = { "Escriban en su bloc", "Cada quien escoge", "Delante de los compañeros" };
+        foreach (string page in pages)
+        {
+            w.Press(s + "/#2");
+            Assert.StartsWith(page, Text(w, pop + "/#1"));
+        }
+        Assert.Equal("Terminar", Text(w, s + "/#2/#0"));
+        w.Press(pop + "/#3");
+        Assert.StartsWith(pages[1], Text(w, pop + "/#1"));
+        Assert.Equal("Siguiente", Text(w, s + "/#2/#0"));
+        w.Press(s + "/#2");
+        w.Press(s + "/#2");
+        Assert.True(played == null && Shown(w, p + "(Clone)/Portada"));
+    }
+
+    [Theory, MemberData(nameof(Packages))]
+    public void HomeFromAChallengeBringsBackTheCoverCopyWhichPlaysAgain(string p)
+    {
+        using var w = new World();
+        Enter(w, p, "Reto3");
+        GameObject played = w.Find(p);
+        w.Press(p + "/Reto3/#0/#1/#1/4");
+        Assert.True(played == null && Shown(w, p + "(Clone)/Portada") && !Shown(w, p + "(Clone)/Reto3"));
+        w.Press(p + "(Clone)/Portada/#0/Reto2");
+        PlayReto2(w, p + "(Clone)", "4");
+        Assert.True(Shown(w, p + "(Clone)" + (p == "Demo" ? "/Reto4" : "/Reto3")));
+    }
+
     // ---- helpers ----
+
+    /// <summary>Plays Reto 2 of the ODA under this root to its last popup and closes it: collects
+    /// the rubbish (the counter then shows stars) and judges the three stalls rightly.</summary>
+    static void PlayReto2(World w, string root, string stars)
+    {
+        string beach = root + "/Reto2/#0/#0", stalls = root + "/Reto2/#0/#1";
+        w.Press(beach + "/#3/#3");
+        bool set0 = Shown(w, beach + "/#0/#0");
+        for (int i = set0 ? 0 : 2, n = i + 4; i < n; i++) w.Drag(beach + "/#1/niña", beach + "/#0/#" + i);
+        Assert.Equal(stars, Text(w, beach + "/#2/#1"));
+        Assert.Equal(4, w.Find(beach + "/#1/niña/#0").transform.childCount);
+        Assert.True(Shown(w, beach + "/#4"));
+
+        w.Press(beach + "/#4/#3");
+        Assert.True(Shown(w, stalls) && Heard(w, root, 0, "Sound_playa3"));
+        w.Press(stalls + "/#6/#2");
+        var judged = new HashSet<string>();
+        for (int i = 0; i < 3; i++)
+        {
+            string stall = ShownChild(w, stalls + (set0 ? "/#2" : "/#3")).name;
+            judged.Add(stall);
+            // Set 0: only the coral necklaces ("0") call for the alarm; set 1: all but "0" do.
+            bool alarm = (stall == "0") == set0;
+            w.Press(stalls + (alarm ? "/#1/#1" : "/#1/#0"));
+            Assert.Contains(alarm ? "ueno que diste la alarma" : "¡Muy bien!", Text(w, stalls + "/#7/#2"));
+            w.Press(stalls + "/#7/#3");
+        }
+        Assert.Equal(3, judged.Count);
+        Assert.True(Shown(w, stalls + "/#8") && Heard(w, root, 1, "TerminarReto"));
+        w.Press(stalls + "/#8/#3");
+    }
+
+    /// <summary>Answers the final evaluation's five questions (option 1-3 each) in whichever
+    /// version it shows, pressing "next" after each.</summary>
+    static void Answer(World w, int[] version1, int[] version2)
+    {
+        string quiz = "Oda2_1/RetoFinal/#0/#0";
+        bool first = Shown(w, quiz + "/#1/#0/#0");
+        int[] options = first ? version1 : version2;
+        for (int q = 0; q < 5; q++)
+        {
+            w.Press(quiz + "/#1/" + (first ? "#0" : "#1") + "/#" + q + "/#" + options[q]);
+            w.Press(quiz + "/#2");
+        }
+    }
+
+    /// <summary>Runs frames until the condition holds (a request in flight takes real time).</summary>
+    static void Until(World w, System.Func<bool> condition)
+    {
+        for (int i = 0; i < 500 && !condition(); i++) { Thread.Sleep(5); w.Frames(1); }
+        Assert.True(condition());
+    }
 
     static void Open(World w, string p)
     {
@@ -91,10 +281,12 @@ public class Oda2_1Tests
         w.Frames(2);
     }
 
-    /// <summary>Opens the ODA and enters a screen from its cover.</summary>
-    static void Enter(World w, string p, string button)
+    /// <summary>Opens the ODA, sets the stars saved so far (when a key is given), and enters a
+    /// screen from its cover.</summary>
+    static void Enter(World w, string p, string button, string key = null, int stars = 0)
     {
         Open(w, p);
+        if (key != null) PlayerPrefs.SetInt(key, stars);
         w.Press(p + "/Index/#0/#6");
         w.Press(p + "/Portada/#0/" + button);
     }
@@ -107,6 +299,19 @@ public class Oda2_1Tests
     }
 
     static bool Shown(World w, string path) { return w.Find(path).activeInHierarchy; }
+
+    static GameObject ShownChild(World w, string path)
+    {
+        foreach (Transform c in w.Find(path).transform) if (c.gameObject.activeSelf) return c.gameObject;
+        return null;
+    }
+
+    /// <summary>A public field of the ODA's Reto1 (the hub that keeps the ids and times).</summary>
+    static string Reto1Field(World w, string p, string field)
+    {
+        Component hub = w.Find(p).GetComponent(p + "_Reto1");
+        return (string)hub.GetType().GetField(field).GetValue(hub);
+    }
 
     static string Text(World w, string path) { return w.Find(path).GetComponent<Text>().text; }
 
