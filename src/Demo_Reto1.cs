@@ -440,10 +440,8 @@ public class Demo_Reto1 : MonoBehaviour
 						}
 
 					}
-					// The regions checked for the matorral animal depend on which word set (rand)
-					// came up earlier, while the drop handler decides by randMapa; when the two
-					// differ, some flags are never updated for this token.
-					if (rand == 0) {
+					// The regions checked for the matorral animal are those of this map round (randMapa).
+					if (randMapa == 0) {
 						if (elem.name == "matorral1(Clone)") {
 							if (Mapa.transform.GetChild (1).GetChild (0).GetComponent<PolygonCollider2D> ().OverlapPoint (elem.transform.position)) {
 								entraConi = true;

@@ -493,9 +493,8 @@ public class Oda2_1_Reto1 : MonoBehaviour
                             entraMat = false;
                         }
                     }
-                    // The matorral1 animal checks a different set of zones depending on rand, the
-                    // random variant chosen in the words stage.
-                    if (rand == 0)
+                    // The matorral1 animal checks the zones of this map round (randMapa).
+                    if (randMapa == 0)
                     {
                         if (elem.name == "matorral1(Clone)")
                         {
