@@ -369,6 +369,7 @@ public class Oda2_1_RetoFinal : MonoBehaviour {
 				indice--;
 				version2.transform.GetChild (indice).gameObject.SetActive (true);
 			}
+			btnSiguiente.transform.GetChild (0).GetComponent<Text> ().text = "Siguiente";
 			if (indice == 0) {
 				btnAtras.GetComponent<Image> ().color = new Color (135f / 255f, 135f / 255f, 135f / 255f, 1f);
 				btnAtras.GetComponent<Button> ().enabled = false;
