@@ -47,35 +47,23 @@ public class Oda2_1Tests
     public void Reto1PlacesTheWordsTheVegetationAndTheAnimalsThenHandsOverToReto2(string p, string key)
     {
         using var w = new World();
-        Enter(w, p, "Reto1");
-        w.Wait(0.2f);
-        string r1 = p + "/Reto1/#0", words = r1 + "/#1", beach = r1 + "/#2", map = beach + "/#4", fauna = beach + "/#5";
-        Assert.True(Shown(w, r1 + "/#0/pop1") && Heard(w, p, 1, "openPop"));
-        Assert.Equal(0, PlayerPrefs.GetInt(key, -1));
-        Talk(w, r1 + "/#0/pop1", 7); Talk(w, r1 + "/#0/pop2", 7); Talk(w, r1 + "/#0/pop3", 3.5f);
+        string r1 = p + "/Reto1/#0", words = r1 + "/#1", map = r1 + "/#2/#4", fauna = r1 + "/#2/#5";
+        string set = ToWords(w, p);
+        Assert.True(Heard(w, p, 1, "openPop") && !Shown(w, r1 + "/#0"));
         Assert.Equal("¿Qué es un ecosistema?", Text(w, r1 + "/#0/#6/#0"));
-
-        Assert.True(Shown(w, words) && !Shown(w, r1 + "/#0"));
-        w.Press(words + "/#8/#3");
-        string set = Shown(w, words + "/#6") ? "/#6" : "/#7";
-        for (int i = 1; i <= 4; i++) w.Drag(words + set + "/pal" + i, words + "/#" + (8 + i));
+        Assert.Equal(0, PlayerPrefs.GetInt(key, -1));
+        for (int i = 1; i <= 4; i++) w.Drag(set + "/pal" + i, words + "/#" + (8 + i));
         Assert.Equal("4", Text(w, words + "/#3/#1"));
         Assert.True(Shown(w, words + "/#14"));
 
-        w.Press(words + "/#14/#3");
-        Assert.True(Shown(w, beach) && Heard(w, p, 0, "Sound_playa3"));
-        w.Wait(2.1f);
-        Talk(w, beach + "/popHija", 6); Talk(w, beach + "/popMama", 6);
-        w.Press(beach + "/#3/#3");
-        bool round0 = !Shown(w, map + "/#1/#1");
-        // (palette item or animal, zone): this round's three vegetations, then its animals.
-        int[,] plants = round0 ? new[,] { { 0, 0 }, { 2, 2 }, { 4, 4 } } : new[,] { { 2, 2 }, { 6, 10 }, { 8, 8 } };
-        for (int i = 0; i < 3; i++) w.Drag(map + "/#1/#12/#" + plants[i, 0], map + "/#1/#" + plants[i, 1]);
+        int[,] round = ToMap(w, p);
+        Assert.True(Heard(w, p, 0, "Sound_playa3"));
+        for (int i = 0; i < 3; i++) w.Drag(map + "/#1/#12/#" + round[i, 0], map + "/#1/#" + round[i, 1]);
         Assert.True(Shown(w, map + "/#16"));
         Assert.Equal("7", Text(w, map + "/#14/#1"));
 
         w.Press(map + "/#16/#3");
-        for (int i = 0; i < 3; i++) w.Drag(fauna + "/#" + plants[i, 0], map + "/#1/#" + plants[i, 1]);
+        for (int i = 0; i < 3; i++) w.Drag(fauna + "/#" + round[i, 0], map + "/#1/#" + round[i, 1]);
         Assert.Equal("10", Text(w, map + "/#14/#1"));
         Assert.Equal("¡Felicidades! ¡Sigamos con el segundo reto!", Text(w, fauna + "/#10/#2"));
         Assert.Equal(10, PlayerPrefs.GetInt(key));
@@ -220,6 +208,117 @@ public class Oda2_1Tests
         Assert.True(Shown(w, p + "(Clone)" + (p == "Demo" ? "/Reto4" : "/Reto3")));
     }
 
+    // ---- the rules the jobs rest on ----
+
+    [Theory, MemberData(nameof(Packages))]
+    public void AWordOnTheWrongSlotGoesBackAndBlocksDraggingUntilTheHintIsClosed(string p)
+    {
+        using var w = new World();
+        string words = p + "/Reto1/#0/#1", set = ToWords(w, p);
+        Vector3 start = w.Find(set + "/pal1").transform.position;
+        w.Drag(set + "/pal1", words + "/#10");
+        Assert.True(Shown(w, words + "/#13") && Heard(w, p, 1, "Sound_error"));
+        Assert.Equal(start, w.Find(set + "/pal1").transform.position);
+        w.Drag(set + "/pal2", words + "/#10");
+        Assert.Equal("0", Text(w, words + "/#3/#1"));
+        w.Press(words + "/#13/#3");
+        w.Drag(set + "/pal2", words + "/#10");
+        Assert.Equal("1", Text(w, words + "/#3/#1"));
+    }
+
+    [Theory, MemberData(nameof(Packages))]
+    public void AVegetationOnAnotherZoneTellsWhereItGrowsAndScoresNothing(string p)
+    {
+        using var w = new World();
+        string set = ToWords(w, p), map = p + "/Reto1/#0/#2/#4";
+        for (int i = 1; i <= 4; i++) w.Drag(set + "/pal" + i, p + "/Reto1/#0/#1/#" + (8 + i));
+        int[,] round = ToMap(w, p);
+        w.Drag(map + "/#1/#12/#" + round[1, 0], map + "/#1/#" + round[2, 1]);
+        Assert.True(Shown(w, map + "/#15") && !Shown(w, map + "/#1/#" + (round[1, 1] + 1)));
+        Assert.Contains(round[1, 0] == 2 ? "matorrales" : "acuática", Text(w, map + "/#15/#2"));
+        Assert.Equal("4", Text(w, map + "/#14/#1"));
+    }
+
+    [Theory]
+    [InlineData("Oda2_1", 2)]
+    [InlineData("Demo", 3)]
+    public void TheMatorralAnimalOnATropicalForestIsToldWhereThoseLiveWhateverTheWordSet(string p, int seed)
+    {
+        using var w = new World();
+        UnityEngine.Random.InitState(seed); // word set 1 with map round 2 (matorral, aquatic, tropical)
+        string set = ToWords(w, p), map = p + "/Reto1/#0/#2/#4", fauna = p + "/Reto1/#0/#2/#5";
+        Assert.EndsWith("/#6", set);
+        for (int i = 1; i <= 4; i++) w.Drag(set + "/pal" + i, p + "/Reto1/#0/#1/#" + (8 + i));
+        int[,] round = ToMap(w, p);
+        Assert.Equal(6, round[1, 0]);
+        for (int i = 0; i < 3; i++) w.Drag(map + "/#1/#12/#" + round[i, 0], map + "/#1/#" + round[i, 1]);
+        w.Press(map + "/#16/#3");
+        w.Drag(fauna + "/#2", map + "/#1/#8");
+        Assert.True(Shown(w, fauna + "/#10"));
+        Assert.StartsWith("Los bosques tropicales", Text(w, fauna + "/#10/#2"));
+    }
+
+    [Theory, MemberData(nameof(Odas))]
+    public void AWrongRiddleAnswerShowsWhyAndEarnsNoStar(string p, string key)
+    {
+        using var w = new World();
+        Enter(w, p, "Reto3", key, 5);
+        string s = p + "/Reto3/#0/#0", riddles = s + "/#7";
+        w.Press(s + "/#4/#3");
+        w.Wait(3.3f);
+        bool first = Shown(w, riddles + "/#3/#0");
+        w.Press(riddles + (first ? "/#3" : "/#4") + "/#0/1");
+        w.Frames(2);
+        Assert.True(Shown(w, s + "/#5") && Shown(w, s + "/#5/#" + (first ? 4 : 7)) && Heard(w, p, 1, "Sound_error"));
+        Assert.False(Shown(w, s + "/#1/#0/#0") || Shown(w, s + "/#1/#0/#1"));
+        w.Press(s + "/#5/#3");
+        w.Wait(1.6f);
+        Assert.Equal("5", Text(w, s + "/#2/#1"));
+        Assert.True(Shown(w, riddles + (first ? "/#3" : "/#4") + "/#1") && !Shown(w, s + "/#5/#" + (first ? 4 : 7)));
+    }
+
+    [Theory, MemberData(nameof(Odas))]
+    public void AnEggDroppedOutsideThePenGoesBackAndEarnsNothing(string p, string key)
+    {
+        using var w = new World();
+        Enter(w, p, "Reto4", key, 2);
+        string eggs = p + "/Reto4/#0/#0";
+        w.Wait(0.3f);
+        Talk(w, eggs + "/#1/#2", 5); Talk(w, eggs + "/#1/#1", 7);
+        w.Press(eggs + "/#6/#3");
+        Vector3 start = w.Find(eggs + "/#2/#0").transform.position;
+        w.Drag(eggs + "/#2/#0", eggs + "/#2/#5");
+        Assert.Equal(start, w.Find(eggs + "/#2/#0").transform.position);
+        Assert.Equal("2", Text(w, eggs + "/#3/#1"));
+        w.Wait(16);
+        Assert.StartsWith("Recolectaste 0 huevos.", Text(w, eggs + "/#7/#2"));
+    }
+
+    [Fact]
+    public void WrongFinalAnswersLowerTheGradeAndBackFromTheLastQuestionRestoresNext()
+    {
+        using var w = new World();
+        Enter(w, "Oda2_1", "RetoFinal");
+        string quiz = "Oda2_1/RetoFinal/#0/#0", results = "Oda2_1/RetoFinal/#0/#1";
+        bool first = Shown(w, quiz + "/#1/#0/#0");
+        string version = quiz + "/#1/" + (first ? "#0" : "#1");
+        int[] right = first ? new[] { 2, 2, 1, 2, 1 } : new[] { 2, 1, 1, 2, 3 };
+        for (int q = 0; q < 4; q++)
+        {
+            w.Press(version + "/#" + q + "/#" + (q < 2 ? right[q] : right[q] % 3 + 1));
+            w.Press(quiz + "/#2");
+        }
+        Assert.Equal("Terminar", Text(w, quiz + "/#2/#0"));
+        w.Press(quiz + "/#3");
+        Assert.True(Shown(w, version + "/#3") && !Shown(w, version + "/#4"));
+        Assert.Equal("Siguiente", Text(w, quiz + "/#2/#0"));
+        w.Press(quiz + "/#2");
+        w.Press(quiz + "/#2");
+        Assert.Equal("4", Text(w, results + "/cal"));
+        Assert.Equal(new[] { "Correcto", "Correcto", "Incorrecto", "Incorrecto", "Incorrecto" },
+            Enumerable.Range(0, 5).Select(i => Text(w, results + "/#4/#" + i)));
+    }
+
     // ---- helpers ----
 
     /// <summary>Plays Reto 2 of the ODA under this root to its last popup and closes it: collects
@@ -289,6 +388,30 @@ public class Oda2_1Tests
         if (key != null) PlayerPrefs.SetInt(key, stars);
         w.Press(p + "/Index/#0/#6");
         w.Press(p + "/Portada/#0/" + button);
+    }
+
+    /// <summary>Enters Reto 1 and talks through its opening to the words stage; returns the path
+    /// of the word set shown.</summary>
+    static string ToWords(World w, string p)
+    {
+        Enter(w, p, "Reto1");
+        w.Wait(0.2f);
+        string r1 = p + "/Reto1/#0";
+        Talk(w, r1 + "/#0/pop1", 7); Talk(w, r1 + "/#0/pop2", 7); Talk(w, r1 + "/#0/pop3", 3.5f);
+        w.Press(r1 + "/#1/#8/#3");
+        return r1 + "/#1" + (Shown(w, r1 + "/#1/#6") ? "/#6" : "/#7");
+    }
+
+    /// <summary>From the words' last popup, through the beach dialogue, onto the vegetation map;
+    /// returns the round's three (palette item or animal, zone) index pairs.</summary>
+    static int[,] ToMap(World w, string p)
+    {
+        string beach = p + "/Reto1/#0/#2";
+        w.Press(p + "/Reto1/#0/#1/#14/#3");
+        w.Wait(2.1f);
+        Talk(w, beach + "/popHija", 6); Talk(w, beach + "/popMama", 6);
+        w.Press(beach + "/#3/#3");
+        return !Shown(w, beach + "/#4/#1/#1") ? new[,] { { 0, 0 }, { 2, 2 }, { 4, 4 } } : new[,] { { 2, 2 }, { 6, 10 }, { 8, 8 } };
     }
 
     /// <summary>Taps a speech bubble and waits until the line is typed and the next one due.</summary>
