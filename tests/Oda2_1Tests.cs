@@ -22,7 +22,9 @@ public class Oda2_1Tests
     public void CoverOpensFromTheIndexAndItsMenuShowsSheetsAndReloads(string p)
     {
         using var w = new World();
-        Open(w, p);
+        FromHome(w, p);
+        Assert.Equal(p, Engine.ActiveScene);
+        Assert.Equal(p == "Demo" ? 5 : 6, PlayerPrefs.GetInt("IdOda"));
         Assert.True(Heard(w, p, 0, "Tropical_Jazz_Paradise"));
         Assert.False(Shown(w, p + "/Portada"));
         w.Press(p + "/Index/#0/#6");
@@ -150,22 +152,45 @@ public class Oda2_1Tests
     }
 
     [Fact]
-    public void FinalEvaluationGradesTheAnswersQueuesTheGradeAndGoesHome()
+    public void FinalEvaluationGradesTheAnswersPostsTheGradeAndGoesHome()
     {
         using var w = new World();
-        Enter(w, "Oda2_1", "RetoFinal");
-        PlayerPrefs.SetString("Server", "http://localhost:9/");
-        string f = "Oda2_1/RetoFinal/#0", quiz = f + "/#0", results = f + "/#1";
+        FromHome(w, "Oda2_1");
+        w.Press("Oda2_1/Index/#0/#6");
+        w.Press("Oda2_1/Portada/#0/RetoFinal");
+        string results = "Oda2_1/RetoFinal/#0/#1";
         Answer(w, new[] { 2, 2, 1, 2, 1 }, new[] { 2, 1, 1, 2, 3 });
-        Assert.True(Shown(w, results) && !Shown(w, quiz));
+        Assert.True(Shown(w, results) && !Shown(w, "Oda2_1/RetoFinal/#0/#0"));
         Assert.Equal("10", Text(w, results + "/cal"));
         Assert.Equal("Correcto", Text(w, results + "/#4/#4"));
         w.Press(results + "/#5");
         w.Press(results + "/#7/#3");
-        Assert.Matches(@"^0,\d\d:\d\d,\d\d:\d\d,0,1,10,\d\d-\d\d-\d{4}$", PlayerPrefs.GetString("colasOda1"));
         Until(w, () => w.Find("Oda2_1(Clone)").activeSelf);
         Assert.True(Shown(w, "Oda2_1(Clone)/Portada"));
-        Assert.StartsWith("0,", PlayerPrefs.GetString("colasOda1")); // unsent, so kept
+        var attempt = Assert.Single(w.Server.Attempts);
+        Assert.Equal(("0", "1", "6", "10", System.DateTime.Now.ToString("dd-MM-yyyy")),
+            (attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"]));
+        Assert.Matches(@"^\d\d:\d\d$", attempt["horaI"]);
+        Assert.Equal("", PlayerPrefs.GetString("colasOda1"));
+    }
+
+    [Fact]
+    public void AGradeTheServerDidNotTakeStaysQueuedAndTheProjectOpens()
+    {
+        using var w = new World();
+        FromHome(w, "Oda2_1");
+        w.Press("Oda2_1/Index/#0/#6");
+        w.Press("Oda2_1/Portada/#0/RetoFinal");
+        string results = "Oda2_1/RetoFinal/#0/#1";
+        Answer(w, new[] { 2, 2, 1, 2, 1 }, new[] { 2, 1, 1, 2, 3 });
+        w.Press(results + "/#5");
+        w.Server.Dispose();
+        w.Press(results + "/#7/#4");
+        Until(w, () => Shown(w, "Oda2_1/Proyecto"));
+        Assert.False(Shown(w, "Oda2_1/RetoFinal"));
+        string[] record = PlayerPrefs.GetString("colasOda1").Split(',');
+        Assert.Equal(new[] { "0", "1", "6", "10" }, new[] { record[0], record[3], record[4], record[5] });
+        w.Server = null;
     }
 
     [Theory, MemberData(nameof(Packages))]
@@ -371,6 +396,13 @@ public class Oda2_1Tests
     {
         for (int i = 0; i < 500 && !condition(); i++) { Thread.Sleep(5); w.Frames(1); }
         Assert.True(condition());
+    }
+
+    /// <summary>Signs in and opens the package's station in Home: its download, then its scene.</summary>
+    static void FromHome(World w, string p)
+    {
+        w.SignIn();
+        w.OpenStation(p);
     }
 
     static void Open(World w, string p)
