@@ -78,7 +78,8 @@ public class ShellTests
         world.Server = Server.GameServer.Start();
         SaveAttempt(world, "6", "08:30", "7");
         world.SignIn();
-        filaEstacion row = Object.FindObjectsOfType<filaEstacion>().First(r => r.botonDetalle.activeSelf);
+        filaEstacion row = Object.FindObjectsOfType<filaEstacion>().First(r => r.title.text == "ODA 2.1");
+        Assert.True(row.botonDetalle.activeSelf);
         Engine.CallByName(row, "clickDetalle", null);
         world.Frames(1);
         Home2 home = Camera.main.GetComponent<Home2>();
