@@ -95,7 +95,6 @@ public class ShellTests
     {
         using var world = new World();
         world.SignIn();
-        if (!Engine.HasScene("Oda2_1")) Engine.RegisterScene("Oda2_1", () => { });
         world.OpenStation("Oda2_1");
         Assert.Equal("Oda2_1", Engine.ActiveScene);
         Assert.Equal(6, PlayerPrefs.GetInt("IdOda"));
