@@ -116,7 +116,7 @@ public static partial class SceneTable
             foreach (string pop in new[] { "pop1", "popUpInicial", "popUpRetros1", "popUpTamizar", "popUpFinal", "pop3", "perro2" })
                 Add(r2p2, pop, false);
             Piece(r2p2, "correa", -300, 0);
-            Add(r2p2, "perrito", false, -300, 0, typeof(Rigidbody2D)).GetComponent<Rigidbody2D>().gravityScale = 0;
+            Add(r2p2, "perrito", false, -300, 0, typeof(Rigidbody2D));
             Add(r2p2, "croquetas", false, -150, 0);
 
             // Reto 3: the balloon, the pop-ups, the two tables and the drops to answer with.
