@@ -575,7 +575,7 @@ public class Oda2_7_Reto4 : MonoBehaviour {
 		}
 
 		pantalla3.transform.Find ("estrellas").Find ("Text").GetComponent<Text> ().text = estrellas.ToString ();
-		bot.GetComponent<Image> ().color = new Color (77f/255f, 77f/255f, 77f, 255f);
+		bot.GetComponent<Image> ().color = new Color (77f/255f, 77f/255f, 77f/255f, 255f/255f);
 		pantalla3.transform.Find ("popDecoraciones").gameObject.SetActive (true);
 
 		// After the first purchase the popup text switches to offer either more decorating or
