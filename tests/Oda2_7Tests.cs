@@ -19,14 +19,15 @@ public class Oda2_7Tests
         ["Minerales"] = new[] { "col", "papas", "champs", "platano", "lechuga", "sal", "calabaza", "cebolla", "chicharos", "ejotes" },
     };
 
-    /// <summary>Opens the ODA's scene, enters it and opens one entry of the portada.</summary>
+    /// <summary>Signs in, opens the station from Home (its download, then its scene), enters the
+    /// ODA and opens one entry of its portada, with the stars saved so far.</summary>
     static void Open(World world, string entry, int stars = 0, int seed = 7)
     {
-        world.Start();
+        world.SignIn();
         UnityEngine.Random.InitState(seed);
         PlayerPrefs.SetInt("od2_od7_estrellas", stars);
-        Engine.LoadScene("Oda2_7");
-        world.Frames(2);
+        world.OpenStation("Oda2_7");
+        Assert.Equal("Oda2_7", Engine.ActiveScene);
         Assert.True(world.Press("Oda2_7/index/Canvas/btnEntrar"));
         Assert.True(world.Press("Oda2_7/portada/Canvas/" + entry));
     }
