@@ -720,9 +720,10 @@ public class Oda2_8_Reto3 : MonoBehaviour {
 
 	/// <summary>
 	/// Retry for the pick-two round; selection counters were already reset when the wrong pair was
-	/// judged.
+	/// judged, and the last pick is forgotten here so the retry's first tap selects.
 	/// </summary>
 	void Si2(){
+		btnAnterior = null;
 		if (rand == 0) {
 			reto3.transform.Find ("Canvas").Find ("pantalla16").Find ("1").Find ("Incorrecto").gameObject.SetActive (false);
 			time = 180f;
