@@ -162,8 +162,7 @@ public class Oda2_9_Reto4 : MonoBehaviour
                     {
                         // In the "less than" variant a shape must be tapped twice: the first tap
                         // stores its name, the second scores only if it lands on the same shape.
-                        // If the second tap hits a different shape, toque stays at 2 and keeps
-                        // climbing, so later taps never score.
+                        // Either way the second tap starts the count again.
                         toque++;
                         if (toque == 1)
                         {
@@ -176,8 +175,8 @@ public class Oda2_9_Reto4 : MonoBehaviour
                                 playSound("GanarEstrella", audios[1]);
                                 aciertos++;
                                 hit.collider.gameObject.SetActive(false);
-                                toque = 0;
                             }
+                            toque = 0;
                         }
                         // Six hits ends the challenge at once; finish shows the success child of
                         // pantalla3 only when aciertos is exactly 6.
@@ -242,8 +241,8 @@ public class Oda2_9_Reto4 : MonoBehaviour
                                     playSound("GanarEstrella", audios[1]);
                                     aciertos++;
                                     hit.collider.gameObject.SetActive(false);
-                                    toque = 0;
                                 }
+                                toque = 0;
                             }
                             if (aciertos == 6)
                                 finish();
