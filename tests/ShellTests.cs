@@ -78,7 +78,8 @@ public class ShellTests
         world.Server = Server.GameServer.Start();
         SaveAttempt(world, "6", "08:30", "7");
         world.SignIn();
-        filaEstacion row = Object.FindObjectsOfType<filaEstacion>().First(r => r.botonDetalle.activeSelf);
+        filaEstacion row = Object.FindObjectsOfType<filaEstacion>().First(r => r.title.text == "ODA 2.1");
+        Assert.True(row.botonDetalle.activeSelf);
         Engine.CallByName(row, "clickDetalle", null);
         world.Frames(1);
         Home2 home = Camera.main.GetComponent<Home2>();
@@ -94,7 +95,6 @@ public class ShellTests
     {
         using var world = new World();
         world.SignIn();
-        if (!Engine.HasScene("Oda2_1")) Engine.RegisterScene("Oda2_1", () => { });
         world.OpenStation("Oda2_1");
         Assert.Equal("Oda2_1", Engine.ActiveScene);
         Assert.Equal(6, PlayerPrefs.GetInt("IdOda"));
@@ -151,10 +151,10 @@ public class ShellTests
     {
         using var world = new World();
         world.SignIn();
-        PlayerPrefs.SetInt("IdUsuario", 2);
+        PlayerPrefs.SetInt("IdUsuario", 99);
         world.Tk("Main Camera", "upCerrarSesion");
         world.Frames(2);
-        Assert.Equal("No hay una sesión abierta para este usuario.", AlertText());
+        Assert.Equal("Usuario desconocido.", AlertText());
         Assert.True(PlayerPrefs.HasKey("IdUsuario"));
         world.Tk("Alerta(Clone)", "upAceptar");
         world.Frames(1);
