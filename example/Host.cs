@@ -71,7 +71,7 @@ public class Host
     /// <summary>Types a line into an InputField.</summary>
     public void Type(string path, string text)
     {
-        Find(path).GetComponent<InputField>().Type(text);
+        Find(path).GetComponent<InputField>().text = text;
         Frames(1);
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not Unity itself): what a scene's Inspector would have filled.
-// When the host or a prefab creates a component, each public or [SerializeField] field of an
-// engine type that is still null gets a blank object named after the field; null arrays and lists
-// become empty and null strings "", as Unity's serializer leaves them.
+// When the host or a prefab creates a component, each public field of an engine type that is
+// still null gets a blank object named after the field; null arrays and lists become empty and
+// null strings "", as Unity's serializer leaves them.
 using System;
 using System.Collections;
 using System.Reflection;
@@ -16,7 +16,7 @@ namespace UnityEngine
             for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Engine.AnyInstance | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsStatic || f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+                    if (f.IsStatic || f.IsInitOnly || !f.IsPublic) continue;
                     if (f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(c) != null) continue;
                     object v = Make(f.FieldType, f.Name, c.gameObject);
                     if (v != null) f.SetValue(c, v);

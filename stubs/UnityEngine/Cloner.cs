@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity itself): Instantiate as a deep copy of an object, its
-// children and its components' serialized fields (a script's public and [SerializeField] ones, as
+// children and its components' serialized fields (a script's public ones, as
 // Unity copies them; an engine component's state). References into the copied hierarchy point at
 // the copies; collections are copied, not shared.
 using System;
@@ -36,7 +36,6 @@ namespace UnityEngine
         {
             var copy = new GameObject(original.name + (map.Count == 0 ? "(Clone)" : ""), false);
             copy.tag = original.tag;
-            copy.layer = original.layer;
             copy.activeSelfFlag = original.activeSelfFlag;
             map[original] = copy;
             Transform from = original.transform, to = copy.transform;
@@ -46,7 +45,7 @@ namespace UnityEngine
             to.localScale = from.localScale;
             if (from is RectTransform rf && to is RectTransform rt)
             {
-                rt.sizeDelta = rf.sizeDelta; rt.anchorMin = rf.anchorMin; rt.anchorMax = rf.anchorMax; rt.pivot = rf.pivot;
+                rt.sizeDelta = rf.sizeDelta;
             }
             foreach (Component c in original.components)
             {
@@ -74,7 +73,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(Engine.AnyInstance | BindingFlags.DeclaredOnly))
                 {
                     if (internals.Contains(f.Name) || f.IsInitOnly && f.FieldType.IsValueType) continue;
-                    if (!engine && !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
+                    if (!engine && !f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     f.SetValue(to, Copy(f.GetValue(from), map));
                 }
         }

@@ -15,7 +15,6 @@ namespace UnityEngine
         internal const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         static readonly List<GameObject> roots = new List<GameObject>();
-        static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<(Object obj, float at)> toDestroy = new List<(Object, float)>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
@@ -50,7 +49,7 @@ namespace UnityEngine
         /// <summary>Forgets every object, timer and registered scene, and resets the clock.</summary>
         public static void Reset()
         {
-            roots.Clear(); kept.Clear(); scenes.Clear(); toDestroy.Clear(); invokes.Clear();
+            roots.Clear(); scenes.Clear(); toDestroy.Clear(); invokes.Clear();
             coroutines.Clear(); tweens.Clear(); Exceptions.Clear(); pendingScene = null; ActiveScene = "";
             Time.Reset(); Input.Reset();
         }
@@ -133,14 +132,13 @@ namespace UnityEngine
             string name = pendingScene;
             pendingScene = null;
             foreach (GameObject go in roots.ToArray())
-                if (!kept.Contains(go)) DestroyNow(go);
+                DestroyNow(go);
             toDestroy.Clear();
             ActiveScene = name;
             if (scenes.TryGetValue(name, out Action build)) build();
             else Debug.LogError("Scene '" + name + "' couldn't be loaded");
         }
 
-        internal static void KeepOnLoad(GameObject go) { kept.Add(go); }
         internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
         internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
         internal static bool IsInScene(GameObject root) { return roots.Contains(root); }
@@ -245,11 +243,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Exists(i => i.mb == mb && (method == null || i.method == method));
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry e in invokes.ToArray())
@@ -295,13 +288,10 @@ namespace UnityEngine
             {
                 case null: return false;
                 case WaitForSeconds _: return Time.time < r.waitUntil - 1e-5f;
-                case WaitForSecondsRealtime _: return Time.realtimeSinceStartup < r.waitUntil - 1e-5f;
                 case WaitWhile w: return w.predicate();
                 case WaitUntil u: return !u.predicate();
                 case Coroutine c: return !c.done;
                 case WWW w: return !w.isDone;
-                case CustomYieldInstruction y: return y.keepWaiting;
-                case AsyncOperation a: return !a.isDone;
                 default: return false;
             }
         }
@@ -320,7 +310,6 @@ namespace UnityEngine
                 if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
                 r.wait = y;
                 if (y is WaitForSeconds s) r.waitUntil = Time.time + s.seconds;
-                if (y is WaitForSecondsRealtime rt) r.waitUntil = Time.realtimeSinceStartup + rt.seconds;
                 if (y is WWW w) w.Begin();
                 return;
             }
@@ -375,7 +364,6 @@ namespace UnityEngine
                 foreach (GameObject g in go.transform.Walk(true)) g.destroyed = true;
                 Transform p = go.transform.parent;
                 if (p != null) p.children.Remove(go.transform); else roots.Remove(go);
-                kept.Remove(go);
             }
             else if (obj is Component c)
             {

@@ -34,7 +34,6 @@ namespace UnityEngine
         public Transform transform { get { return t; } }
         public GameObject gameObject { get { return this; } }
         public string tag = "Untagged";
-        public int layer;
         public bool activeSelf { get { return activeSelfFlag; } }
 
         public bool activeInHierarchy
@@ -57,8 +56,6 @@ namespace UnityEngine
             bool after = activeInHierarchy;
             if (before != after) Engine.ActiveChanged(this, after);
         }
-
-        public bool CompareTag(string value) { return tag == value; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -152,14 +149,6 @@ namespace UnityEngine
             return (T)(object)Lenient(typeof(T));
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour mb) Engine.CallByName(mb, methodName, value);
-        }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.AllObjects(false))
@@ -167,21 +156,5 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.AllObjects(false))
-                if (go.tag == tag) return go;
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (GameObject go in Engine.AllObjects(false))
-                if (go.tag == tag) list.Add(go);
-            return list.ToArray();
-        }
     }
 }

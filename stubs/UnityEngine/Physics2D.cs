@@ -8,9 +8,7 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         public Vector2 offset;
-        public Rigidbody2D attachedRigidbody { get { return owner.GetComponent<Rigidbody2D>(); } }
 
         internal virtual Vector2 Size
         {
@@ -42,28 +40,16 @@ namespace UnityEngine
         internal override Vector2 Size { get { return size == Vector2.zero ? base.Size : size; } }
     }
 
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius;
-        internal override Vector2 Size { get { return radius > 0 ? new Vector2(2 * radius, 2 * radius) : base.Size; } }
-    }
 
     public class PolygonCollider2D : Collider2D { }
 
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
-        public float distance;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public static class Physics2D
     {
-        public static bool queriesHitTriggers = true;
-
         static List<Collider2D> Hits(Vector2 point)
         {
             var hits = new List<(Collider2D c, float d, int order)>();
@@ -79,23 +65,7 @@ namespace UnityEngine
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
             List<Collider2D> hits = Hits(origin);
-            return hits.Count == 0 ? new RaycastHit2D() : new RaycastHit2D { collider = hits[0], point = origin };
+            return new RaycastHit2D { collider = hits.Count == 0 ? null : hits[0] };
         }
-
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction); }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) { return Raycast(origin, direction); }
-
-        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction)
-        {
-            return Hits(origin).ConvertAll(c => new RaycastHit2D { collider = c, point = origin }).ToArray();
-        }
-
-        public static Collider2D OverlapPoint(Vector2 point)
-        {
-            List<Collider2D> hits = Hits(point);
-            return hits.Count == 0 ? null : hits[0];
-        }
-
-        public static Collider2D[] OverlapPointAll(Vector2 point) { return Hits(point).ToArray(); }
     }
 }

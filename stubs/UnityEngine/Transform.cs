@@ -56,9 +56,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -111,8 +108,6 @@ namespace UnityEngine
             return x;
         }
 
-        public Transform FindChild(string path) { return Find(path); }
-
         internal static bool MatchesPath(Transform t, string path)
         {
             bool rooted = path.StartsWith("/");
@@ -131,7 +126,7 @@ namespace UnityEngine
             return parentT == null ? Engine.RootIndex(owner) : parentT.children.IndexOf(this);
         }
 
-        public void SetSiblingIndex(int index)
+        void SetSiblingIndex(int index)
         {
             if (parentT == null) return;
             parentT.children.Remove(this);
@@ -141,16 +136,8 @@ namespace UnityEngine
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform x = this; x != null; x = x.parentT) if (x == p) return true;
-            return false;
-        }
-
         public void Translate(Vector3 v) { localPosition += v; }
         public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
-        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
@@ -166,9 +153,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {
@@ -176,7 +160,7 @@ namespace UnityEngine
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
-        public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
+        public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
     }
 
     /// <summary>GoKit's tween of a transform (asset code the scripts call), as the engine runs it:

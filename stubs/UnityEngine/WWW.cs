@@ -82,7 +82,6 @@ namespace UnityEngine
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
         {
             var clip = new AudioClip { name = Path.GetFileNameWithoutExtension(Uri.UnescapeDataString(address)) };
-            clip.loadState = failure == null ? AudioDataLoadState.Loaded : AudioDataLoadState.Failed;
             return clip;
         }
 
