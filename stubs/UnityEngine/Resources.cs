@@ -27,8 +27,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public static Object[] LoadAll(string path, Type type) { return new[] { Load(path, type) }; }
-
         static GameObject Prefab(string path)
         {
             if (prefabs.TryGetValue(path, out GameObject cached) && cached != null) return cached;

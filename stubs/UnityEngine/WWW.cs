@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public enum AudioType { UNKNOWN, OGGVORBIS, WAV, MPEG }
+    public enum AudioType { OGGVORBIS }
 
     public class WWWForm
     {
@@ -75,24 +75,17 @@ namespace UnityEngine
         public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
-        public AudioClip GetAudioClip() { return GetAudioClip(false, false, AudioType.UNKNOWN); }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false, AudioType.UNKNOWN); }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD, stream, AudioType.UNKNOWN); }
-
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
         {
             var clip = new AudioClip { name = Path.GetFileNameWithoutExtension(Uri.UnescapeDataString(address)) };
             return clip;
         }
 
-        public AudioClip audioClip { get { return GetAudioClip(); } }
-
         public void Dispose() { }
     }
 
     public static class WWWAudioExtensions
     {
-        public static AudioClip GetAudioClip(this WWW www) { return www.GetAudioClip(); }
         public static AudioClip GetAudioClip(this WWW www, bool threeD, bool stream, AudioType audioType) { return www.GetAudioClip(threeD, stream, audioType); }
     }
 }

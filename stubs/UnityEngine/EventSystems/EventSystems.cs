@@ -15,8 +15,6 @@ namespace UnityEngine.EventSystems
         public GameObject pointerDrag;
         public GameObject pointerPress;
         public Camera pressEventCamera;
-        public Camera enterEventCamera;
-        public int clickCount = 1;
         public PointerEventData(EventSystem eventSystem) { }
     }
 
@@ -25,14 +23,8 @@ namespace UnityEngine.EventSystems
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
     public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 
-    public class EventSystem : MonoBehaviour
-    {
-        public static EventSystem current;
-    }
+    public class EventSystem : MonoBehaviour { }
 
     public class UIBehaviour : MonoBehaviour
     {

@@ -51,8 +51,6 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition;
         public ProductMetadata metadata = new ProductMetadata();
         public bool availableToPurchase = true;
-        public string transactionID;
-        public bool hasReceipt;
     }
 
     public class ProductCollection
@@ -62,10 +60,7 @@ namespace UnityEngine.Purchasing
         public Product WithID(string id) { return list.Find(p => p.definition.id == id); }
     }
 
-    public class PurchaseEventArgs
-    {
-        public Product purchasedProduct { get; internal set; }
-    }
+    public class PurchaseEventArgs { }
 
     public interface IPurchasingModule { }
 
@@ -110,7 +105,7 @@ namespace UnityEngine.Purchasing
             {
                 bool paid = NextPurchasePaid;
                 NextPurchasePaid = false;
-                if (paid) listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
+                if (paid) listener.ProcessPurchase(new PurchaseEventArgs());
                 else listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
             }
         }
