@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,20 +20,13 @@ public class Noda3Tests
         var world = new World();
         world.SignIn();
         world.OpenStation("Oda2_3");
-        Until(world, () => Menu != null);
+        world.Until(() => Menu != null);
         world.Press(S("1/Entrar"));
         return world;
     }
 
     static void Drag(World w, string from, string to) { w.Drag(S(from), S(to)); }
 
-    /// <summary>Runs frames until the condition holds (sounds and uploads load for real).</summary>
-    static void Until(World w, Func<bool> done)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 10000) { w.Frames(1); Thread.Sleep(2); }
-        Assert.True(done());
-    }
 
     static bool Heard(int source, string clip) { return Menu.GetComponents<AudioSource>()[source].played.Contains(clip); }
 
@@ -54,11 +45,11 @@ public class Noda3Tests
         using var w = new World();
         w.SignIn();
         w.OpenStation("Oda2_3");
-        Until(w, () => Menu != null);
+        w.Until(() => Menu != null);
         Assert.Equal("Oda2_3", Engine.ActiveScene);
         Assert.True(Shown(w, "1"));
         Assert.False(w.Find(S("Interfaz")).activeSelf);
-        Until(w, () => Heard(0, "Sound_selva3"));
+        w.Until(() => Heard(0, "Sound_selva3"));
 
         w.Press(S("1/Entrar"));
         Assert.False(Shown(w, "1"));
@@ -139,7 +130,7 @@ public class Noda3Tests
         w.Press(S("11/Pops/PopFin/Ok"));
         Assert.True(Shown(w, "12"));
         Assert.Equal(8, Saved);
-        Until(w, () => Heard(1, "TerminarReto"));
+        w.Until(() => Heard(1, "TerminarReto"));
     }
 
     [Fact]
@@ -221,7 +212,7 @@ public class Noda3Tests
         w.Press(S("15/Resultado/Terminar"));
         w.Press(S("15/PopSalir/Inicio"));
         Assert.Equal(0, PlayerPrefs.GetInt("indexOda2_3"));
-        Until(w, () => Menu.name == "Noda3(Clone)");
+        w.Until(() => Menu.name == "Noda3(Clone)");
         Assert.True(Shown(w, "2"));
         Assert.Equal("", PlayerPrefs.GetString("colasOda2_3"));
         var attempt = Assert.Single(w.Server.Attempts);
@@ -247,7 +238,7 @@ public class Noda3Tests
         w.Press(S("15/Resultado/Terminar"));
         w.Server.Dispose();
         w.Press(S("15/PopSalir/Proyecto"));
-        Until(w, () => Shown(w, "14"));
+        w.Until(() => Shown(w, "14"));
         string[] record = PlayerPrefs.GetString("colasOda2_3").Split(',');
         Assert.Equal(new[] { "0", "1", "8", "8" }, new[] { record[0], record[3], record[4], record[5] });
         w.Server = null;
@@ -290,7 +281,7 @@ public class Noda3Tests
         w.Press(S("7/Fondo/GloboMario/A"));
         Assert.True(Shown(w, "7/Pops/" + (Menu.ruta == 0 ? "PopRuta1" : "PopRuta2")));
         Assert.Equal(8, Menu.marcador.Estrellas);
-        Until(w, () => Heard(1, "Error"));
+        w.Until(() => Heard(1, "Error"));
     }
 
     [Fact]
@@ -304,6 +295,6 @@ public class Noda3Tests
         Assert.True(Shown(w, "6/Actividad/Chocolate"));
         Assert.False(Shown(w, "6/Pops/PopCorrecto"));
         Assert.Equal(4, Menu.marcador.Estrellas);
-        Until(w, () => Heard(1, "Error"));
+        w.Until(() => Heard(1, "Error"));
     }
 }

@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,20 +20,13 @@ public class Noda5Tests
         var world = new World();
         world.SignIn();
         world.OpenStation("Oda2_5");
-        Until(world, () => Menu != null);
+        world.Until(() => Menu != null);
         world.Press(S("1/Entrar"));
         return world;
     }
 
     static void Drag(World w, string from, string to) { w.Drag(S(from), S(to)); }
 
-    /// <summary>Runs frames until the condition holds (sounds and uploads load for real).</summary>
-    static void Until(World w, Func<bool> done)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 10000) { w.Frames(1); Thread.Sleep(2); }
-        Assert.True(done());
-    }
 
     static bool Heard(int source, string clip) { return Menu.GetComponents<AudioSource>()[source].played.Contains(clip); }
 
@@ -72,11 +63,11 @@ public class Noda5Tests
         using var w = new World();
         w.SignIn();
         w.OpenStation("Oda2_5");
-        Until(w, () => Menu != null);
+        w.Until(() => Menu != null);
         Assert.Equal("Oda2_5", Engine.ActiveScene);
         Assert.True(Shown(w, "1"));
         Assert.False(w.Find(S("Interfaz")).activeSelf);
-        Until(w, () => Heard(0, "Sound_selva"));
+        w.Until(() => Heard(0, "Sound_selva"));
         PlayerPrefs.SetInt("od2_od5_estrellas", 12);
 
         w.Press(S("1/Entrar"));
@@ -168,7 +159,7 @@ public class Noda5Tests
         for (int i = 0; i < 5; i++) Drag(w, "18/Actividad/Comida/Aguila", "18/Actividad/Animales/Aguila");
         w.Press(S("18/Pops/PopFinal/Ok"));
         Assert.True(Shown(w, "19"));
-        Until(w, () => Heard(1, "Alimentar"));
+        w.Until(() => Heard(1, "Alimentar"));
     }
 
     [Fact]
@@ -223,7 +214,7 @@ public class Noda5Tests
         w.Press(S("19/Resultado/Terminar"));
         w.Press(S("19/PopSalir/Inicio"));
         Assert.Equal(0, PlayerPrefs.GetInt("indexOda2_5"));
-        Until(w, () => Menu.name == "Noda5(Clone)");
+        w.Until(() => Menu.name == "Noda5(Clone)");
         Assert.True(Shown(w, "2"));
         Assert.Equal("", PlayerPrefs.GetString("colasOda2_5"));
         var attempt = Assert.Single(w.Server.Attempts);
@@ -249,7 +240,7 @@ public class Noda5Tests
         w.Press(S("19/Resultado/Terminar"));
         w.Server.Dispose();
         w.Press(S("19/PopSalir/Proyecto"));
-        Until(w, () => Shown(w, "20"));
+        w.Until(() => Shown(w, "20"));
         string[] record = PlayerPrefs.GetString("colasOda2_5").Split(',');
         Assert.Equal(new[] { "0", "1", "10", "8" }, new[] { record[0], record[3], record[4], record[5] });
         w.Server = null;
@@ -302,7 +293,7 @@ public class Noda5Tests
         w.Press(S("4/Pops/PopUp1/Ok"));
         w.Press(S("4/Actividad/Ardilla"));
         Assert.Equal(2, Menu.marcador.Estrellas);
-        Until(w, () => Heard(1, "Error"));
+        w.Until(() => Heard(1, "Error"));
     }
 
     [Fact]

@@ -26,12 +26,6 @@ public class Oda1_1Tests
         world.Press("ODA1/Menu/popUpInicio/btnAceptar");
     }
 
-    /// <summary>Runs frames until the condition holds (files and requests load on real time).</summary>
-    static void Until(World world, System.Func<bool> done)
-    {
-        for (int i = 0; i < 400 && !done(); i++) { world.Frames(1); System.Threading.Thread.Sleep(5); }
-        Assert.True(done());
-    }
 
     static void Accept(World world) { Assert.True(world.Press(PopUp + "/btnAceptar")); }
 
@@ -83,7 +77,7 @@ public class Oda1_1Tests
     public void IntroPlaysItsMusicAndOpensTheMenuWithTheBackpackHidden()
     {
         using var world = Open();
-        Until(world, () => world.Find("ODA1").GetComponents<AudioSource>()[0].played.Count > 0);
+        world.Until(() => world.Find("ODA1").GetComponents<AudioSource>()[0].played.Count > 0);
         Assert.Equal("Sound_aventuraviajereto2", world.Find("ODA1").GetComponents<AudioSource>()[0].played.Single());
         Assert.True(world.Press("ODA1/Inicio/btnEntrar"));
         Assert.False(Shown(world, "ODA1/Inicio"));
@@ -220,7 +214,7 @@ public class Oda1_1Tests
         world.Wait(0.2f);
         Assert.Equal("8 / 10", world.Find("ODA1/instanciaReto5/resultados/txtCalificacion").GetComponent<Text>().text);
         world.Press("ODA1/instanciaReto5/resultados/btnSalir");
-        Until(world, () => Shown(world, "ODA1/Menu"));
+        world.Until(() => Shown(world, "ODA1/Menu"));
         var attempt = Assert.Single(world.Server.Attempts);
         Assert.Equal(new[] { "0", "1", "1", "8", System.DateTime.Now.ToString("dd-MM-yyyy") },
             new[] { attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"] });

@@ -16,12 +16,6 @@ public class Oda1_4Tests
         return world;
     }
 
-    /// <summary>Runs frames until the condition holds (files and requests load on real time).</summary>
-    static void Until(World world, System.Func<bool> done)
-    {
-        for (int i = 0; i < 400 && !done(); i++) { world.Frames(1); System.Threading.Thread.Sleep(5); }
-        Assert.True(done());
-    }
 
     static AudioSource Channel(World world, int i) { return world.Find("ODA4").GetComponents<AudioSource>()[i]; }
 
@@ -42,7 +36,7 @@ public class Oda1_4Tests
     public void IntroPlaysThePianoAndEntersTheMenu()
     {
         using var world = Open();
-        Until(world, () => Channel(world, 0).played.Count > 0);
+        world.Until(() => Channel(world, 0).played.Count > 0);
         Assert.Equal("Fondo_piano", Channel(world, 0).played.Single());
         ToMenu(world);
         Assert.False(world.Find("ODA4/Inicio").activeSelf);
@@ -108,7 +102,7 @@ public class Oda1_4Tests
         int n = OpenDoor(world, 1);
         world.Press("ODA4/Reto1/Pregunta" + n + "/" + Clave[n - 1]);
         world.Press("ODA4/Reto1/Pregunta" + n + "/popAcierto/Button");
-        Until(world, () => Channel(world, 1).played.Count == 5);
+        world.Until(() => Channel(world, 1).played.Count == 5);
         Assert.Subset(world.Server.Stations.Single(st => st.paquete == "Oda1_4").sonidos.ToHashSet(), Channel(world, 1).played.ToHashSet());
     }
 
@@ -131,7 +125,7 @@ public class Oda1_4Tests
         Evaluate(world, "bien", "mal1", "bien", "bien", "mal2");
         Assert.Equal("6 / 10", world.Find("ODA4/RetoFinal/resultados/txtCalificacion").GetComponent<UnityEngine.UI.Text>().text);
         world.Press("ODA4/RetoFinal/resultados/btnSalir");
-        Until(world, () => world.Find("ODA4/Menu").activeSelf);
+        world.Until(() => world.Find("ODA4/Menu").activeSelf);
         var attempt = Assert.Single(world.Server.Attempts);
         Assert.Equal(new[] { "0", "1", "2", "6", System.DateTime.Now.ToString("dd-MM-yyyy") },
             new[] { attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"] });
@@ -147,7 +141,7 @@ public class Oda1_4Tests
         Evaluate(world, "bien", "bien", "bien", "bien", "bien");
         world.Server.Dispose();
         world.Press("ODA4/RetoFinal/resultados/btnSalir");
-        Until(world, () => world.Find("ODA4/Menu").activeSelf);
+        world.Until(() => world.Find("ODA4/Menu").activeSelf);
         string[] record = PlayerPrefs.GetString("colasOda1_4").Split(',');
         Assert.Equal(7, record.Length);
         Assert.Equal(new[] { "0", "1", "2", "10" }, new[] { record[0], record[3], record[4], record[5] });

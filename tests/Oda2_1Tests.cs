@@ -165,7 +165,7 @@ public class Oda2_1Tests
         Assert.Equal("Correcto", Text(w, results + "/#4/#4"));
         w.Press(results + "/#5");
         w.Press(results + "/#7/#3");
-        Until(w, () => w.Find("Oda2_1(Clone)").activeSelf);
+        w.Until(() => w.Find("Oda2_1(Clone)").activeSelf);
         Assert.True(Shown(w, "Oda2_1(Clone)/Portada"));
         var attempt = Assert.Single(w.Server.Attempts);
         Assert.Equal(("0", "1", "6", "10", System.DateTime.Now.ToString("dd-MM-yyyy")),
@@ -186,7 +186,7 @@ public class Oda2_1Tests
         w.Press(results + "/#5");
         w.Server.Dispose();
         w.Press(results + "/#7/#4");
-        Until(w, () => Shown(w, "Oda2_1/Proyecto"));
+        w.Until(() => Shown(w, "Oda2_1/Proyecto"));
         Assert.False(Shown(w, "Oda2_1/RetoFinal"));
         string[] record = PlayerPrefs.GetString("colasOda1").Split(',');
         Assert.Equal(new[] { "0", "1", "6", "10" }, new[] { record[0], record[3], record[4], record[5] });
@@ -391,12 +391,6 @@ public class Oda2_1Tests
         }
     }
 
-    /// <summary>Runs frames until the condition holds (a request in flight takes real time).</summary>
-    static void Until(World w, System.Func<bool> condition)
-    {
-        for (int i = 0; i < 500 && !condition(); i++) { Thread.Sleep(5); w.Frames(1); }
-        Assert.True(condition());
-    }
 
     /// <summary>Signs in and opens the package's station in Home: its download, then its scene.</summary>
     static void FromHome(World w, string p)

@@ -211,7 +211,7 @@ public class Oda2_2Tests
         Assert.DoesNotContain(world.Find(C + "Reto2/pantalla3/juego").GetComponentsInChildren<Transform>(), t => t.name.StartsWith("v"));
         Assert.True(world.Find(C + "Reto2/pantalla3/juego/tarj1").GetComponent<Button>().enabled);
         var effects = world.Find("Oda2_2").GetComponents<AudioSource>()[1];
-        Until(world, () => effects.played.Contains("Sound_error"));
+        world.Until(() => effects.played.Contains("Sound_error"));
     }
 
     [Fact]
@@ -234,12 +234,6 @@ public class Oda2_2Tests
         Assert.Equal("0", Text(world, "Reto3/pantalla2/estrellas/Text"));
     }
 
-    /// <summary>Runs frames until the condition holds (a sound loads in real time), at most 10 s.</summary>
-    static void Until(World world, System.Func<bool> done)
-    {
-        for (int i = 0; i < 1000 && !done(); i++) { world.Frames(1); System.Threading.Thread.Sleep(10); }
-        Assert.True(done());
-    }
 
     /// <summary>Drags a planet onto its orbit and accepts the "well done" pop-up.</summary>
     static void Place(World world, string planet)

@@ -173,7 +173,7 @@ public class Oda2_4Tests
         Evaluate(world);
         Assert.Equal("10", Text(world, "RetoFinal/Canvas/pantalla2/Cal"));
         Tap(world, "RetoFinal/Canvas/pantalla2/fin/inicio");
-        Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_4"));
+        world.Until(() => !Engine.Roots.Any(r => r.name == "Oda2_4"));
         var attempt = Assert.Single(world.Server.Attempts);
         Assert.Equal(new[] { "0", "1", "9", "10", System.DateTime.Now.ToString("dd-MM-yyyy") },
             new[] { attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"] });
@@ -189,7 +189,7 @@ public class Oda2_4Tests
         Evaluate(world);
         world.Server.Dispose();
         Tap(world, "RetoFinal/Canvas/pantalla2/fin/inicio");
-        Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_4"));
+        world.Until(() => !Engine.Roots.Any(r => r.name == "Oda2_4"));
         string[] record = PlayerPrefs.GetString("colasOda2_4").Split(',');
         Assert.Equal(new[] { "0", "1", "9", "10" }, new[] { record[0], record[3], record[4], record[5] });
         world.Server = null;
@@ -203,7 +203,7 @@ public class Oda2_4Tests
         Evaluate(world, firstWrong: true);
         Assert.Equal("Incorrecto", Text(world, "RetoFinal/Canvas/pantalla2/retros/#0"));
         Tap(world, "RetoFinal/Canvas/pantalla2/fin/proyecto");
-        Until(world, () => !Shown(world, "RetoFinal"));
+        world.Until(() => !Shown(world, "RetoFinal"));
         Assert.Equal("8", Assert.Single(world.Server.Attempts)["calificacion"]);
         Assert.True(Shown(world, "Proyecto/Canvas/pantalla1"));
         Assert.False(Shown(world, "RetoFinal/Canvas/pantalla2/cortina"));
@@ -252,12 +252,6 @@ public class Oda2_4Tests
         Assert.DoesNotContain(Engine.Roots, r => r.name == "Oda2_4(Clone)");
     }
 
-    /// <summary>Runs frames until the condition holds (an upload takes real time), at most 10 s.</summary>
-    static void Until(World world, System.Func<bool> done)
-    {
-        for (int i = 0; i < 1000 && !done(); i++) { world.Frames(1); System.Threading.Thread.Sleep(10); }
-        Assert.True(done());
-    }
 
     /// <summary>Drags each ingredient of a dish into its bowl, glass or cup.</summary>
     static void Cook(World world, string dish, params string[] ingredients)

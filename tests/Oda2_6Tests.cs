@@ -190,7 +190,7 @@ public class Oda2_6Tests
         Assert.Equal("10/10", Text(world, "Evaluacion/resultados/calificacion"));
         Assert.Equal("2", Text(world, "Evaluacion/resultados/respuestas/4/puntos"));
         Tap(world, "Evaluacion/inicio");
-        Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_6"));
+        world.Until(() => !Engine.Roots.Any(r => r.name == "Oda2_6"));
         var attempt = Assert.Single(world.Server.Attempts);
         Assert.Equal(new[] { "0", "1", "11", "10", System.DateTime.Now.ToString("dd-MM-yyyy") },
             new[] { attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"] });
@@ -214,7 +214,7 @@ public class Oda2_6Tests
         Assert.True(Shown(world, "Evaluacion/resultados/respuestas/0/incorrecto"));
         world.Server.Dispose();
         Tap(world, "Evaluacion/inicio");
-        Until(world, () => !Engine.Roots.Any(r => r.name == "Oda2_6"));
+        world.Until(() => !Engine.Roots.Any(r => r.name == "Oda2_6"));
         string[] record = PlayerPrefs.GetString("colasOda2_6").Split(',');
         Assert.Equal(new[] { "0", "1", "11", "8" }, new[] { record[0], record[3], record[4], record[5] });
         world.Server = null;
@@ -292,10 +292,4 @@ public class Oda2_6Tests
         Assert.True(Shown(world, "Reto2"));
     }
 
-    /// <summary>Runs frames until the condition holds (an upload takes real time), at most 10 s.</summary>
-    static void Until(World world, System.Func<bool> done)
-    {
-        for (int i = 0; i < 1000 && !done(); i++) { world.Frames(1); System.Threading.Thread.Sleep(10); }
-        Assert.True(done());
-    }
 }

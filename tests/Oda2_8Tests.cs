@@ -264,7 +264,7 @@ public class Oda2_8Tests
         Assert.Equal("6/10", Text(world, "Evaluacion/Canvas/resultados/calificacion"));
         Assert.Equal("Incorrecto", Text(world, "Evaluacion/Canvas/resultados/popTerminar/respuestas/4"));
         Tap(world, "Evaluacion/Canvas/resultados/Inicio");
-        for (int i = 0; i < 300 && world.Server.Attempts.Count == 0; i++) { System.Threading.Thread.Sleep(10); world.Frames(1); }
+        world.Until(() => world.Server.Attempts.Count > 0);
         world.Frames(3);
 
         var attempt = Assert.Single(world.Server.Attempts);

@@ -284,7 +284,7 @@ public class Oda2_9Tests
         Assert.Equal("8/10", Text(world, "RetoFinal/calificaciones/final"));
         Assert.Equal("Incorrecto", Text(world, "RetoFinal/calificaciones/opciones/#2"));
         Tap(world, "RetoFinal/btnTerminar");
-        for (int i = 0; i < 300 && world.Server.Attempts.Count == 0; i++) { System.Threading.Thread.Sleep(10); world.Frames(1); }
+        world.Until(() => world.Server.Attempts.Count > 0);
         world.Frames(3);
 
         var attempt = Assert.Single(world.Server.Attempts);
@@ -306,7 +306,7 @@ public class Oda2_9Tests
         world.Wait(0.5f);
         for (int i = 0; i < 5; i++) Tap(world, "RetoFinal/btnSiguiente");
         Tap(world, "RetoFinal/btnTerminar");
-        for (int i = 0; i < 300 && !Engine.Roots.Any(r => r.name == "Oda2_9(Clone)" && r.activeSelf); i++) { System.Threading.Thread.Sleep(10); world.Frames(1); }
+        world.Until(() => Engine.Roots.Any(r => r.name == "Oda2_9(Clone)" && r.activeSelf));
         world.Frames(2);
         Assert.StartsWith("0,", PlayerPrefs.GetString("colasOda9"));
         Assert.Empty(world.Server.Attempts);
@@ -317,7 +317,7 @@ public class Oda2_9Tests
         world.Wait(0.5f);
         for (int i = 0; i < 5; i++) Assert.True(world.Press(C + "RetoFinal/btnSiguiente"));
         Assert.True(world.Press(C + "RetoFinal/btnTerminar"));
-        for (int i = 0; i < 300 && world.Server.Attempts.Count < 2; i++) { System.Threading.Thread.Sleep(10); world.Frames(1); }
+        world.Until(() => world.Server.Attempts.Count >= 2);
         world.Frames(3);
 
         Assert.Equal(new[] { "1", "0" }, world.Server.Attempts.Select(a => a["idCola"]));

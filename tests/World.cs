@@ -43,6 +43,15 @@ public sealed class World : Host, IDisposable
         Frames(3);
     }
 
+    /// <summary>Runs frames until the condition holds (sounds and uploads load for real), for
+    /// ten seconds at most.</summary>
+    public void Until(Func<bool> done)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!done() && clock.ElapsedMilliseconds < 10000) { Frames(1); System.Threading.Thread.Sleep(2); }
+        Assert.True(done());
+    }
+
     public void Dispose()
     {
         Server?.Dispose();
