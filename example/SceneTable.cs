@@ -14,6 +14,15 @@ public static partial class SceneTable
         return Engine.CreateObject(name, null, components);
     }
 
+    /// <summary>A child made beforehand: shown or hidden, at a place, with the components it needs.</summary>
+    static Transform Add(Transform parent, string name, bool active = true, float x = 0, float y = 0, params Type[] types)
+    {
+        Transform t = Engine.CreateObject(name, parent, types).transform;
+        t.localPosition = new Vector3(x, y, 0);
+        t.gameObject.SetActive(active);
+        return t;
+    }
+
     /// <summary>The scene's main camera (tag MainCamera) with these components beside Camera.</summary>
     static GameObject Camera(params Type[] components)
     {

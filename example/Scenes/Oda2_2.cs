@@ -1,7 +1,6 @@
 // ODA 2_2 (the solar system), the station package "Oda2_2": one root with the ODA's scripts and
 // the two AudioSources they index (music, effects). Its first child is the canvas with the
 // panels; everything else the scripts look up is made blank by the stand-in.
-using System;
 using UnityEngine;
 
 public static partial class SceneTable
@@ -14,14 +13,6 @@ public static partial class SceneTable
             GameObject root = Root("Oda2_2", typeof(AudioSource), typeof(AudioSource), typeof(Oda2_2_Reto1),
                 typeof(Oda2_2_Reto2), typeof(Oda2_2_Reto3), typeof(Oda2_2_Menu), typeof(Oda2_2_Proyecto));
 
-            // A child made beforehand: shown or hidden, at a place, with the components it needs.
-            Transform Add(Transform parent, string name, bool active = true, float x = 0, float y = 0, params Type[] types)
-            {
-                Transform t = Engine.CreateObject(name, parent, types).transform;
-                t.localPosition = new Vector3(x, y, 0);
-                t.gameObject.SetActive(active);
-                return t;
-            }
 
             // The canvas; only the index shows at first: the cover, the menu and every challenge
             // panel are opened by the scripts.

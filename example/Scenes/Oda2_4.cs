@@ -16,14 +16,6 @@ public static partial class SceneTable
             GameObject root = Root("Oda2_4", typeof(AudioSource), typeof(AudioSource), typeof(Oda2_4Reto1),
                 typeof(Oda2_4Reto2), typeof(Oda2_4Reto3), typeof(Oda2_4RetoFinal), typeof(Oda2_4TProyecto));
 
-            // A child made beforehand: shown or hidden, at a place, with the components it needs.
-            Transform Add(Transform parent, string name, bool active = true, float x = 0, float y = 0, params Type[] types)
-            {
-                Transform t = Engine.CreateObject(name, parent, types).transform;
-                t.localPosition = new Vector3(x, y, 0);
-                t.gameObject.SetActive(active);
-                return t;
-            }
             // A piece to drag (its collider), hidden until its stage.
             Transform Piece(Transform parent, string name, float x, float y, bool active = false)
             {

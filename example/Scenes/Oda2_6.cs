@@ -2,7 +2,6 @@
 // AudioSources they index (music, effects). Reto 3, Reto 4 and the evaluation start disabled:
 // the challenge menu enables each one as it opens it (and the evaluation's Start plays its
 // music). Its first child is the canvas with the panels; the rest is made blank by the stand-in.
-using System;
 using UnityEngine;
 
 public static partial class SceneTable
@@ -18,14 +17,6 @@ public static partial class SceneTable
             root.GetComponent<Oda2_6Reto4>().enabled = false;
             root.GetComponent<Oda2_6RetoFinal>().enabled = false;
 
-            // A child made beforehand: shown or hidden, at a place, with the components it needs.
-            Transform Add(Transform parent, string name, bool active = true, float x = 0, float y = 0, params Type[] types)
-            {
-                Transform t = Engine.CreateObject(name, parent, types).transform;
-                t.localPosition = new Vector3(x, y, 0);
-                t.gameObject.SetActive(active);
-                return t;
-            }
             // A piece to drag: its collider covers one world unit (the canvas is in world units).
             void Piece(Transform parent, string name, float x, float y)
             {
