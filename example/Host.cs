@@ -28,10 +28,11 @@ public class Host
 
     public void Wait(float seconds) { Engine.Wait(seconds, Frame); }
 
-    /// <summary>An object by path from a root: names split by "/", or "#n" for the n-th child.</summary>
+    /// <summary>An object by path from a root: names split by "/", or "#n" for the n-th child.
+    /// A name that holds a space is quoted on a command line; its spaces reach here as U+00A0.</summary>
     public GameObject Find(string path)
     {
-        string[] parts = path.Split('/');
+        string[] parts = path.Replace('\u00a0', ' ').Split('/');
         GameObject go = Engine.Roots.LastOrDefault(r => r.name == parts[0] && r.activeSelf)
             ?? Engine.Roots.LastOrDefault(r => r.name == parts[0]);
         for (int i = 1; go != null && i < parts.Length; i++)
@@ -144,7 +145,8 @@ public class Host
     /// <summary>Runs one command line; false on quit.</summary>
     public bool Command(string line)
     {
-        string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        string[] w = System.Text.RegularExpressions.Regex.Replace(line.Trim(), "\"([^\"]*)\"", m => m.Groups[1].Value.Replace(' ', '\u00a0'))
+            .Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return true;
         string Arg(int i) => i < w.Length ? w[i] : null;
         switch (w[0])

@@ -80,6 +80,7 @@ public class ShellTests
         world.SignIn();
         filaEstacion row = Object.FindObjectsOfType<filaEstacion>().First(r => r.title.text == "ODA 2.1");
         Assert.True(row.botonDetalle.activeSelf);
+        Assert.False(Object.FindObjectsOfType<filaEstacion>().First(r => r.title.text == "ODA 2.2").botonDetalle.activeSelf);
         Engine.CallByName(row, "clickDetalle", null);
         world.Frames(1);
         Home2 home = Camera.main.GetComponent<Home2>();
@@ -119,7 +120,7 @@ public class ShellTests
         using var world = new World();
         world.SignIn();
         Home2 home = Camera.main.GetComponent<Home2>();
-        world.Tk("Main Camera", "upAbrirAyuda");
+        Assert.True(world.Command("tk \"Main Camera\" upAbrirAyuda"));
         Assert.True(home.ayuda.activeSelf);
         world.Tk("Main Camera", "upCerrarAyuda");
         world.Tk("Main Camera", "upAbrirConf");

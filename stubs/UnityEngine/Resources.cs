@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity itself): Resources. A sprite, clip or texture is a
 // blank placeholder named after its path; a prefab is the object described by
-// Resources/<path>.prefab beside the program (one component type name a line), else null.
+// Resources/<path>.prefab beside the program (one component type name a line, or "!name" for an
+// object of the prefab that starts hidden), else null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +39,7 @@ namespace UnityEngine
             {
                 string typeName = line.Trim();
                 if (typeName.Length == 0 || typeName.StartsWith("#")) continue;
+                if (typeName.StartsWith("!")) { go.transform.Find(typeName.Substring(1)).gameObject.SetActive(false); continue; }
                 Engine.Attach(go, FindType(typeName), true);
             }
             prefabs[path] = go;
