@@ -220,14 +220,7 @@ public class Noda3Tests
             (attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"]));
 
         // Signed in again, Home lists the attempt under the station.
-        w.Start();
-        w.Tk("Main Camera", "upCerrarSesion");
-        w.Frames(2);
-        w.SignIn();
-        filaEstacion row = Object.FindObjectsOfType<filaEstacion>().First(r => r.title.text == "ODA 2.3");
-        Engine.CallByName(row, "clickDetalle", null);
-        w.Frames(1);
-        Assert.Equal("8/10", Object.FindObjectsOfType<filaReto>().Single().calif.text);
+        Assert.Equal("8/10", w.AttemptsAtHome("ODA 2.3").Single().calif.text);
     }
 
     [Fact]

@@ -26,10 +26,7 @@ public class Oda1_1Tests
         world.Press("ODA1/Menu/popUpInicio/btnAceptar");
     }
 
-
     static void Accept(World world) { Assert.True(world.Press(PopUp + "/btnAceptar")); }
-
-    static bool Shown(World world, string path) { return world.Find(path).activeInHierarchy; }
 
     static void PlayReto1(World world)
     {
@@ -62,11 +59,11 @@ public class Oda1_1Tests
         world.Wait(1.9f);
         Accept(world);
         world.Wait(1.1f);
-        int[] chosen = Basura.Where(i => Shown(world, "ODA1/instanciaReto3/Escena2/frases/frase" + i)).ToArray();
+        int[] chosen = Basura.Where(i => world.Shown("ODA1/instanciaReto3/Escena2/frases/frase" + i)).ToArray();
         Assert.NotEmpty(chosen);
         foreach (int i in chosen)
         {
-            Assert.False(Shown(world, PopUp));
+            Assert.False(world.Shown(PopUp));
             world.Drag("ODA1/instanciaReto3/Escena2/frases/frase" + i, "ODA1/instanciaReto3/Escena2/vortex");
         }
         world.Wait(0.8f);
@@ -80,10 +77,10 @@ public class Oda1_1Tests
         world.Until(() => world.Find("ODA1").GetComponents<AudioSource>()[0].played.Count > 0);
         Assert.Equal("Sound_aventuraviajereto2", world.Find("ODA1").GetComponents<AudioSource>()[0].played.Single());
         Assert.True(world.Press("ODA1/Inicio/btnEntrar"));
-        Assert.False(Shown(world, "ODA1/Inicio"));
-        Assert.True(Shown(world, "ODA1/Menu"));
-        Assert.True(Shown(world, "ODA1/GenericUI"));
-        Assert.False(Shown(world, "ODA1/GenericUI/gameUI"));
+        Assert.False(world.Shown("ODA1/Inicio"));
+        Assert.True(world.Shown("ODA1/Menu"));
+        Assert.True(world.Shown("ODA1/GenericUI"));
+        Assert.False(world.Shown("ODA1/GenericUI/gameUI"));
     }
 
     [Fact]
@@ -100,7 +97,7 @@ public class Oda1_1Tests
         Assert.Equal(0, PlayerPrefs.GetInt("letras"));
         world.Frames(1);
         Assert.DoesNotContain(world.Find("ODA1").transform.Cast<Transform>(), t => t.name == "instanciaReto1");
-        Assert.True(Shown(world, "ODA1/instanciaReto2"));
+        Assert.True(world.Shown("ODA1/instanciaReto2"));
     }
 
     [Fact]
@@ -112,18 +109,18 @@ public class Oda1_1Tests
         world.Wait(1.1f);
         Accept(world);
         world.Drag("ODA1/instanciaReto2/piezas/eslogan2", "ODA1/instanciaReto2/espacios/1");
-        Assert.True(Shown(world, "ODA1/instanciaReto2/piezas/eslogan2"));
+        Assert.True(world.Shown("ODA1/instanciaReto2/piezas/eslogan2"));
         Assert.Null(world.Find("ODA1/instanciaReto2/espacios/1").GetComponent<Image>().sprite);
         world.Drag("ODA1/instanciaReto2/piezas/eslogan1", "ODA1/instanciaReto2/espacios/1");
-        Assert.False(Shown(world, "ODA1/instanciaReto2/piezas/eslogan1"));
+        Assert.False(world.Shown("ODA1/instanciaReto2/piezas/eslogan1"));
         Assert.Equal("eslogan1", world.Find("ODA1/instanciaReto2/espacios/1").GetComponent<Image>().sprite.name);
         world.Drag("ODA1/instanciaReto2/piezas/eslogan2", "ODA1/instanciaReto2/espacios/2");
         world.Drag("ODA1/instanciaReto2/piezas/titulo1", "ODA1/instanciaReto2/espacios/3");
         world.Wait(2.6f);
-        Assert.True(Shown(world, PopUp));
+        Assert.True(world.Shown(PopUp));
         foreach (string tool in new[] { "letras", "goma", "sacapuntas", "libreta" }) Assert.Equal(1, PlayerPrefs.GetInt(tool));
         Accept(world);
-        Assert.True(Shown(world, "ODA1/instanciaReto3"));
+        Assert.True(world.Shown("ODA1/instanciaReto3"));
     }
 
     [Fact]
@@ -132,8 +129,8 @@ public class Oda1_1Tests
         using var world = Open();
         ToMenu(world);
         PlayReto3(world);
-        Assert.True(Shown(world, "ODA1/instanciaReto4"));
-        Assert.False(Shown(world, "ODA1/GenericUI/gameUI"));
+        Assert.True(world.Shown("ODA1/instanciaReto4"));
+        Assert.False(world.Shown("ODA1/GenericUI/gameUI"));
     }
 
     [Fact]
@@ -146,14 +143,14 @@ public class Oda1_1Tests
         world.Wait(1.9f);
         Accept(world);
         world.Wait(1.1f);
-        int healthy = Enumerable.Range(0, 11).Except(Basura).First(i => Shown(world, "ODA1/instanciaReto3/Escena2/frases/frase" + i));
+        int healthy = Enumerable.Range(0, 11).Except(Basura).First(i => world.Shown("ODA1/instanciaReto3/Escena2/frases/frase" + i));
         world.Drag("ODA1/instanciaReto3/Escena2/frases/frase" + healthy, "ODA1/instanciaReto3/Escena2/vortex");
         world.Wait(0.6f);
-        Assert.False(Shown(world, PopUp));
+        Assert.False(world.Shown(PopUp));
         world.Drag("ODA1/instanciaReto3/Escena2/frases/frase" + healthy, "ODA1/instanciaReto3/Escena2/vortex");
         world.Wait(0.6f);
         Assert.StartsWith("Analiza cuidadosamente", world.Find(PopUp + "/txtInfo").GetComponent<Text>().text);
-        Assert.Equal(5, Enumerable.Range(0, 11).Count(i => Shown(world, "ODA1/instanciaReto3/Escena2/frases/frase" + i)));
+        Assert.Equal(5, Enumerable.Range(0, 11).Count(i => world.Shown("ODA1/instanciaReto3/Escena2/frases/frase" + i)));
     }
 
     [Fact]
@@ -162,7 +159,7 @@ public class Oda1_1Tests
         using var world = Open();
         ToMenu(world);
         world.Press("ODA1/Menu/btnReto4");
-        Assert.True(Shown(world, "ODA1/GenericUI/imgBlockScreen/PopUpNoReto4"));
+        Assert.True(world.Shown("ODA1/GenericUI/imgBlockScreen/PopUpNoReto4"));
         Assert.DoesNotContain(world.Find("ODA1").transform.Cast<Transform>(), t => t.name == "instanciaReto4");
         world.Press("ODA1/GenericUI/imgBlockScreen/PopUpNoReto4/#1");
 
@@ -170,9 +167,9 @@ public class Oda1_1Tests
         PlayReto2(world);
         world.Wait(1.9f);
         world.Press("ODA1/GenericUI/dropDownMenu/#0/#0/#3");
-        Assert.True(Shown(world, "ODA1/Menu"));
+        Assert.True(world.Shown("ODA1/Menu"));
         world.Press("ODA1/Menu/btnReto4");
-        Assert.True(Shown(world, "ODA1/instanciaReto4"));
+        Assert.True(world.Shown("ODA1/instanciaReto4"));
     }
 
     [Fact]
@@ -186,12 +183,12 @@ public class Oda1_1Tests
         world.Drag("ODA1/instanciaReto4/tarjetas/imagen1", "ODA1/instanciaReto4/espacios/titulo");
         world.Drag("ODA1/instanciaReto4/tarjetas/titulo1", "ODA1/instanciaReto4/espacios/titulo");
         world.Wait(1f);
-        Assert.False(Shown(world, PopUp));
+        Assert.False(world.Shown(PopUp));
         world.Drag("ODA1/instanciaReto4/tarjetas/imagen1", "ODA1/instanciaReto4/espacios/anuncio");
         Assert.Equal("imagen1", world.Find("ODA1/instanciaReto4/espacios/anuncio").GetComponent<Image>().sprite.name);
         world.Wait(1f);
         Accept(world);
-        Assert.True(Shown(world, "ODA1/Menu"));
+        Assert.True(world.Shown("ODA1/Menu"));
         Assert.DoesNotContain(world.Find("ODA1").transform.Cast<Transform>(), t => t.name == "instanciaReto4");
     }
 
@@ -205,7 +202,7 @@ public class Oda1_1Tests
         const string quiz = "ODA1/instanciaReto5/preguntas";
         for (int q = 0; q < 5; q++)
         {
-            int n = Enumerable.Range(1, 8).Single(i => Shown(world, quiz + "/pregunta" + i));
+            int n = Enumerable.Range(1, 8).Single(i => world.Shown(quiz + "/pregunta" + i));
             // Right on the first four, wrong on the last.
             int button = q < 4 ? Correctas[n - 1] : Correctas[n - 1] % 3 + 1;
             world.Press(quiz + "/pregunta" + n + "/btnRespuesta" + button);
@@ -214,7 +211,7 @@ public class Oda1_1Tests
         world.Wait(0.2f);
         Assert.Equal("8 / 10", world.Find("ODA1/instanciaReto5/resultados/txtCalificacion").GetComponent<Text>().text);
         world.Press("ODA1/instanciaReto5/resultados/btnSalir");
-        world.Until(() => Shown(world, "ODA1/Menu"));
+        world.Until(() => world.Shown("ODA1/Menu"));
         var attempt = Assert.Single(world.Server.Attempts);
         Assert.Equal(new[] { "0", "1", "1", "8", System.DateTime.Now.ToString("dd-MM-yyyy") },
             new[] { attempt["idCola"], attempt["usuario"], attempt["idOda"], attempt["calificacion"], attempt["fecha"] });

@@ -41,17 +41,6 @@ public class Oda2_7Tests
         return played.Contains(clip);
     }
 
-    static string Text(World world, string path) { return world.Find(path).GetComponent<Text>().text; }
-
-    /// <summary>Taps a speech bubble twice (types, then shows the whole line) and waits for the next step.</summary>
-    static void Talk(World world, string bubble, float wait = 2f)
-    {
-        Assert.True(world.Press(bubble), bubble);
-        world.Wait(0.5f);
-        Assert.True(world.Press(bubble), bubble);
-        world.Wait(wait);
-    }
-
     /// <summary>Taps the group's foods as they appear, up to a number of catches or until the round
     /// ends; returns the catches.</summary>
     static int Catch(World world, string[] group, int most = 10)
@@ -73,7 +62,7 @@ public class Oda2_7Tests
     {
         Open(world, "Reto1", 0, seed);
         world.Wait(0.5f);
-        foreach (string bubble in new[] { "pop2", "pop1", "pop2", "pop1" }) Talk(world, "Oda2_7/reto1/Canvas/pantalla1/" + bubble);
+        foreach (string bubble in new[] { "pop2", "pop1", "pop2", "pop1" }) world.Talk("Oda2_7/reto1/Canvas/pantalla1/" + bubble);
         Assert.True(world.Press(R1 + "/popInicial/#2"));
     }
 
@@ -85,19 +74,19 @@ public class Oda2_7Tests
         int stars = 0;
         for (int part = 0; part < 3; part++)
         {
-            string group = Text(world, R1 + "/popNutrimentos/Text");
+            string group = world.Text(R1 + "/popNutrimentos/Text");
             Assert.True(world.Press(R1 + "/popNutrimentos/#2"));
             int hits = Catch(world, Groups[group]);
             world.Wait(91);
             if (hits < 7)
             {
-                Assert.Equal("¡Ups! Tuviste menos de 7 aciertos.", Text(world, R1 + "/popTerminar/Text"));
+                Assert.Equal("¡Ups! Tuviste menos de 7 aciertos.", world.Text(R1 + "/popTerminar/Text"));
                 Assert.True(world.Press(R1 + "/popTerminar/btnSeguir"));
                 continue;
             }
             stars += hits == 10 ? 3 : 2;
-            Assert.Equal("¡Bien hecho!", Text(world, R1 + "/popTerminar/Text"));
-            Assert.Equal(stars.ToString(), Text(world, R1 + "/estrellas/Text"));
+            Assert.Equal("¡Bien hecho!", world.Text(R1 + "/popTerminar/Text"));
+            Assert.Equal(stars.ToString(), world.Text(R1 + "/estrellas/Text"));
             Assert.True(world.Press(R1 + "/popTerminar/btnAceptar"));
         }
         Assert.True(world.Press(R1 + "/popFinal/btnAceptar"));
@@ -113,12 +102,12 @@ public class Oda2_7Tests
     {
         using var world = new World();
         EnterReto1Game(world);
-        string group = Text(world, R1 + "/popNutrimentos/Text");
+        string group = world.Text(R1 + "/popNutrimentos/Text");
         Assert.True(world.Press(R1 + "/popNutrimentos/#2"));
         Catch(world, Groups[group], 3);
         world.Wait(91);
 
-        Assert.Equal("¡Ups! Tuviste menos de 7 aciertos.", Text(world, R1 + "/popTerminar/Text"));
+        Assert.Equal("¡Ups! Tuviste menos de 7 aciertos.", world.Text(R1 + "/popTerminar/Text"));
         Assert.False(world.Find(R1 + "/popTerminar/btnAceptar").activeSelf);
         Assert.True(world.Press(R1 + "/popTerminar/btnVolver"));
         Assert.False(world.Find(R1 + "/popTerminar").activeSelf);
@@ -127,16 +116,16 @@ public class Oda2_7Tests
         Assert.True(world.Find(R1 + "/popTerminar").activeSelf);
         Assert.True(world.Press(R1 + "/popTerminar/btnSeguir"));
 
-        Assert.Equal(group == "Carbohidratos" ? "Vitaminas" : "Minerales", Text(world, R1 + "/popNutrimentos/Text"));
-        Assert.Equal("0", Text(world, R1 + "/estrellas/Text"));
+        Assert.Equal(group == "Carbohidratos" ? "Vitaminas" : "Minerales", world.Text(R1 + "/popNutrimentos/Text"));
+        Assert.Equal("0", world.Text(R1 + "/estrellas/Text"));
     }
 
     static void EnterReto2Plate(World world)
     {
         Open(world, "Reto2", 9);
         world.Wait(0.5f);
-        Talk(world, R2 + "/pantalla1/pop2");
-        Talk(world, R2 + "/pantalla1/pop1");
+        world.Talk(R2 + "/pantalla1/pop2");
+        world.Talk(R2 + "/pantalla1/pop1");
         Assert.True(world.Press(R2 + "/pantalla1/popUpInicial/btnAceptar"));
     }
 
@@ -151,13 +140,13 @@ public class Oda2_7Tests
         using var world = new World();
         EnterReto2Plate(world);
         Serve(world, "pantalla2", "objetoBase", "frutas", "carne", "vegetales", "pasta");
-        Assert.Equal("¡Bien hecho!", Text(world, R2 + "/pantalla2/popRetro/Text"));
-        Assert.Equal("12", Text(world, R2 + "/pantalla2/estrellas/Text"));
+        Assert.Equal("¡Bien hecho!", world.Text(R2 + "/pantalla2/popRetro/Text"));
+        Assert.Equal("12", world.Text(R2 + "/pantalla2/estrellas/Text"));
         Assert.True(world.Press(R2 + "/pantalla2/popRetro/btnAceptar"));
 
         Assert.True(world.Press(R2 + "/pantalla3/popUpInicial/btnAceptar"));
         Serve(world, "pantalla3", "canasta", "pasta", "vegetales", "carne");
-        Assert.Equal("¡Bien hecho!", Text(world, R2 + "/pantalla3/popRetro/Text"));
+        Assert.Equal("¡Bien hecho!", world.Text(R2 + "/pantalla3/popRetro/Text"));
         Assert.True(world.Press(R2 + "/pantalla3/popRetro/btnAceptar"));
         Assert.True(world.Press(R2 + "/pantalla3/popUpFinal/btnAceptar"));
 
@@ -176,16 +165,16 @@ public class Oda2_7Tests
         Assert.Equal(0f, world.Find(R2 + "/pantalla2/obj1").GetComponent<Image>().color.a);
 
         Serve(world, "pantalla2", "objetoBase", "carne", "vegetales", "pasta");
-        Assert.Equal("¡Bien hecho!", Text(world, R2 + "/pantalla2/popRetro/Text"));
-        Assert.Equal("11", Text(world, R2 + "/pantalla2/estrellas/Text"));
+        Assert.Equal("¡Bien hecho!", world.Text(R2 + "/pantalla2/popRetro/Text"));
+        Assert.Equal("11", world.Text(R2 + "/pantalla2/estrellas/Text"));
     }
 
     static void EnterReto4Menu(World world, int stars)
     {
         Open(world, "Reto4", stars);
         world.Wait(0.5f);
-        Talk(world, R4 + "/pantalla1/pop1");
-        Talk(world, R4 + "/pantalla1/pop2");
+        world.Talk(R4 + "/pantalla1/pop1");
+        world.Talk(R4 + "/pantalla1/pop2");
         Assert.True(world.Press(R4 + "/pantalla1/pop/btnAceptar"));
     }
 
@@ -203,13 +192,13 @@ public class Oda2_7Tests
         Assert.True(world.Press(R4 + "/pantalla3/rest1"));
         Assert.True(world.Press(R4 + "/pantalla3/popMeseros/btnAceptar"));
         Assert.True(world.Press(R4 + "/pantalla3/uni2"));
-        Assert.Equal("14", Text(world, R4 + "/pantalla3/estrellas/Text"));
+        Assert.Equal("14", world.Text(R4 + "/pantalla3/estrellas/Text"));
         foreach (string deco in new[] { "deco1", "deco2", "deco4" })
         {
             Assert.True(world.Press(R4 + "/pantalla3/popDecoraciones/btnDecorar"));
             Assert.True(world.Press(R4 + "/pantalla3/" + deco));
         }
-        Assert.Equal("0", Text(world, R4 + "/pantalla3/estrellas/Text"));
+        Assert.Equal("0", world.Text(R4 + "/pantalla3/estrellas/Text"));
         Assert.Equal(new Color(77f / 255f, 77f / 255f, 77f / 255f, 1f), world.Find(R4 + "/pantalla3/deco1").GetComponent<Image>().color);
         Assert.True(world.Press(R4 + "/pantalla3/popDecoraciones/btnInaugurar"));
 
@@ -258,8 +247,8 @@ public class Oda2_7Tests
         const string P = "Oda2_7/proyecto/Canvas/pantalla1";
         Assert.True(Heard(world, 0, "Fondoevaluacion"));
         Assert.True(world.Press(P + "/pantallaInicio/Button"));
-        Talk(world, P + "/pop1");
-        Talk(world, P + "/pop2", 2.5f);
+        world.Talk(P + "/pop1");
+        world.Talk(P + "/pop2", 2.5f);
         Assert.True(world.Find(P + "/pop").activeSelf);
         Assert.True(world.Press(P + "/pop/btnSiguiente"));
         Assert.True(world.Press(P + "/pop/btnSiguiente"));
@@ -268,8 +257,8 @@ public class Oda2_7Tests
         Assert.True(world.Press(P + "/pop/btnSiguiente"));
         Assert.True(world.Press(P + "/pop/btnSiguiente"));
         Assert.True(world.Find(P + "/pop/img4").activeSelf);
-        Assert.Equal("Terminar", Text(world, P + "/pop/btnSiguiente/#0"));
-        Assert.StartsWith("Elaboren un cartel", Text(world, P + "/pop/Text"));
+        Assert.Equal("Terminar", world.Text(P + "/pop/btnSiguiente/#0"));
+        Assert.StartsWith("Elaboren un cartel", world.Text(P + "/pop/Text"));
         Assert.True(world.Press(P + "/pop/btnSiguiente"));
 
         Assert.True(world.Find("Oda2_7(Clone)/portada").activeSelf);

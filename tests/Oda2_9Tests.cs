@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [Collection("engine")]
@@ -13,43 +12,27 @@ public class Oda2_9Tests
     /// ODA and opens one challenge of its portada, with the tokens saved so far.</summary>
     static void Open(World world, string reto, int fichas = 0)
     {
+        world.Root = R;
         world.SignIn();
         PlayerPrefs.SetInt("estrellas_Oda9", fichas);
         world.OpenStation("Oda2_9");
         Assert.Equal("Oda2_9", Engine.ActiveScene);
-        Tap(world, "index/btnEntrar");
-        Tap(world, "portada/pop/aceptar");
-        Tap(world, "portada/" + reto);
-    }
-
-    static void Tap(World world, string path, float seconds = 0)
-    {
-        Assert.True(world.Press(R + path), path);
-        if (seconds > 0) world.Wait(seconds);
-    }
-
-    /// <summary>Taps a speech bubble twice (types, then shows the whole text) and waits for what follows.</summary>
-    static void Talk(World world, string bubble, float seconds)
-    {
-        Tap(world, bubble, 0.5f);
-        Tap(world, bubble, seconds);
+        world.Tap("index/btnEntrar");
+        world.Tap("portada/pop/aceptar");
+        world.Tap("portada/" + reto);
     }
 
     static void Drag(World world, string from, string to) { world.Drag(R + from, R + to); }
 
-    static bool Shown(World world, string path) { return world.Find(R + path).activeInHierarchy; }
-
-    static string Text(World world, string path) { return world.Find(R + path).GetComponent<Text>().text; }
-
     /// <summary>The version ("version1" or "version2") that a screen shows.</summary>
-    static string Version(World world, string screen) { return Shown(world, screen + "/version1") ? "version1" : "version2"; }
+    static string Version(World world, string screen) { return world.Shown(screen + "/version1") ? "version1" : "version2"; }
 
     static void OpenSurprise(World world, string pop)
     {
-        Tap(world, pop + "/caja", 5.5f);
-        Talk(world, pop + "/globo", 1.5f);
-        Assert.True(Shown(world, pop + "/globo/formula"));
-        Tap(world, pop + "/btnAceptar");
+        world.Tap(pop + "/caja", 5.5f);
+        world.Talk(pop + "/globo", 1.5f);
+        Assert.True(world.Shown(pop + "/globo/formula"));
+        world.Tap(pop + "/btnAceptar");
     }
 
     [Fact]
@@ -57,32 +40,32 @@ public class Oda2_9Tests
     {
         using var world = new World();
         Open(world, "Reto1");
-        Talk(world, "Reto1/pantalla1/globo", 2.5f);
-        Tap(world, "Reto1/pantalla2/popUp/btnAceptar");
+        world.Talk("Reto1/pantalla1/globo", 2.5f);
+        world.Tap("Reto1/pantalla2/popUp/btnAceptar");
         string p = "Reto1/pantalla2/" + Version(world, "Reto1/pantalla2") + "/";
         Drag(world, p + "#1", p + "cuadroBase");
         Drag(world, p + "#2", p + "cuadroBase");
-        Assert.Equal("2", Text(world, "Reto1/pantalla2/fichas/#0"));
-        Tap(world, "Reto1/pantalla2/popFichas/btnAceptar");
+        Assert.Equal("2", world.Text("Reto1/pantalla2/fichas/#0"));
+        world.Tap("Reto1/pantalla2/popFichas/btnAceptar");
         OpenSurprise(world, "Reto1/pantalla2/popSorpresa");
 
-        Talk(world, "Reto1/pantalla3/globo", 2.5f);
-        Tap(world, "Reto1/pantalla4/popUp/btnAceptar");
+        world.Talk("Reto1/pantalla3/globo", 2.5f);
+        world.Tap("Reto1/pantalla4/popUp/btnAceptar");
         string v = Version(world, "Reto1/pantalla4");
         p = "Reto1/pantalla4/" + v + "/";
         for (int i = 1; i <= (v == "version1" ? 3 : 4); i++) Drag(world, p + "bien" + i, p + "cuadroBase");
-        Assert.Equal("4", Text(world, "Reto1/pantalla4/fichas/#0"));
-        Tap(world, "Reto1/pantalla4/popFichas/btnAceptar");
+        Assert.Equal("4", world.Text("Reto1/pantalla4/fichas/#0"));
+        world.Tap("Reto1/pantalla4/popFichas/btnAceptar");
         OpenSurprise(world, "Reto1/pantalla4/popSorpresa");
 
-        Talk(world, "Reto1/pantalla5/globo", 2.5f);
+        world.Talk("Reto1/pantalla5/globo", 2.5f);
         Assert.Equal("brilloRobots", world.Find(R + "Reto1/pantalla5/signo").GetComponent<Animator>().state);
-        Tap(world, "Reto1/pantalla5/signo");
-        Tap(world, "Reto1/pantalla5/pop/btnAceptar");
+        world.Tap("Reto1/pantalla5/signo");
+        world.Tap("Reto1/pantalla5/pop/btnAceptar");
 
         Assert.Equal(4, PlayerPrefs.GetInt("estrellas_Oda9"));
-        Assert.False(Shown(world, "Reto1"));
-        Assert.True(Shown(world, "Reto2"));
+        Assert.False(world.Shown("Reto1"));
+        Assert.True(world.Shown("Reto2"));
     }
 
     [Fact]
@@ -90,21 +73,21 @@ public class Oda2_9Tests
     {
         using var world = new World();
         Open(world, "Reto1");
-        Talk(world, "Reto1/pantalla1/globo", 2.5f);
-        Tap(world, "Reto1/pantalla2/popUp/btnAceptar");
+        world.Talk("Reto1/pantalla1/globo", 2.5f);
+        world.Tap("Reto1/pantalla2/popUp/btnAceptar");
         string p = "Reto1/pantalla2/" + Version(world, "Reto1/pantalla2") + "/";
         Drag(world, p + "#1", p + "cuadroBase");
         Drag(world, p + "mal3", p + "cuadroBase");
-        Assert.True(Shown(world, "Reto1/pantalla2/popReint"));
-        Tap(world, "Reto1/pantalla2/popReint/btnSi");
+        Assert.True(world.Shown("Reto1/pantalla2/popReint"));
+        world.Tap("Reto1/pantalla2/popReint/btnSi");
         world.Frames(1);
 
         Assert.Equal(13, world.Find(R + p.TrimEnd('/')).transform.childCount);
-        Assert.True(Shown(world, p + "#1") && Shown(world, p + "mal3"));
+        Assert.True(world.Shown(p + "#1") && world.Shown(p + "mal3"));
         Drag(world, p + "#1", p + "cuadroBase");
         Drag(world, p + "#2", p + "cuadroBase");
-        Assert.True(Shown(world, "Reto1/pantalla2/popFichas"));
-        Assert.Equal("2", Text(world, "Reto1/pantalla2/fichas/#0"));
+        Assert.True(world.Shown("Reto1/pantalla2/popFichas"));
+        Assert.Equal("2", world.Text("Reto1/pantalla2/fichas/#0"));
     }
 
     static readonly string[][] Targets = { new[] { "cabezaMal", "manoMal", "pieMal" }, new[] { "manoMal", "cuerpoMal", "pieMal" } };
@@ -115,20 +98,20 @@ public class Oda2_9Tests
         using var world = new World();
         Open(world, "Reto2", 4);
         world.Wait(3.5f);
-        Tap(world, "Reto2/pantalla1/pop/btnAceptar");
+        world.Tap("Reto2/pantalla1/pop/btnAceptar");
         string v = Version(world, "Reto2/pantalla1"), p = "Reto2/pantalla1/" + v + "/";
         for (int part = 1; part <= 3; part++)
         {
             Drag(world, p + "bien" + part, p + Targets[v == "version1" ? 0 : 1][part - 1]);
-            Assert.Equal((4 + 2 * part).ToString(), Text(world, "Reto2/pantalla1/fichas/#0"));
-            Tap(world, "Reto2/pantalla1/popFichas/btnAceptar");
+            Assert.Equal((4 + 2 * part).ToString(), world.Text("Reto2/pantalla1/fichas/#0"));
+            world.Tap("Reto2/pantalla1/popFichas/btnAceptar");
         }
-        Talk(world, "Reto2/pantalla2/globo", 2.5f);
-        Tap(world, "Reto2/pantalla2/pop/btnAceptar");
+        world.Talk("Reto2/pantalla2/globo", 2.5f);
+        world.Tap("Reto2/pantalla2/pop/btnAceptar");
 
         Assert.Equal(10, PlayerPrefs.GetInt("estrellas_Oda9"));
-        Assert.False(Shown(world, "Reto2"));
-        Assert.True(Shown(world, "Reto3"));
+        Assert.False(world.Shown("Reto2"));
+        Assert.True(world.Shown("Reto3"));
     }
 
     [Fact]
@@ -137,17 +120,17 @@ public class Oda2_9Tests
         using var world = new World();
         Open(world, "Reto2", 4);
         world.Wait(3.5f);
-        Tap(world, "Reto2/pantalla1/pop/btnAceptar");
+        world.Tap("Reto2/pantalla1/pop/btnAceptar");
         string v = Version(world, "Reto2/pantalla1"), p = "Reto2/pantalla1/" + v + "/", target = Targets[v == "version1" ? 0 : 1][0];
         Drag(world, p + "mal11", p + target);
-        Assert.True(Shown(world, "Reto2/pantalla1/popReint"));
-        Assert.True(Shown(world, "Reto2/pantalla1/popReint/" + (v == "version1" ? "formula1" : "formula2")));
-        Tap(world, "Reto2/pantalla1/popReint/btnSi");
+        Assert.True(world.Shown("Reto2/pantalla1/popReint"));
+        Assert.True(world.Shown("Reto2/pantalla1/popReint/" + (v == "version1" ? "formula1" : "formula2")));
+        world.Tap("Reto2/pantalla1/popReint/btnSi");
         Drag(world, p + "mal12", p + target);
 
-        Assert.False(Shown(world, p + "bien1"));
-        Assert.True(Shown(world, p + "bien2"));
-        Assert.Equal("4", Text(world, "Reto2/pantalla1/fichas/#0"));
+        Assert.False(world.Shown(p + "bien1"));
+        Assert.True(world.Shown(p + "bien2"));
+        Assert.Equal("4", world.Text("Reto2/pantalla1/fichas/#0"));
     }
 
     static void Sort(World world, string version, params bool[] rightRounds)
@@ -166,17 +149,17 @@ public class Oda2_9Tests
     {
         using var world = new World();
         Open(world, "Reto3", 10);
-        Tap(world, "Reto3/pantalla1/letrero");
-        Tap(world, "Reto3/pantalla1/pop/btnAceptar");
+        world.Tap("Reto3/pantalla1/letrero");
+        world.Tap("Reto3/pantalla1/pop/btnAceptar");
         Sort(world, Version(world, "Reto3/pantalla2"), true, true, true);
-        Assert.Equal("¡Ganaste 6 fichas!", Text(world, "Reto3/pantalla2/popFichas/Text"));
-        Tap(world, "Reto3/pantalla2/popFichas/btnAceptar");
-        Talk(world, "Reto3/pantalla3/globo", 2.5f);
-        Tap(world, "Reto3/pantalla3/pop/btnAceptar");
+        Assert.Equal("¡Ganaste 6 fichas!", world.Text("Reto3/pantalla2/popFichas/Text"));
+        world.Tap("Reto3/pantalla2/popFichas/btnAceptar");
+        world.Talk("Reto3/pantalla3/globo", 2.5f);
+        world.Tap("Reto3/pantalla3/pop/btnAceptar");
 
         Assert.Equal(16, PlayerPrefs.GetInt("estrellas_Oda9"));
-        Assert.False(Shown(world, "Reto3"));
-        Assert.True(Shown(world, "Reto4"));
+        Assert.False(world.Shown("Reto3"));
+        Assert.True(world.Shown("Reto4"));
     }
 
     [Fact]
@@ -184,17 +167,17 @@ public class Oda2_9Tests
     {
         using var world = new World();
         Open(world, "Reto3", 10);
-        Tap(world, "Reto3/pantalla1/letrero");
-        Tap(world, "Reto3/pantalla1/pop/btnAceptar");
+        world.Tap("Reto3/pantalla1/letrero");
+        world.Tap("Reto3/pantalla1/pop/btnAceptar");
         string v = Version(world, "Reto3/pantalla2");
         Sort(world, v, true, false, false);
-        Assert.True(Shown(world, "Reto3/pantalla2/popReint"));
-        Tap(world, "Reto3/pantalla2/popReint/btnSi");
+        Assert.True(world.Shown("Reto3/pantalla2/popReint"));
+        world.Tap("Reto3/pantalla2/popReint/btnSi");
         Sort(world, v, true, false, true);
         world.Wait(1.5f);
 
-        Assert.Equal("¡Ganaste 4 fichas!", Text(world, "Reto3/pantalla2/popFichas/Text"));
-        Assert.Equal("14", Text(world, "Reto3/pantalla2/fichas/#0"));
+        Assert.Equal("¡Ganaste 4 fichas!", world.Text("Reto3/pantalla2/popFichas/Text"));
+        Assert.Equal("14", world.Text("Reto3/pantalla2/fichas/#0"));
     }
 
     /// <summary>Opens Reto 4 and its round; true when the figures to tap are those under 500 cm²
@@ -202,9 +185,9 @@ public class Oda2_9Tests
     static bool StartFigures(World world, int fichas)
     {
         Open(world, "Reto4", fichas);
-        Tap(world, "Reto4/pantalla1/letrero");
-        bool menor = Text(world, "Reto4/pantalla1/pop/Text").Contains("menor");
-        Tap(world, "Reto4/pantalla1/pop/btnAceptar");
+        world.Tap("Reto4/pantalla1/letrero");
+        bool menor = world.Text("Reto4/pantalla1/pop/Text").Contains("menor");
+        world.Tap("Reto4/pantalla1/pop/btnAceptar");
         return menor;
     }
 
@@ -222,27 +205,27 @@ public class Oda2_9Tests
     {
         using var world = new World();
         bool menor = StartFigures(world, 16);
-        for (int step = 0; step < 60 && !Shown(world, "Reto4/pantalla3"); step++)
+        for (int step = 0; step < 60 && !world.Shown("Reto4/pantalla3"); step++)
         {
             foreach (Transform figure in Falling(world))
                 for (int tap = 0; tap < (menor ? 2 : 1); tap++) TapFigure(world, figure);
-            if (Shown(world, "Reto4/pantalla2/pop"))
+            if (world.Shown("Reto4/pantalla2/pop"))
             {
-                Tap(world, "Reto4/pantalla2/pop/si");
-                Tap(world, "Reto4/pantalla2/popTiempo/btn1");
-                Assert.Equal("Se usarán 16 de tus fichas para obtener 60 segundos.", Text(world, "Reto4/pantalla2/popTiempo/pop/Text"));
-                Tap(world, "Reto4/pantalla2/popTiempo/pop/btnAceptar");
-                Assert.Equal("0", Text(world, "Reto4/pantalla2/fichas/#0"));
+                world.Tap("Reto4/pantalla2/pop/si");
+                world.Tap("Reto4/pantalla2/popTiempo/btn1");
+                Assert.Equal("Se usarán 16 de tus fichas para obtener 60 segundos.", world.Text("Reto4/pantalla2/popTiempo/pop/Text"));
+                world.Tap("Reto4/pantalla2/popTiempo/pop/btnAceptar");
+                Assert.Equal("0", world.Text("Reto4/pantalla2/fichas/#0"));
             }
             world.Wait(5);
         }
-        Assert.True(Shown(world, "Reto4/pantalla3/encontradas"));
-        Talk(world, "Reto4/pantalla3/globo", 2.5f);
-        Tap(world, "Reto4/pantalla3/pop/btnAceptar");
+        Assert.True(world.Shown("Reto4/pantalla3/encontradas"));
+        world.Talk("Reto4/pantalla3/globo", 2.5f);
+        world.Tap("Reto4/pantalla3/pop/btnAceptar");
 
         Assert.Equal(0, PlayerPrefs.GetInt("estrellas_Oda9"));
-        Assert.False(Shown(world, "Reto4"));
-        Assert.True(Shown(world, "RetoFinal"));
+        Assert.False(world.Shown("Reto4"));
+        Assert.True(world.Shown("RetoFinal"));
         Assert.Equal(DateTime.Today.ToString("dd-MM-yyyy"), world.Find("Oda2_9").GetComponent<Oda2_9_Reto1>().fecha);
     }
 
@@ -251,9 +234,9 @@ public class Oda2_9Tests
     {
         using var world = new World();
         Open(world, "Reto4");
-        Tap(world, "Reto4/pantalla1/letrero");
-        while (!Text(world, "Reto4/pantalla1/pop/Text").Contains("menor")) Tap(world, "Reto4/pantalla1/letrero");
-        Tap(world, "Reto4/pantalla1/pop/btnAceptar");
+        world.Tap("Reto4/pantalla1/letrero");
+        while (!world.Text("Reto4/pantalla1/pop/Text").Contains("menor")) world.Tap("Reto4/pantalla1/letrero");
+        world.Tap("Reto4/pantalla1/pop/btnAceptar");
         while (Falling(world).Length < 2) world.Wait(15);
         Transform[] figures = Falling(world);
         TapFigure(world, figures[0]);
@@ -276,14 +259,14 @@ public class Oda2_9Tests
         for (int i = 0; i < 5; i++)
         {
             Transform question = world.Find(R + "RetoFinal/pop").transform.Cast<Transform>().Single(t => t.gameObject.activeSelf);
-            Assert.StartsWith(i + 1 + ". ", Text(world, "RetoFinal/pop/" + question.name + "/pregunta"));
+            Assert.StartsWith(i + 1 + ". ", world.Text("RetoFinal/pop/" + question.name + "/pregunta"));
             int id = int.Parse(question.name);
-            Tap(world, "RetoFinal/pop/" + id + "/" + (i == 2 ? (Right[id] == "resp1" ? "resp2" : "resp1") : Right[id]));
-            Tap(world, "RetoFinal/btnSiguiente");
+            world.Tap("RetoFinal/pop/" + id + "/" + (i == 2 ? (Right[id] == "resp1" ? "resp2" : "resp1") : Right[id]));
+            world.Tap("RetoFinal/btnSiguiente");
         }
-        Assert.Equal("8/10", Text(world, "RetoFinal/calificaciones/final"));
-        Assert.Equal("Incorrecto", Text(world, "RetoFinal/calificaciones/opciones/#2"));
-        Tap(world, "RetoFinal/btnTerminar");
+        Assert.Equal("8/10", world.Text("RetoFinal/calificaciones/final"));
+        Assert.Equal("Incorrecto", world.Text("RetoFinal/calificaciones/opciones/#2"));
+        world.Tap("RetoFinal/btnTerminar");
         world.Until(() => world.Server.Attempts.Count > 0);
         world.Frames(3);
 
@@ -304,8 +287,8 @@ public class Oda2_9Tests
         string server = PlayerPrefs.GetString("Server");
         PlayerPrefs.SetString("Server", server + "fuera/");
         world.Wait(0.5f);
-        for (int i = 0; i < 5; i++) Tap(world, "RetoFinal/btnSiguiente");
-        Tap(world, "RetoFinal/btnTerminar");
+        for (int i = 0; i < 5; i++) world.Tap("RetoFinal/btnSiguiente");
+        world.Tap("RetoFinal/btnTerminar");
         world.Until(() => Engine.Roots.Any(r => r.name == "Oda2_9(Clone)" && r.activeSelf));
         world.Frames(2);
         Assert.StartsWith("0,", PlayerPrefs.GetString("colasOda9"));

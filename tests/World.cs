@@ -43,6 +43,41 @@ public sealed class World : Host, IDisposable
         Frames(3);
     }
 
+    /// <summary>Restarts the app, signs out and in again, and opens the attempts of the station with
+    /// this title in Home's list.</summary>
+    public filaReto[] AttemptsAtHome(string title)
+    {
+        Start();
+        Tk("Main Camera", "upCerrarSesion");
+        Frames(2);
+        SignIn();
+        filaEstacion row = UnityEngine.Object.FindObjectsOfType<filaEstacion>().First(r => r.title.text == title);
+        Engine.CallByName(row, "clickDetalle", null);
+        Frames(1);
+        return UnityEngine.Object.FindObjectsOfType<filaReto>();
+    }
+
+    /// <summary>The open scene's root, which Tap, Talk, Shown and Text put before a path.</summary>
+    public string Root = "";
+
+    /// <summary>Presses a Button, which must take the tap, then waits.</summary>
+    public void Tap(string path, float seconds = 0)
+    {
+        Assert.True(Press(Root + path), path);
+        if (seconds > 0) Wait(seconds);
+    }
+
+    /// <summary>Taps a speech bubble twice (types, then shows the whole text) and waits for what follows.</summary>
+    public void Talk(string bubble, float seconds = 2f)
+    {
+        Tap(bubble, 0.5f);
+        Tap(bubble, seconds);
+    }
+
+    public bool Shown(string path) { return Find(Root + path).activeInHierarchy; }
+
+    public string Text(string path) { return Find(Root + path).GetComponent<UnityEngine.UI.Text>().text; }
+
     /// <summary>Runs frames until the condition holds (sounds and uploads load for real), for
     /// ten seconds at most.</summary>
     public void Until(Func<bool> done)
