@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -24,7 +23,7 @@ public class Oda2_1Tests
         FromHome(w, p);
         Assert.Equal(p, Engine.ActiveScene);
         Assert.Equal(p == "Demo" ? 5 : 6, PlayerPrefs.GetInt("IdOda"));
-        Assert.True(Heard(w, p, 0, "Tropical_Jazz_Paradise"));
+        w.Hears(p, 0, "Tropical_Jazz_Paradise");
         Assert.False(w.Shown(p + "/Portada"));
         w.Press(p + "/Index/#0/#6");
         Assert.True(w.Shown(p + "/Portada") && !w.Shown(p + "/Index"));
@@ -50,7 +49,8 @@ public class Oda2_1Tests
         using var w = new World();
         string r1 = p + "/Reto1/#0", words = r1 + "/#1", map = r1 + "/#2/#4", fauna = r1 + "/#2/#5";
         string set = ToWords(w, p);
-        Assert.True(Heard(w, p, 1, "openPop") && !w.Shown(r1 + "/#0"));
+        w.Hears(p, 1, "openPop");
+        Assert.False(w.Shown(r1 + "/#0"));
         Assert.Equal("¿Qué es un ecosistema?", w.Text(r1 + "/#0/#6/#0"));
         Assert.Equal(0, PlayerPrefs.GetInt(key, -1));
         for (int i = 1; i <= 4; i++) w.Drag(set + "/pal" + i, words + "/#" + (8 + i));
@@ -58,7 +58,7 @@ public class Oda2_1Tests
         Assert.True(w.Shown(words + "/#14"));
 
         int[,] round = ToMap(w, p);
-        Assert.True(Heard(w, p, 0, "Sound_playa3"));
+        w.Hears(p, 0, "Sound_playa3");
         for (int i = 0; i < 3; i++) w.Drag(map + "/#1/#12/#" + round[i, 0], map + "/#1/#" + round[i, 1]);
         Assert.True(w.Shown(map + "/#16"));
         Assert.Equal("7", w.Text(map + "/#14/#1"));
@@ -104,7 +104,8 @@ public class Oda2_1Tests
             w.Wait(1.6f);
         }
         Assert.Equal("20", w.Text(s + "/#2/#1"));
-        Assert.True(w.Shown(s + "/#6") && Heard(w, p, 1, "TerminarReto"));
+        Assert.True(w.Shown(s + "/#6"));
+        w.Hears(p, 1, "TerminarReto");
         w.Press(s + "/#6/#3");
         Assert.Equal(20, PlayerPrefs.GetInt(key));
         Assert.True(w.Shown(p + "/Reto4") && !w.Shown(p + "/Reto3"));
@@ -126,7 +127,7 @@ public class Oda2_1Tests
         Assert.Equal("6", w.Text(eggs + "/#3/#1"));
         w.Wait(16);
         Assert.StartsWith("Recolectaste 2 huevos.", w.Text(eggs + "/#7/#2"));
-        Assert.True(Heard(w, p, 1, "TimeOver"));
+        w.Hears(p, 1, "TimeOver");
 
         w.Press(eggs + "/#7/#3");
         Assert.Equal(6, PlayerPrefs.GetInt(key));
@@ -241,7 +242,8 @@ public class Oda2_1Tests
         string words = p + "/Reto1/#0/#1", set = ToWords(w, p);
         Vector3 start = w.Find(set + "/pal1").transform.position;
         w.Drag(set + "/pal1", words + "/#10");
-        Assert.True(w.Shown(words + "/#13") && Heard(w, p, 1, "Sound_error"));
+        Assert.True(w.Shown(words + "/#13"));
+        w.Hears(p, 1, "Sound_error");
         Assert.Equal(start, w.Find(set + "/pal1").transform.position);
         w.Drag(set + "/pal2", words + "/#10");
         Assert.Equal("0", w.Text(words + "/#3/#1"));
@@ -293,7 +295,8 @@ public class Oda2_1Tests
         bool first = w.Shown(riddles + "/#3/#0");
         w.Press(riddles + (first ? "/#3" : "/#4") + "/#0/1");
         w.Frames(2);
-        Assert.True(w.Shown(s + "/#5") && w.Shown(s + "/#5/#" + (first ? 4 : 7)) && Heard(w, p, 1, "Sound_error"));
+        Assert.True(w.Shown(s + "/#5") && w.Shown(s + "/#5/#" + (first ? 4 : 7)));
+        w.Hears(p, 1, "Sound_error");
         Assert.False(w.Shown(s + "/#1/#0/#0") || w.Shown(s + "/#1/#0/#1"));
         w.Press(s + "/#5/#3");
         w.Wait(1.6f);
@@ -358,7 +361,8 @@ public class Oda2_1Tests
         Assert.True(w.Shown(beach + "/#4"));
 
         w.Press(beach + "/#4/#3");
-        Assert.True(w.Shown(stalls) && Heard(w, root, 0, "Sound_playa3"));
+        Assert.True(w.Shown(stalls));
+        w.Hears(root, 0, "Sound_playa3");
         w.Press(stalls + "/#6/#2");
         var judged = new HashSet<string>();
         for (int i = 0; i < 3; i++)
@@ -372,7 +376,8 @@ public class Oda2_1Tests
             w.Press(stalls + "/#7/#3");
         }
         Assert.Equal(3, judged.Count);
-        Assert.True(w.Shown(stalls + "/#8") && Heard(w, root, 1, "TerminarReto"));
+        Assert.True(w.Shown(stalls + "/#8"));
+        w.Hears(root, 1, "TerminarReto");
         w.Press(stalls + "/#8/#3");
     }
 
@@ -456,14 +461,5 @@ public class Oda2_1Tests
     {
         Component hub = w.Find(p).GetComponent(p + "_Reto1");
         return (string)hub.GetType().GetField(field).GetValue(hub);
-    }
-
-    /// <summary>Whether the ODA's AudioSource (0 music, 1 effects) has played the clip, giving the
-    /// file read a moment.</summary>
-    static bool Heard(World w, string p, int source, string clip)
-    {
-        List<string> played = w.Find(p).GetComponents<AudioSource>()[source].played;
-        for (int i = 0; i < 50 && !played.Contains(clip); i++) { Thread.Sleep(2); w.Frames(1); }
-        return played.Contains(clip);
     }
 }

@@ -32,15 +32,6 @@ public class Oda2_7Tests
         Assert.True(world.Press("Oda2_7/portada/Canvas/" + entry));
     }
 
-    /// <summary>Whether a source of the ODA played the clip; clips load from disk on another
-    /// thread, so this gives the load a moment (frames run without real time).</summary>
-    static bool Heard(World world, int source, string clip)
-    {
-        var played = world.Find("Oda2_7").GetComponents<AudioSource>()[source].played;
-        for (int i = 0; i < 200 && !played.Contains(clip); i++) { System.Threading.Thread.Sleep(10); world.Frames(1); }
-        return played.Contains(clip);
-    }
-
     /// <summary>Taps the group's foods as they appear, up to a number of catches or until the round
     /// ends; returns the catches.</summary>
     static int Catch(World world, string[] group, int most = 10)
@@ -152,7 +143,7 @@ public class Oda2_7Tests
 
         Assert.Equal(15, PlayerPrefs.GetInt("od2_od7_estrellas"));
         Assert.True(world.Find("Oda2_7/reto3").activeSelf);
-        Assert.True(Heard(world, 1, "TerminarReto"));
+        world.Hears("Oda2_7", 1, "TerminarReto");
     }
 
     [Fact]
@@ -245,7 +236,7 @@ public class Oda2_7Tests
         using var world = new World();
         Open(world, "Proyecto");
         const string P = "Oda2_7/proyecto/Canvas/pantalla1";
-        Assert.True(Heard(world, 0, "Fondoevaluacion"));
+        world.Hears("Oda2_7", 0, "Fondoevaluacion");
         Assert.True(world.Press(P + "/pantallaInicio/Button"));
         world.Talk(P + "/pop1");
         world.Talk(P + "/pop2", 2.5f);

@@ -87,6 +87,13 @@ public sealed class World : Host, IDisposable
         Assert.True(done());
     }
 
+    /// <summary>Waits until the object's AudioSource (0 music, 1 effects) has played the clip,
+    /// which loads from disk on another thread.</summary>
+    public void Hears(string path, int source, string clip)
+    {
+        Until(() => Find(path).GetComponents<AudioSource>()[source].played.Contains(clip));
+    }
+
     public void Dispose()
     {
         Server?.Dispose();
