@@ -33,6 +33,7 @@ public class Demo_Reto4 : MonoBehaviour {
 	private Vector3 pos10 = new Vector3(380f,-309f,0f);
 	private Vector3 pos11 = new Vector3(480f,-309f,0f);
 	private ArrayList miArr = new ArrayList();
+	private List<GameObject> enCorral = new List<GameObject>();
 	private Vector3 posIni;
 	private int p;
 	private int estrellas;
@@ -178,7 +179,8 @@ public class Demo_Reto4 : MonoBehaviour {
 				if(dragging){
 					// A drop counts only within 250 local units of the pen. The egg then snaps to
 					// the next free slot in miArr, and the player earns 2 stars per egg.
-					if(Vector3.Distance(elem.transform.localPosition,corral.transform.localPosition) < 250){
+					if(!enCorral.Contains(elem) && Vector3.Distance(elem.transform.localPosition,corral.transform.localPosition) < 250){
+						enCorral.Add(elem);
 						elem.transform.localPosition = (Vector3)miArr[p];
 						estrellas = estrellas+2;
 						playSound("GanarEstrella",audios[1]);
@@ -190,7 +192,7 @@ public class Demo_Reto4 : MonoBehaviour {
 							cronometro = 0.5f;
 						}
 					}else{
-						// A miss returns the egg to where the press started.
+						// A miss, or an egg already in the pen, returns to where the press started.
 						elem.transform.localPosition = posIni;
 					}
 					dragging = false;
@@ -300,6 +302,9 @@ public class Demo_Reto4 : MonoBehaviour {
 		pantalla2.transform.GetChild(3).GetChild(1).GetComponent<Text>().text = PlayerPrefs.GetInt("demo_estrellas").ToString();
 		titulo.transform.GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt("demo_estrellas").ToString();
 		pantalla2.SetActive(true);
+		if(estrellas == 0){
+			popFinP2.SetActive(true);
+		}
 	}
 
 	private void rescatarAnimal(Button bot){
