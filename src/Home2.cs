@@ -117,7 +117,7 @@ public class Home2 : MonoBehaviour {
             au = JSON.Parse(www.text);
             // A non-empty "error" field means the server refused, even with a successful HTTP
             // response. The user stays logged in and only an alert is shown.
-            if (au["error"] != null && au["error"].ToString().Length > 0)
+            if (au["error"] != null && au["error"].Value.Length > 0)
             {
                 // The loading overlay from iniLogout is removed before any alert appears, on every
                 // path.

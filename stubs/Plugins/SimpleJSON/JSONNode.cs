@@ -1,5 +1,5 @@
 // Stand-in for SimpleJSON's JSONNode (not the library itself), with the members the scripts
-// call: Parse, the string and int indexers, Count, AsInt, the string conversion, ToString and
+// call: Parse, the string and int indexers, Count, AsInt, Value, the string conversion, ToString and
 // comparison with null. A string value's ToString() keeps its JSON quotes; the string
 // conversion gives the raw value; a missing key gives a node equal to null.
 using System;
@@ -60,6 +60,8 @@ namespace SimpleJSON
                 return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? (int)d : 0;
             }
         }
+
+        public string Value { get { return (string)this ?? ""; } }
 
         public static implicit operator string(JSONNode node)
         {
