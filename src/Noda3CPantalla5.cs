@@ -142,7 +142,8 @@ public class Noda3CPantalla5 : MonoBehaviour, Noda3Pantalla
                             if (fuente1Correctas.Count == 0 && fuente2Correctas.Count == 0)
                             {
                                 Invoke("terminar", 1f);
-                                // Every finishing drop adds another listener to the same button.
+                                // Every finishing drop replaces the listeners on the same button.
+                                pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
                                 pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.AddListener(() => {
                                     menu.SiguienteNivel();
                                     actividad = false;
@@ -171,6 +172,7 @@ public class Noda3CPantalla5 : MonoBehaviour, Noda3Pantalla
                         if (fuente1Correctas.Count == 0 && fuente2Correctas.Count == 0)
                         {
                             Invoke("terminar", 1f);
+                            pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
                             pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.AddListener(() => {
                                 menu.SiguienteNivel();
                                 actividad = false;
@@ -216,15 +218,18 @@ public class Noda3CPantalla5 : MonoBehaviour, Noda3Pantalla
 			// the route-specific pop-up named "PopRuta" plus the route number is shown.
 			if(fuente1Correctas.Count==0 && fuente2Correctas.Count ==0){
 				pops.Find ("PopCorrecto").gameObject.SetActive (true);
+                pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
                 pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.AddListener(() => {
                     menu.SiguienteNivel();
                     actividad = false;
                     menu.reproducirMusicaFondo("Sound_selva3");
+                    menu.marcador.GuardarEstrellas();
                 });
             }
 			else{
 				pops.Find ("PopRuta"+ruta).gameObject.SetActive (true);
 				print ("PopRuta"+ruta);
+                pops.Find("PopRuta" + ruta).GetComponentInChildren<Button>().onClick.RemoveAllListeners();
                 pops.Find("PopRuta" + ruta).GetComponentInChildren<Button>().onClick.AddListener(() => {
                     menu.SiguienteNivel();
                     actividad = false;

@@ -57,8 +57,9 @@ public class Noda3EPantalla7 : MonoBehaviour, Noda3Pantalla
                 item.onClick.AddListener(() =>
                 {
                     pops.Find("PopCorrecto").gameObject.SetActive(true);
-                    // The listener is added on every click of the answer, so repeated clicks stack
-                    // extra SiguienteNivel calls on the pop-up button.
+                    // Every click of the answer replaces the listener on the pop-up button, so
+                    // repeated clicks call SiguienteNivel once.
+                    pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
                     pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.AddListener(() =>
                     {
                         pops.Find("PopCorrecto").gameObject.SetActive(false);
@@ -75,6 +76,7 @@ public class Noda3EPantalla7 : MonoBehaviour, Noda3Pantalla
                     {
                         pops.Find("PopRuta1").gameObject.SetActive(true);
                         menu.ReproducirSonido("Error");
+                        pops.Find("PopRuta1").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
                         pops.Find("PopRuta1").GetComponentInChildren<Button>().onClick.AddListener(() =>
                         {
                             pops.Find("PopRuta1").gameObject.SetActive(false);
@@ -85,6 +87,7 @@ public class Noda3EPantalla7 : MonoBehaviour, Noda3Pantalla
                     {
                         menu.ReproducirSonido("Error");
                         pops.Find("PopRuta2").gameObject.SetActive(true);
+                        pops.Find("PopRuta2").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
                         pops.Find("PopRuta2").GetComponentInChildren<Button>().onClick.AddListener(() =>
                         {
                             pops.Find("PopRuta2").gameObject.SetActive(false);

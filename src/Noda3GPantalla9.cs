@@ -75,6 +75,7 @@ public class Noda3GPantalla9 : MonoBehaviour, Noda3Pantalla
             // Stars are given only when "C" is picked; the path through a wrong answer reaches the
             // same pop-up without adding stars.
             menu.marcador.AgregarEstrellas();
+            pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
             pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.AddListener(() =>
             {
                 pops.Find("PopCorrecto").gameObject.SetActive(false);
@@ -88,12 +89,14 @@ public class Noda3GPantalla9 : MonoBehaviour, Noda3Pantalla
         {
             menu.ReproducirSonido("Error");
             pops.Find("PopIncorrecto").gameObject.SetActive(true);
-            // Each wrong click adds another listener to the same pop-up buttons, so repeated wrong
-            // clicks multiply the level jumps.
+            // Each wrong click replaces the listeners on the same pop-up buttons, so repeated wrong
+            // clicks jump once.
+            pops.Find("PopIncorrecto").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
             pops.Find("PopIncorrecto").GetComponentInChildren<Button>().onClick.AddListener(() =>
             {
                 pops.Find("PopIncorrecto").gameObject.SetActive(false);
                 pops.Find("PopCorrecto").gameObject.SetActive(true);
+                pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
                 pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.AddListener(() =>
                 {
                     pops.Find("PopCorrecto").gameObject.SetActive(false);
@@ -108,10 +111,12 @@ public class Noda3GPantalla9 : MonoBehaviour, Noda3Pantalla
         {
             menu.ReproducirSonido("Error");
             pops.Find("PopIncorrecto").gameObject.SetActive(true);
+            pops.Find("PopIncorrecto").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
             pops.Find("PopIncorrecto").GetComponentInChildren<Button>().onClick.AddListener(() =>
             {
                 pops.Find("PopIncorrecto").gameObject.SetActive(false);
                 pops.Find("PopCorrecto").gameObject.SetActive(true);
+                pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.RemoveAllListeners();
                 pops.Find("PopCorrecto").GetComponentInChildren<Button>().onClick.AddListener(() =>
                 {
                     pops.Find("PopCorrecto").gameObject.SetActive(false);

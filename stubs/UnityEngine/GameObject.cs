@@ -125,7 +125,7 @@ namespace UnityEngine
                 Component c = go.Own(typeof(T));
                 if (c != null) return (T)(object)c;
             }
-            return (T)(object)Lenient(typeof(T));
+            return GetComponent<T>();
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
