@@ -48,9 +48,9 @@ public class Noda3EPantalla7 : MonoBehaviour, Noda3Pantalla
 
     private void agregarMetodos()
     {
-        // Only buttons active at this moment are found, since GetComponentsInChildren is called
-        // without includeInactive.
-        foreach (Button item in globoMario.GetComponentsInChildren<Button>())
+        // Inactive buttons are found too, since GetComponentsInChildren is called with
+        // includeInactive.
+        foreach (Button item in globoMario.GetComponentsInChildren<Button>(true))
         {
             if (item.name == respuetaCorrecta)
             {
