@@ -185,6 +185,7 @@ public class Noda3FPantalla8 : MonoBehaviour, Noda3Pantalla
                 // object to where the drag began.
                 if (Vector2.Distance(obj.position, this.tapa.position) < 1.5f)
                 {
+                    actividad = false;
                     if (obj.name.Contains("Madera"))
                     {
                         if (ruta == 0)
