@@ -248,12 +248,12 @@ public class Noda3Pantalla15 : MonoBehaviour, Noda3Pantalla
 		string[] arreglo = txtCola.Split (',');
 		trabajando =false;
        
-        // Fields are regrouped into records. The date (dd-MM-yyyy) is the last field, so a field
-        // containing the current year closes a record.
+        // Fields are regrouped into records. The date (dd-MM-yyyy) is the last field, so a record
+        // closes once it holds as many fields as cola.
         for (int i = 0; i < arreglo.Length; i++)
         {
             temporal.Add(arreglo[i]);
-			if (arreglo[i].ToString ().Contains (System.DateTime.Now.Year.ToString())) {
+			if (temporal.Count == cola.Length) {
 				arreglos.Add (temporal);
 				temporal = new ArrayList ();
 			}
