@@ -129,9 +129,9 @@ public class Noda5BPantalla4 : MonoBehaviour, Noda5Pantalla
                         if (btn.name == respuestas[noPregunta])
                         {
                             noPregunta++;
-                            // The indices after the increment run 1 to 4, so the answer that moves
-                            // to index 5 earns no star in this branch. That last correct answer
-                            // gives the turn to the boy.
+                            // The indices after the increment run 1 to 4 in this branch; the answer
+                            // that moves to index 5 earns its star in the else branch. That last
+                            // correct answer gives the turn to the boy.
                             if (noPregunta < 5)
                             {
                                 menu.marcador.AgregarEstrellas();
@@ -139,6 +139,7 @@ public class Noda5BPantalla4 : MonoBehaviour, Noda5Pantalla
                             }
                             else
                             {
+                                menu.marcador.AgregarEstrellas();
                                 menu.ReproducirSonido("MensajesGlobo");
                                 StartCoroutine(mostrarTexto(0f, 1.5f, preguntas[noPregunta], globoNino.GetComponentInChildren<Text>()));
                                 globoNino.gameObject.SetActive(true);

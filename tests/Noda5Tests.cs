@@ -86,8 +86,8 @@ public class Noda5Tests
         using var w = Open();
         PlayReto1(w);
         Assert.True(Shown(w, "8"));
-        Assert.Equal(18, Menu.marcador.Estrellas);
-        Assert.Equal(18, Saved);
+        Assert.Equal(20, Menu.marcador.Estrellas);
+        Assert.Equal(20, Saved);
     }
 
     [Fact]
@@ -257,7 +257,7 @@ public class Noda5Tests
         Assert.True(Shown(w, "2"));
         w.Press(S("2/Retos/Reto3"));
         Assert.True(Shown(w, "11"));
-        Assert.Equal(18, Menu.marcador.Estrellas);
+        Assert.Equal(20, Menu.marcador.Estrellas);
     }
 
     [Fact]
