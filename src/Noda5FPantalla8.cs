@@ -173,12 +173,12 @@ public class Noda5FPantalla8 : MonoBehaviour, Noda5Pantalla
         if ((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0))
         {
             // When nothing is hit, hit.collider is null and the exception is swallowed. Objects
-            // named "Image" are never picked up.
+            // named "Image" and the map itself are never picked up.
             try
             {
                 obj = hit.collider.transform;
                 print(obj.name);
-                if (obj.name != "Image")
+                if (obj.name != "Image" && obj != mexico)
                 {
                     posInicial = obj.position;
                     dragging = true;
