@@ -360,13 +360,14 @@ public class Noda5Pantalla19 : MonoBehaviour, Noda5Pantalla
        
         string[] arreglo = txtCola.Split(',');
         trabajando = false;
+        temporal = new ArrayList();
+        arreglos = new ArrayList();
         for (int c = 0; c <= arreglo.Length - 1; c++)
         {
             temporal.Add(arreglo[c]);
-            // A record is taken to end at the first field that contains the current year, the date
-            // in slot 6. Fields before the date must not contain that year. An attempt dated in an
-            // earlier year is never closed and stays left over in temporal.
-            if (arreglo[c].ToString().Contains(System.DateTime.Now.Year.ToString()))
+            // A record is taken to end after its seventh field, the date in slot 6. Trailing
+            // fields that do not make up a whole record stay left over in temporal.
+            if (temporal.Count == cola.Length)
             {
                 arreglos.Add(temporal);
                 temporal = new ArrayList();
