@@ -87,12 +87,12 @@ public class Noda5Pantalla20 : MonoBehaviour, Noda5Pantalla {
         // Once a previous page exists, Siguiente is moved right to make room for Anterior.
         btnSig.GetComponent<RectTransform>().anchoredPosition = new Vector3(150, pos.y, pos.z);
 
-        // Reaching the last page shows Terminar. There are childCount minus four pages, so the
-        // last page index is childCount minus four.
+        // Reaching the last page shows Terminar and hides Siguiente. There are childCount minus
+        // four pages, so the last page index is childCount minus four.
         if (noInstruccion == pops.childCount-4)
         {
             btnTerm.gameObject.SetActive(true);
-            
+            btnSig.gameObject.SetActive(false);
         }
 
         pops.GetChild(noInstruccion).gameObject.SetActive(true);
