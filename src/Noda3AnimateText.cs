@@ -43,8 +43,8 @@ public class Noda3AnimateText : MonoBehaviour {
 		
 		 // Shows the share of characters matching elapsed time: with 2 s total and 10 letters, 1.2
 		 // s in shows 6 letters. timeAnimation is clamped at 0, so the index never exceeds the
-		 // length. A zero time divides by zero.
-		 this.txt.text = this.text.Substring(0, (int)((this.timeTotal - this.timeAnimation) * this.text.Length / this.timeTotal));
+		 // length. A time of zero shows the whole string at once.
+		 this.txt.text = this.timeTotal > 0 ? this.text.Substring(0, (int)((this.timeTotal - this.timeAnimation) * this.text.Length / this.timeTotal)) : this.text;
 
 	}
 }

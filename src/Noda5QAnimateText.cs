@@ -49,7 +49,7 @@ public class Noda5QAnimateText : MonoBehaviour
             timeAnimation = 0;
 
         // Shown length is the elapsed fraction times the length. Example: 10 characters over 2 s
-        // shows 5 after 1 s. A time of zero divides by zero.
-        txt.text = text.Substring(0, (int)((timeTotal - timeAnimation) * text.Length / timeTotal));
+        // shows 5 after 1 s. A time of zero shows the whole string at once.
+        txt.text = timeTotal > 0 ? text.Substring(0, (int)((timeTotal - timeAnimation) * text.Length / timeTotal)) : text;
     }
 }
