@@ -39,8 +39,10 @@ public class BNoda3Marcador : MonoBehaviour {
         {
             estrellas = value;
             StartCoroutine(actualizarMarcador());
-            // Writes the text right away as well, which throws if marcador is still null.
-            marcador.text = estrellas.ToString();
+            // Writes the text right away as well once marcador is found; before that only the
+            // coroutine updates it.
+            if (marcador != null)
+                marcador.text = estrellas.ToString();
         }
     }
 

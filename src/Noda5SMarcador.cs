@@ -17,13 +17,14 @@ public class Noda5SMarcador : MonoBehaviour
         {
             return this.estrellas;
         }
-        // If the value is set before Start has found the Text, the line after the coroutine
-        // throws; the coroutine on its own would have waited for the Text.
+        // If the value is set before Start has found the Text, only the coroutine updates it;
+        // the coroutine on its own waits for the Text.
         set
         {
             estrellas = value;
             StartCoroutine(actualizarMarcador());
-            marcador.text = estrellas.ToString();
+            if (marcador != null)
+                marcador.text = estrellas.ToString();
         }
     }
 
