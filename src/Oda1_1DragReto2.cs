@@ -34,7 +34,7 @@ public class Oda1_1DragReto2 : MonoBehaviour, IBeginDragHandler, IDragHandler, I
 			return;
 		}
 		Vector3 vector;
-		RectTransformUtility.ScreenPointToWorldPointInRectangle(eventData.pointerEnter.transform as RectTransform, eventData.position, eventData.pressEventCamera, out vector);
+		RectTransformUtility.ScreenPointToWorldPointInRectangle((eventData.pointerEnter != null ? eventData.pointerEnter.transform : transform) as RectTransform, eventData.position, eventData.pressEventCamera, out vector);
 		this.transform.position = vector;
 	}
 	public void OnEndDrag(PointerEventData eventData) {

@@ -137,7 +137,7 @@ public class Oda1_1DragReto3 : MonoBehaviour, IBeginDragHandler, IDragHandler, I
         // With no event data the phrase jumps to the world origin.
         if (eventData != null)
         {
-            RectTransformUtility.ScreenPointToWorldPointInRectangle(eventData.pointerEnter.transform as RectTransform, eventData.position,
+            RectTransformUtility.ScreenPointToWorldPointInRectangle((eventData.pointerEnter != null ? eventData.pointerEnter.transform : transform) as RectTransform, eventData.position,
             eventData.pressEventCamera, out globalMousePos);
         
         }

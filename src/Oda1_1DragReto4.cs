@@ -28,7 +28,7 @@ public class Oda1_1DragReto4 : MonoBehaviour, IBeginDragHandler, IDragHandler, I
         {
             return;
         }
-        Vector3 globalMousePos; RectTransformUtility.ScreenPointToWorldPointInRectangle(eventData.pointerEnter.transform as RectTransform, eventData.position,
+        Vector3 globalMousePos; RectTransformUtility.ScreenPointToWorldPointInRectangle((eventData.pointerEnter != null ? eventData.pointerEnter.transform : transform) as RectTransform, eventData.position,
             eventData.pressEventCamera, out globalMousePos);
 
         transform.position = globalMousePos;
