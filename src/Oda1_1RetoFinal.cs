@@ -391,9 +391,8 @@ public class Oda1_1RetoFinal : MonoBehaviour{
 		for (int i = 0; i < arreglo.Length; i++)
 		{
 			temporal.Add(arreglo[i]);
-			// A record ends at the first field containing the current year, which the trailing
-			// date field does. Times and ids must not contain it.
-			if (arreglo[i].ToString().Contains(DateTime.Now.Year.ToString()))
+			// A record ends after as many fields as cola holds, the last being the date.
+			if (temporal.Count == cola.Length)
 			{
 				arreglos.Add(temporal);
 				temporal = new ArrayList();
