@@ -254,6 +254,13 @@ public class Oda1_4_Reto1 : MonoBehaviour
 		// Shows the total loaded from PlayerPrefs plus any points earned in this run.
 		mascarasText.text = "" + mascarasTotal;
 
+		btnOpcionA.onClick.RemoveAllListeners();
+		btnOpcionB.onClick.RemoveAllListeners();
+		btnOpcionC.onClick.RemoveAllListeners();
+		btnAceptarAcierto.onClick.RemoveAllListeners();
+		btnAceptarError1.onClick.RemoveAllListeners();
+		btnAceptarError2.onClick.RemoveAllListeners();
+
         btnOpcionA.onClick.AddListener(() => { intentos++; evaluarPregunta(btnOpcionA, index, intentos); });
 		btnOpcionB.onClick.AddListener(() => { intentos++; evaluarPregunta(btnOpcionB, index, intentos); });
 		btnOpcionC.onClick.AddListener(() => { intentos++; evaluarPregunta(btnOpcionC, index, intentos); });
