@@ -492,9 +492,9 @@ public class Oda1_7_RetoFinal : MonoBehaviour
         {
 
             temporal.Add(arreglo[i]);
-            // The date field ends each record and is the only field built to contain the year, so
-            // finding it closes the current group.
-            if (arreglo[i].ToString().Contains(DateTime.Now.Year.ToString()))
+            // Every record has exactly as many fields as cola, so reaching that count closes the
+            // current group.
+            if (temporal.Count == this.cola.Length)
             {
                 arreglos.Add(temporal);
                 temporal = new ArrayList();
