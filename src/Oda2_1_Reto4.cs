@@ -25,6 +25,7 @@ public class Oda2_1_Reto4 : MonoBehaviour
     Vector3 pos11 = new Vector3(480f, -309f, 0f);
 
     System.Collections.ArrayList miArr = new System.Collections.ArrayList();
+    List<GameObject> colocados = new List<GameObject>();
     bool b;
     float timeAnimation, timeTotal;
     bool m;
@@ -260,7 +261,7 @@ public class Oda2_1_Reto4 : MonoBehaviour
                     // The drop counts as inside the pen when the egg's local position lies within
                     // 250 units of the pen's; otherwise the egg snaps back to where the press
                     // began.
-                    if (Vector3.Distance(elem.transform.localPosition, corral.transform.localPosition) < 250.0f)
+                    if (!colocados.Contains(elem) && Vector3.Distance(elem.transform.localPosition, corral.transform.localPosition) < 250.0f)
                     {
                         // Each accepted egg is placed in the next free slot; p indexes miArr and
                         // must stay below 11, the number of positions loaded in Start.
@@ -268,6 +269,7 @@ public class Oda2_1_Reto4 : MonoBehaviour
                         estrellas += 2;
                         playSound("GanarEstrella", audios[1]);
                         estrellasObj.transform.GetChild(1).GetComponent<Text>().text = estrellas.ToString();
+                        colocados.Add(elem);
                         p++;
 
                         if (p == 11)
@@ -425,6 +427,10 @@ public class Oda2_1_Reto4 : MonoBehaviour
         pantalla2.transform.GetChild(3).GetChild(1).GetComponent<Text>().text = PlayerPrefs.GetInt("od2_od1_estrellas").ToString();
         titulo.transform.GetChild(0).GetComponent<Text>().text = PlayerPrefs.GetInt("od2_od1_estrellas").ToString();
         pantalla2.SetActive(true);
+        if (estrellas == 0)
+        {
+            popFinP2.SetActive(true);
+        }
     }
 
     void rescatarAnimal(Button bot)
