@@ -428,10 +428,9 @@ public class Oda2_1_RetoFinal : MonoBehaviour {
 		trabajando = false;
 		for (int i = 0; i < arreglo.Length; i++) {
 			temporal.Add (arreglo[i]);
-			// A queued attempt ends at the field holding the current year as text (the fecha
-			// value, last of the seven), so every seven-field group is cut there; an older year
-			// would not close a group and its fields would merge into the next one.
-			if (arreglo [i].ToString ().Contains (DateTime.Now.Year.ToString ())) {
+			// A queued attempt ends at its seventh field (the fecha value), so every group is
+			// cut once it holds seven fields, whatever year it was queued in.
+			if (temporal.Count == cola.Length) {
 				arreglos.Add (temporal);
 				temporal = new System.Collections.ArrayList ();
 			}
