@@ -360,11 +360,13 @@ public class Oda2_2_Reto1 : MonoBehaviour
 							// sound and sends the piece back to where the drag began.
 							if (Vector3.Distance (elem.transform.localPosition, pantalla2.transform.Find ("cascoBase").transform.localPosition) < 80 && elem.name == "casco1") {
 								elem.transform.localPosition = pantalla2.transform.Find ("cascoBase").transform.localPosition;
+								elem.GetComponent<Collider2D> ().enabled = false;
 								bienUni++;
 								playSound ("GanarEstrella", audios [1]);
 							} else if (Vector3.Distance (elem.transform.localPosition, pantalla2.transform.Find ("uniBase").transform.localPosition) < 80 
 							           && elem.name == "uni1") {
 								elem.transform.localPosition = pantalla2.transform.Find ("uniBase").transform.localPosition;
+								elem.GetComponent<Collider2D> ().enabled = false;
 								bienUni++;
 								playSound ("GanarEstrella", audios [1]);
 							} else {
@@ -820,10 +822,12 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						int r = UnityEngine.Random.Range (0, 2);
 						if (r == 0) {
 							pantalla3.transform.Find ("planetas").Find ("mercurio").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbMercurio").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("mercurio").GetComponent<BoxCollider2D> ().enabled = false;
 						} else {
 							pantalla3.transform.Find ("planetas").Find ("venus").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbVenus").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("venus").GetComponent<BoxCollider2D> ().enabled = false;
 						}
-						// A planet moved by help keeps its collider enabled and earns no stars. In
+						// A planet moved by help has its collider disabled and earns no stars. In
 						// part 2 no popRetros is shown, so completion is only checked the next
 						// time that popup is closed.
 						bienParte2++;
@@ -834,6 +838,10 @@ public class Oda2_2_Reto1 : MonoBehaviour
 		//RETO PLANETAS SUP
 		else if (parteReto == 3) {
 			if (ayudaCont == 1 || ayudaCont == 2) {
+				if (bienParte3 >= (rand == 0 ? 4 : 5)) {
+					ayudaCont--;
+					return;
+				}
 				if (rand == 0) {
 					
 					// The Uranus route picks from four planets and the Neptune route from five,
@@ -843,11 +851,12 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						//Mover marte
 						if (pantalla3.transform.Find ("planetas").Find ("marte").transform.localPosition.y < -240) {
 							pantalla3.transform.Find ("planetas").Find ("marte").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbMarte").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("marte").GetComponent<BoxCollider2D> ().enabled = false;
 							bienParte3++;
 						} else {
 							// If the chosen planet has already been placed, the counter is rolled
-							// back and help picks again. When every needed planet is already
-							// placed, this recursion never ends.
+							// back and help picks again. Help returns early when every needed
+							// planet is already placed, so this recursion ends.
 							ayudaCont--;
 							ayuda ();
 						}
@@ -856,6 +865,7 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						//Mover jupiter
 						if (pantalla3.transform.Find ("planetas").Find ("jupiter").transform.localPosition.y < -240) {
 							pantalla3.transform.Find ("planetas").Find ("jupiter").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbJupiter").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("jupiter").GetComponent<BoxCollider2D> ().enabled = false;
 							bienParte3++;
 						} else {
 							ayudaCont--;
@@ -866,6 +876,7 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						//Mover saturno
 						if (pantalla3.transform.Find ("planetas").Find ("saturno").transform.localPosition.y < -240) {
 							pantalla3.transform.Find ("planetas").Find ("saturno").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbSaturno").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("saturno").GetComponent<BoxCollider2D> ().enabled = false;
 							bienParte3++;
 						} else {
 							ayudaCont--;
@@ -876,6 +887,7 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						//Mover urano
 						if (pantalla3.transform.Find ("planetas").Find ("urano").transform.localPosition.y < -240) {
 							pantalla3.transform.Find ("planetas").Find ("urano").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbUrano").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("urano").GetComponent<BoxCollider2D> ().enabled = false;
 							bienParte3++;
 						} else {
 							ayudaCont--;
@@ -889,6 +901,7 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						//Mover marte
 						if (pantalla3.transform.Find ("planetas").Find ("marte").transform.localPosition.y < -240) {
 							pantalla3.transform.Find ("planetas").Find ("marte").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbMarte").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("marte").GetComponent<BoxCollider2D> ().enabled = false;
 							bienParte3++;
 						} else {
 							ayudaCont--;
@@ -899,6 +912,7 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						//Mover jupiter
 						if (pantalla3.transform.Find ("planetas").Find ("jupiter").transform.localPosition.y < -240) {
 							pantalla3.transform.Find ("planetas").Find ("jupiter").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbJupiter").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("jupiter").GetComponent<BoxCollider2D> ().enabled = false;
 							bienParte3++;
 						} else {
 							ayudaCont--;
@@ -909,6 +923,7 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						//Mover saturno
 						if (pantalla3.transform.Find ("planetas").Find ("saturno").transform.localPosition.y < -240) {
 							pantalla3.transform.Find ("planetas").Find ("saturno").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbSaturno").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("saturno").GetComponent<BoxCollider2D> ().enabled = false;
 							bienParte3++;
 						} else {
 							ayudaCont--;
@@ -919,6 +934,7 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						//Mover urano
 						if (pantalla3.transform.Find ("planetas").Find ("urano").transform.localPosition.y < -240) {
 							pantalla3.transform.Find ("planetas").Find ("urano").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbUrano").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("urano").GetComponent<BoxCollider2D> ().enabled = false;
 							bienParte3++;
 						} else {
 							ayudaCont--;
@@ -929,6 +945,7 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						//Mover neptuno
 						if (pantalla3.transform.Find ("planetas").Find ("neptuno").transform.localPosition.y < -240) {
 							pantalla3.transform.Find ("planetas").Find ("neptuno").transform.localPosition = pantalla3.transform.Find ("planetas").Find ("orbNeptuno").transform.localPosition;
+							pantalla3.transform.Find ("planetas").Find ("neptuno").GetComponent<BoxCollider2D> ().enabled = false;
 							bienParte3++;
 						} else {
 							ayudaCont--;
@@ -936,6 +953,9 @@ public class Oda2_2_Reto1 : MonoBehaviour
 						}
 						
 					}
+				}
+				if (bienParte3 == (rand == 0 ? 4 : 5) && !IsInvoking ("finalizarReto")) {
+					cerrarpopRetros ();
 				}
 			} else {
 				pantalla3.transform.Find ("popFinAyuda").gameObject.SetActive (true);

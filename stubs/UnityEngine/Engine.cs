@@ -238,6 +238,11 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { mb = mb, method = method, at = Time.time + Math.Max(0f, delay), repeat = repeat });
         }
 
+        internal static bool IsInvoking(MonoBehaviour mb, string method)
+        {
+            return invokes.Exists(i => i.mb == mb && i.method == method);
+        }
+
         internal static void CancelInvoke(MonoBehaviour mb, string method)
         {
             invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
