@@ -215,8 +215,11 @@ public class Oda2_2_Reto2 : MonoBehaviour {
 						elem.transform.position = posIni;
 					}
 					// Seven correct drops finish the map: op3 has no branch, so opcion3 can never
-					// snap and is not counted. A piece that snapped can still be picked up again
-					// and dropped, adding to mapa again.
+					// snap and is not counted. A piece that snapped loses its collider, so it
+					// cannot be picked up and counted again.
+					if (elem.transform.position != posIni) {
+						elem.GetComponent<Collider2D> ().enabled = false;
+					}
 					if (mapa == 7) {
 						pantalla5.transform.Find ("popFinal").gameObject.SetActive (true);
 						estrellas += 14;
