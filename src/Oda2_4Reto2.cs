@@ -257,7 +257,7 @@ public class Oda2_4Reto2 : MonoBehaviour
                 {
                     // A drop counts only within 120 local units of objetoBase. Otherwise the
                     // utensil goes back to posIni.
-                    if (Vector3.Distance(elem.transform.localPosition, objetoBase.transform.localPosition) < 120)//si lo soltó adentro de la cruz, ósea, cerca de la cruz
+                    if (elem.name != "correa" && Vector3.Distance(elem.transform.localPosition, objetoBase.transform.localPosition) < 120)//si lo soltó adentro de la cruz, ósea, cerca de la cruz
                     {
                         // rand picks one of two mixture sequences. The correct utensil for a given
                         // indicador differs between the two sequences.
