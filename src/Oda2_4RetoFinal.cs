@@ -614,12 +614,10 @@ public class Oda2_4RetoFinal : MonoBehaviour {
         for (int a = 0; a < arreglo.Length; a++)
         {
             temporal.Add(arreglo[a]);
-            // A field that contains the current year closes a record. Example:
-            // "0,10:00,10:15,m,a,8,<date with year>" becomes one seven-field group. Fields after
-            // the last such match stay in temporal and are not uploaded. A record dated in an
-            // earlier year does not close at its date field, so it merges with the record that
-            // follows.
-            if (arreglo[a].ToString().Contains(System.DateTime.Now.Year.ToString()))
+            // Every seven fields close a record. Example:
+            // "0,10:00,10:15,m,a,8,<date>" becomes one seven-field group. Fields after the last
+            // complete group stay in temporal and are not uploaded.
+            if (temporal.Count == cola.Length)
             {
                 arreglos.Add(temporal);
                 temporal = new ArrayList();
