@@ -534,7 +534,11 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                                 }
                             }
                         } else if (elem.name=="6") {
-                            // Piece 6: tests 1 to 4 (required), then 5, 7, 8 and 9 if present.
+                            // Piece 6: tests 0 to 4 (required), then 5, 7, 8 and 9 if present.
+                            if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position) < 0.5f) {
+                                elem.transform.position = reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position;
+                                reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position = posIni;
+                            }
                             if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position) < 0.5f) {
                                 elem.transform.position = reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position;
                                 reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position = posIni;
@@ -576,7 +580,11 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                                 }
                             }
                         } else if (elem.name=="7") {
-                            // Piece 7: tests 1 to 4 (required), then 5, 6, 8 and 9 if present.
+                            // Piece 7: tests 0 to 4 (required), then 5, 6, 8 and 9 if present.
+                            if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position) < 0.5f) {
+                                elem.transform.position = reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position;
+                                reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position = posIni;
+                            }
                             if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position) < 0.5f) {
                                 elem.transform.position = reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position;
                                 reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position = posIni;
@@ -618,7 +626,11 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                                 }
                             }
                         } else if (elem.name=="8") {
-                            // Piece 8: tests 1 to 4 (required), then 5, 6, 7 and 9 if present.
+                            // Piece 8: tests 0 to 4 (required), then 5, 6, 7 and 9 if present.
+                            if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position) < 0.5f) {
+                                elem.transform.position = reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position;
+                                reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position = posIni;
+                            }
                             if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position) < 0.5f) {
                                 elem.transform.position = reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position;
                                 reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position = posIni;
@@ -660,7 +672,11 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                                 }
                             }
                         } else if (elem.name=="9") {
-                            // Piece 9: tests 1 to 4 (required), then 5 to 8 if present.
+                            // Piece 9: tests 0 to 4 (required), then 5 to 8 if present.
+                            if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position) < 0.5f) {
+                                elem.transform.position = reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position;
+                                reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("0").position = posIni;
+                            }
                             if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position) < 0.5f) {
                                 elem.transform.position = reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position;
                                 reto1.transform.Find("pantalla4").Find("1").Find("papeles").Find(indexP.ToString()).Find("1").position = posIni;
@@ -950,8 +966,12 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                                 }
                             }
                         } else if (elem.name=="5") {
-                            // Piece 5 in variant "2": tests 1 to 4 (required), then 6 to 9 if
+                            // Piece 5 in variant "2": tests 0 to 4 (required), then 6 to 9 if
                             // present.
+                            if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position) < 0.5f) {
+                                elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position;
+                                reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position = posIni;
+                            }
                             if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position) < 0.5f) {
                                 elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position;
                                 reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position = posIni;
@@ -993,8 +1013,12 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                                 }
                             }
                         } else if (elem.name=="6") {
-                            // Piece 6 in variant "2": tests 1 to 4 (required), then 5, 7, 8 and 9
+                            // Piece 6 in variant "2": tests 0 to 4 (required), then 5, 7, 8 and 9
                             // if present.
+                            if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position) < 0.5f) {
+                                elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position;
+                                reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position = posIni;
+                            }
                             if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position) < 0.5f) {
                                 elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position;
                                 reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position = posIni;
@@ -1036,8 +1060,12 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                                 }
                             }
                         } else if (elem.name=="7") {
-                            // Piece 7 in variant "2": tests 1 to 4 (required), then 5, 6, 8 and 9
+                            // Piece 7 in variant "2": tests 0 to 4 (required), then 5, 6, 8 and 9
                             // if present.
+                            if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position) < 0.5f) {
+                                elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position;
+                                reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position = posIni;
+                            }
                             if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position) < 0.5f) {
                                 elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position;
                                 reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position = posIni;
@@ -1079,8 +1107,12 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                                 }
                             }
                         } else if (elem.name=="8") {
-                            // Piece 8 in variant "2": tests 1 to 4 (required), then 5, 6, 7 and 9
+                            // Piece 8 in variant "2": tests 0 to 4 (required), then 5, 6, 7 and 9
                             // if present.
+                            if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position) < 0.5f) {
+                                elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position;
+                                reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position = posIni;
+                            }
                             if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position) < 0.5f) {
                                 elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position;
                                 reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position = posIni;
@@ -1122,8 +1154,12 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                                 }
                             }
                         } else if (elem.name=="9") {
-                            // Piece 9 in variant "2": tests 1 to 4 (required), then 5 to 8 if
+                            // Piece 9 in variant "2": tests 0 to 4 (required), then 5 to 8 if
                             // present.
+                            if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position) < 0.5f) {
+                                elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position;
+                                reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("0").position = posIni;
+                            }
                             if (Vector3.Distance(elem.transform.position, reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position) < 0.5f) {
                                 elem.transform.position = reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position;
                                 reto1.transform.Find("pantalla4").Find("2").Find("papeles").Find(indexP.ToString()).Find("1").position = posIni;
