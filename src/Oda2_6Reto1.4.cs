@@ -433,7 +433,7 @@ public partial class Oda2_6Reto1 : MonoBehaviour
                 int3.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
 
                 int2.SetActive(true);
-                int3.SetActive(false);
+                int3.SetActive(false); int1.SetActive(false);
                 int2.name = indexP.ToString();
                 int3.name = indexP.ToString();
                 int2.transform.SetAsFirstSibling();
@@ -493,6 +493,7 @@ public partial class Oda2_6Reto1 : MonoBehaviour
 
                 int2.SetActive(true);
                 int3.SetActive(false);
+                int1.SetActive(false);
                 int2.name = indexP.ToString();
                 int3.name = indexP.ToString();
                 int2.transform.SetAsFirstSibling();
