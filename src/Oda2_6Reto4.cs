@@ -494,7 +494,7 @@ public class Oda2_6Reto4 : MonoBehaviour {
                 playSound("Sound_OpenPopUp", this.audios[1]);
                 this.platanos = 0;
             }
-            else if (!this.btnConsejo4.GetComponent<Button>().IsActive() && this.platanos == 4)
+            else if (this.platanos >= 4 && (!this.btnConsejo1.GetComponent<Button>().IsActive() || this.platanos < 6) && (!this.btnConsejo2.GetComponent<Button>().IsActive() || this.platanos < 12) && (!this.btnConsejo3.GetComponent<Button>().IsActive() || this.platanos < 8) && !this.btnConsejo4.GetComponent<Button>().IsActive())
             {
                 this.reto4.transform.Find("pantalla15").gameObject.SetActive(true);
                 this.reto4.transform.Find("pantalla13").gameObject.SetActive(false);
