@@ -218,7 +218,7 @@ public class Oda2_6RetoFinal : MonoBehaviour {
 		indexOda2_6 = PlayerPrefs.GetInt ("indexOda2_6");
 
 		// These seven fields must keep this order. iniCall reads them by position, and subirColas
-		// uses the date field at position 6 to find where each record ends.
+		// regroups the stored list into records of seven fields each.
 		cola [0] = indexOda2_6.ToString ();
 		cola [1] = GetComponent<Oda2_6Reto1> ().tiempoInicio;
 		cola [2] = tiempoFin;
@@ -415,11 +415,10 @@ public class Oda2_6RetoFinal : MonoBehaviour {
 
 		for (var i = 0; i < arreglo.Length; i++) {
 			temporal.Add (arreglo [i]);
-			// Records are stored as one flat comma list, so they are regrouped here. A field that
-			// contains the current year is taken as the last field (fecha) of a record, and it
-			// closes the group. This depends on fecha staying the last of the seven fields written
-			// in Inicio.
-			if (arreglo [i].ToString ().Contains (DateTime.Now.Year.ToString ())) {
+			// Records are stored as one flat comma list, so they are regrouped here. Every
+			// seventh field closes a group. This depends on each record having the seven fields
+			// written in Inicio.
+			if (temporal.Count == cola.Length) {
 				this.arreglos.Add (temporal);
 				temporal = new ArrayList();
 			}
