@@ -249,7 +249,7 @@ public class Oda2_7_Reto1 : MonoBehaviour {
 		}
 
 		if (reto1Obj.activeInHierarchy) {
-			if (Input.GetMouseButtonDown (0)) {
+			if (Input.GetMouseButtonDown (0) && !paused) {
 				Vector3 worldPoint = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 				RaycastHit2D hit = Physics2D.Raycast (worldPoint, Vector2.zero);
 
@@ -459,7 +459,7 @@ public class Oda2_7_Reto1 : MonoBehaviour {
 				Vector3 touch = Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position);
 				RaycastHit2D hit = Physics2D.Raycast (touch, Vector2.zero);
 
-				if (Input.GetTouch (0).phase == TouchPhase.Began) {
+				if (Input.GetTouch (0).phase == TouchPhase.Began && !paused) {
 					try {
 						if (rand == 0) {
 							if (parteReto == 1) {
@@ -925,8 +925,8 @@ public class Oda2_7_Reto1 : MonoBehaviour {
 		temp.SetActive (true);
 		temp.transform.localPosition = new Vector3(UnityEngine.Random.Range(-430, 515), 600, temp.transform.localPosition.z);
 		temp.gameObject.GetComponent<Rigidbody2D> ().AddForce (Vector2.down * force, ForceMode2D.Force);
-		// After index 47 the order wraps to the start, so the 48 items repeat.
-		if (ind == 47) {
+		// After the last index the order wraps to the start, so the items repeat.
+		if (ind >= version2.Count - 1) {
 			ind = -1;
 		}
 	}
