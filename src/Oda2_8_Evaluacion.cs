@@ -559,12 +559,11 @@ public class Oda2_8_Evaluacion : MonoBehaviour {
 		string[] arreglo = txtCola.Split (',');
 
 		trabajando = false;
-		// A record closes at the first field whose text contains the current year. This relies on
-		// the date being the seventh and last field, as written in Inicio. A record saved in an
-		// earlier year never closes, and its fields run on into the next record.
+		// A record closes once it holds as many fields as Inicio writes per attempt (cola.Length),
+		// the date being the seventh and last field.
 		for (int i = 0; i < arreglo.Length; i++) {
 			temporal.Add (arreglo [i]);
-			if (arreglo[i].ToString().Contains(System.DateTime.Now.Year.ToString())) {
+			if (temporal.Count == cola.Length) {
 				arreglos.Add (temporal);
 				temporal = new ArrayList ();
 			}
