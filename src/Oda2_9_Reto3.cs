@@ -356,7 +356,7 @@ public class Oda2_9_Reto3 : MonoBehaviour
 
             }
             // When time runs out, the retry popup opens and the timer stops. A figure still being
-            // dragged goes back under its container before the round advances.
+            // dragged goes back under its container before the figures are hidden without scoring.
             if (tiempo <= 0)
             {
                 playSound("TimeOver", audios[1]);
@@ -373,6 +373,7 @@ public class Oda2_9_Reto3 : MonoBehaviour
                         elem.transform.SetParent(pantalla2.transform.Find("version2").transform);
                     }
                 }
+                indice = 4;
                 avanzarFigura();
             }
 
