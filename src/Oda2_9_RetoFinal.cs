@@ -414,10 +414,9 @@ public class Oda2_9_RetoFinal : MonoBehaviour {
 
 		for(int i = 0; i < arreglo.Length; i++){
 			temporal.Add(arreglo[i]);
-			// A record ends at the first field containing the current year, which is expected to
-			// be the date stored last in each seven-field record. Fields after the last such match
-			// stay in temporal and are not grouped.
-			if((arreglo[i]).ToString().Contains(System.DateTime.Now.Year.ToString())){
+			// A record ends after its seventh field, the date stored last in each seven-field
+			// record. Fields after the last complete record stay in temporal and are not grouped.
+			if(temporal.Count == cola.Length){
 				arreglos.Add (temporal);
 				temporal = new ArrayList ();		
 			}
