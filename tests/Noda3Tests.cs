@@ -68,6 +68,20 @@ public class Noda3Tests
         Assert.True(Shown(w, "4"));
         Assert.Equal(4, Menu.marcador.Estrellas);
 
+        MatchDevices(w);
+        Assert.True(Shown(w, "5"));
+        Assert.Equal(8, Menu.marcador.Estrellas);
+
+        SortEnergy(w);
+        w.Wait(1.5f);
+        w.Press(S("5/Pops/PopCorrecto"));
+        Assert.True(Shown(w, "6"));
+        Assert.Equal(24, Saved);
+    }
+
+    /// <summary>Screen 4: both talks, then each device onto its own source.</summary>
+    static void MatchDevices(World w)
+    {
         w.Press(S("4/Mario/Globo"));
         w.Wait(3);
         w.Press(S("4/Sandra/Globo"));
@@ -76,12 +90,24 @@ public class Noda3Tests
         Drag(w, "4/Opciones/Sol/Panel", "4/Opciones/Sol");
         Drag(w, "4/Opciones/Viento/Molino", "4/Opciones/Viento");
         w.Press(S("4/Pops/Fin"));
-        Assert.True(Shown(w, "5"));
-        Assert.Equal(8, Menu.marcador.Estrellas);
+    }
 
+    /// <summary>Screen 5: every form of energy into its source's slots.</summary>
+    static void SortEnergy(World w)
+    {
         w.Press(S("5/Pops/Instruccion"));
         foreach (string o in new[] { "Calor", "Luz", "Reaccion" }) Drag(w, "5/Actividad/Opciones/" + o, "5/Actividad/Fuente1/1");
         Drag(w, "5/Actividad/Opciones/" + (Menu.ruta == 1 ? "Electricidad" : "Movimiento"), "5/Actividad/Fuente2/1");
+    }
+
+    [Fact]
+    public void Reto1SeguirAfterTheLastDropStillGoesOnOneScreen()
+    {
+        using var w = Open();
+        FindTheSources(w);
+        MatchDevices(w);
+        SortEnergy(w);
+        w.Press(S("5/Seguir"));
         w.Wait(1.5f);
         w.Press(S("5/Pops/PopCorrecto"));
         Assert.True(Shown(w, "6"));

@@ -242,6 +242,7 @@ public class Noda5Tests
         Assert.False(w.Find(S("20/Pops/Terminar")).activeSelf);
         w.Press(S("20/Pops/Siguiente"));
         Assert.True(Shown(w, "20/Pops/2"));
+        Assert.False(w.Find(S("20/Pops/Siguiente")).activeSelf);
         w.Press(S("20/Pops/Terminar"));
         Assert.True(Shown(w, "2"));
         Assert.Equal("Noda5(Clone)", Menu.name);

@@ -124,6 +124,7 @@ public class Oda2_1Tests
         Assert.True(w.Shown(eggs + "/#2") && w.Shown(eggs + "/#4"));
         w.Drag(eggs + "/#2/#0", eggs + "/#2/#11");
         w.Drag(eggs + "/#2/#1", eggs + "/#2/#11");
+        w.Drag(eggs + "/#2/#0", eggs + "/#2/#11");
         Assert.Equal("6", w.Text(eggs + "/#3/#1"));
         w.Wait(16);
         Assert.StartsWith("Recolectaste 2 huevos.", w.Text(eggs + "/#7/#2"));
@@ -319,6 +320,22 @@ public class Oda2_1Tests
         Assert.Equal("2", w.Text(eggs + "/#3/#1"));
         w.Wait(16);
         Assert.StartsWith("Recolectaste 0 huevos.", w.Text(eggs + "/#7/#2"));
+    }
+
+    [Theory, MemberData(nameof(Odas))]
+    public void WithNoStarsAndNoEggsTheRescuesOpenOnTheirWayOn(string p, string key)
+    {
+        using var w = new World();
+        Enter(w, p, "Reto4", key, 0);
+        string eggs = p + "/Reto4/#0/#0", rescue = p + "/Reto4/#0/#1";
+        w.Wait(0.3f);
+        Talk(w, eggs + "/#1/#2", 5); Talk(w, eggs + "/#1/#1", 7);
+        w.Press(eggs + "/#6/#3");
+        w.Wait(16);
+        w.Press(eggs + "/#7/#3");
+        Assert.True(w.Shown(rescue + "/#4"));
+        w.Press(rescue + "/#4/#3");
+        Assert.True(w.Shown(p + "/Reto4/#0/#2"));
     }
 
     [Fact]

@@ -167,24 +167,61 @@ public class Oda2_2Tests
     {
         using var world = new World();
         Cover(world);
+        Suit(world);
+        world.Drag(C + "Reto1/pantalla2/casco1", C + "Reto1/pantalla2/uniBase");
+        Assert.Equal(new Vector3(-300, -200, 0), world.Find(C + "Reto1/pantalla2/casco1").transform.localPosition);
+        ToThePlanets(world);
+
+        world.Drag(C + "Reto1/pantalla3/planetas/marte", C + "Reto1/pantalla3/planetas/orbMarte");
+        Assert.StartsWith("Mario y Luis quieren llegar al Sol", world.Text("Reto1/pantalla3/popRetros/Text"));
+        Assert.Equal(-300, world.Find(C + "Reto1/pantalla3/planetas/marte").transform.localPosition.y);
+        Assert.Equal("2", world.Text("Reto1/pantalla3/estrellas/#0"));
+    }
+
+    /// <summary>From the cover through Reto 1's opening talk to the suit.</summary>
+    static void Suit(World world)
+    {
         world.Tap("portada/Reto1", 2);
         world.Tap("Reto1/pantalla1/globo", 5.1f);
         world.Tap("Reto1/pantalla1/globo2", 6.1f);
         world.Tap("Reto1/pantalla1/globo", 6.1f);
         world.Tap("Reto1/pantalla2/popUp/btnAceptar");
-        world.Drag(C + "Reto1/pantalla2/casco1", C + "Reto1/pantalla2/uniBase");
-        Assert.Equal(new Vector3(-300, -200, 0), world.Find(C + "Reto1/pantalla2/casco1").transform.localPosition);
+    }
+
+    /// <summary>Dresses the suit and talks on to the planets.</summary>
+    static void ToThePlanets(World world)
+    {
         world.Drag(C + "Reto1/pantalla2/casco1", C + "Reto1/pantalla2/cascoBase");
         world.Drag(C + "Reto1/pantalla2/uni1", C + "Reto1/pantalla2/uniBase");
         world.Wait(3.1f);
         world.Tap("Reto1/pantalla3/globo", 6.1f);
         world.Tap("Reto1/pantalla3/globo2", 6.1f);
         world.Tap("Reto1/pantalla3/popUp/btnAceptar");
+    }
 
+    [Fact]
+    public void Reto1HelpPlacesTheRoutesLastPlanetForGoodAndTheShipSetsOff()
+    {
+        using var world = new World();
+        Cover(world);
+        Suit(world);
+        ToThePlanets(world);
+        foreach (string planet in new[] { "Mercurio", "Venus" }) Place(world, planet);
+        world.Wait(1.5f);
+        world.Tap("Reto1/pantalla3/popDef/btnAceptar");
+        bool neptune = world.Text("Reto1/pantalla3/popParte3/Text").Contains("Neptuno");
+        world.Tap("Reto1/pantalla3/popParte3/btnAceptar");
+        foreach (string planet in new[] { "Jupiter", "Saturno", "Urano", "Neptuno" }.Take(neptune ? 4 : 3)) Place(world, planet);
+        string stars = world.Text("Reto1/pantalla3/estrellas/#0");
+
+        world.Tap("Reto1/pantalla3/btnAyuda");
+        Assert.Equal(world.Find(C + "Reto1/pantalla3/planetas/orbMarte").transform.localPosition, world.Find(C + "Reto1/pantalla3/planetas/marte").transform.localPosition);
+        Assert.Equal(neptune ? "animNep" : "animUra", world.Find(C + "Reto1/pantalla3/nave").GetComponent<Animator>().state);
         world.Drag(C + "Reto1/pantalla3/planetas/marte", C + "Reto1/pantalla3/planetas/orbMarte");
-        Assert.StartsWith("Mario y Luis quieren llegar al Sol", world.Text("Reto1/pantalla3/popRetros/Text"));
-        Assert.Equal(-300, world.Find(C + "Reto1/pantalla3/planetas/marte").transform.localPosition.y);
-        Assert.Equal("2", world.Text("Reto1/pantalla3/estrellas/#0"));
+        Assert.False(world.Shown("Reto1/pantalla3/popRetros"));
+        Assert.Equal(stars, world.Text("Reto1/pantalla3/estrellas/#0"));
+        world.Wait(2.1f);
+        Assert.True(world.Shown("Reto1/pantalla3/popFinal"));
     }
 
     [Fact]

@@ -160,6 +160,19 @@ public class Oda2_6Tests
         Assert.StartsWith("1. ", Question(world).Find("Text").GetComponent<Text>().text);
     }
 
+    [Fact]
+    public void Reto4MovesOnToTheCardsWhenTheBananasLeftBuyNoTipThatIsLeft()
+    {
+        using var world = new World();
+        Menu(world);
+        PlayerPrefs.SetInt("oda2_oda6_platanos", 9);
+        world.Tap("Retos/reto4/#0");
+        world.Tap("Reto4/pantalla13/pop/aceptar");
+        world.Tap("Reto4/pantalla13/consejo4");
+        world.Tap("Reto4/pantalla13/consejo/aceptar");
+        Assert.True(world.Shown("Reto4/pantalla15"));
+    }
+
     /// <summary>The evaluation's question on show.</summary>
     static Transform Question(World world)
     {

@@ -97,6 +97,9 @@ public class Oda2_7Tests
         Assert.True(world.Press(R1 + "/popNutrimentos/#2"));
         Catch(world, Groups[group], 3);
         world.Wait(91);
+        Transform late = world.Find(R1 + "/version1").transform.Cast<Transform>().First(f => f.gameObject.activeSelf && Groups[group].Contains(f.name));
+        world.Click(R1 + "/version1/" + late.name);
+        Assert.True(late.gameObject.activeSelf);
 
         Assert.Equal("¡Ups! Tuviste menos de 7 aciertos.", world.Text(R1 + "/popTerminar/Text"));
         Assert.False(world.Find(R1 + "/popTerminar/btnAceptar").activeSelf);

@@ -180,6 +180,21 @@ public class Oda2_9Tests
         Assert.Equal("14", world.Text("Reto3/pantalla2/fichas/#0"));
     }
 
+    [Fact]
+    public void Reto3TimeRunningOutInTheLastRoundGivesNoTokensButARetry()
+    {
+        using var world = new World();
+        Open(world, "Reto3", 10);
+        world.Tap("Reto3/pantalla1/letrero");
+        world.Tap("Reto3/pantalla1/pop/btnAceptar");
+        Sort(world, Version(world, "Reto3/pantalla2"), true, true);
+        world.Wait(91);
+
+        Assert.True(world.Shown("Reto3/pantalla2/popReint"));
+        Assert.False(world.Shown("Reto3/pantalla2/popFichas"));
+        Assert.Equal("10", world.Text("Reto3/pantalla2/fichas/#0"));
+    }
+
     /// <summary>Opens Reto 4 and its round; true when the figures to tap are those under 500 cm²
     /// (each tapped twice), false when over.</summary>
     static bool StartFigures(World world, int fichas)
@@ -277,6 +292,23 @@ public class Oda2_9Tests
         Assert.Equal(DateTime.Today.ToString("dd-MM-yyyy"), attempt["fecha"]);
         Assert.Equal("", PlayerPrefs.GetString("colasOda9"));
         Assert.True(world.Find("Oda2_9(Clone)/Canvas/portada").activeInHierarchy);
+    }
+
+    [Fact]
+    public void RetoFinalAlsoSendsAGradeQueuedLastYear()
+    {
+        using var world = new World();
+        Open(world, "RetoFinal");
+        string lastYear = DateTime.Today.AddYears(-1).ToString("dd-MM-yyyy");
+        PlayerPrefs.SetString("colasOda9", "7,10:00,10:20," + PlayerPrefs.GetInt("IdUsuario") + ",14,6," + lastYear);
+        world.Wait(0.5f);
+        for (int i = 0; i < 5; i++) world.Tap("RetoFinal/btnSiguiente");
+        world.Tap("RetoFinal/btnTerminar");
+        world.Until(() => world.Server.Attempts.Count >= 2);
+        world.Frames(3);
+
+        Assert.Equal(new[] { "0", lastYear }, world.Server.Attempts.Select(a => a["idCola"] == "7" ? a["fecha"] : a["idCola"]));
+        Assert.Equal("", PlayerPrefs.GetString("colasOda9"));
     }
 
     [Fact]
