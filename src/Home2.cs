@@ -122,26 +122,26 @@ public class Home2 : MonoBehaviour {
                 // The loading overlay from iniLogout is removed before any alert appears, on every
                 // path.
                 Destroy(carga);
-                GameObject oso = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
+                GameObject alerta = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
                 if (SceneManager.GetActiveScene().name == "Estaciones")
-                { oso.transform.localScale = GetComponent<Descarga>().vista.transform.localScale; }
-                oso.GetComponent<Alerta>().message.text = (string)au["error"];
+                { alerta.transform.localScale = GetComponent<Descarga>().vista.transform.localScale; }
+                alerta.GetComponent<Alerta>().message.text = (string)au["error"];
             }
             else
             {
 
                 Destroy(carga);
-                GameObject osa = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
-                osa.GetComponent<Alerta>().message.text = (string)au["mensaje"];
+                GameObject alerta = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
+                alerta.GetComponent<Alerta>().message.text = (string)au["mensaje"];
                 // IdUsuario is deleted only after a successful reply. The alert then sends the
                 // user to the Login scene.
                 PlayerPrefs.DeleteKey("IdUsuario");
-                osa.GetComponent<Alerta>().changeScene = true;
+                alerta.GetComponent<Alerta>().changeScene = true;
                 if (SceneManager.GetActiveScene().name == "Estaciones")
                 {
-                    osa.transform.localScale = GetComponent<Descarga>().vista.transform.localScale;
+                    alerta.transform.localScale = GetComponent<Descarga>().vista.transform.localScale;
                 }
-                osa.GetComponent<Alerta>().sceneToGo = "Login";
+                alerta.GetComponent<Alerta>().sceneToGo = "Login";
             }
         }
         else

@@ -31,8 +31,8 @@ public class HomeGeneral : MonoBehaviour {
 			au = JSON.Parse(www.text);
 			if (au["error"] != null)
 			{
-				GameObject oso = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
-				oso.GetComponent<Alerta>().message.text = (string)au["error"];
+				GameObject alerta = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
+				alerta.GetComponent<Alerta>().message.text = (string)au["error"];
 			}
 			else
 			{
@@ -79,26 +79,26 @@ public class HomeGeneral : MonoBehaviour {
 		yield return www;
 
 		Destroy(carga);
-		GameObject alert = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
+		GameObject alerta = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
 		if (www.error == null)
 		{
 			au = JSON.Parse(www.text);
 			if (au["error"] != null)
 			{
-				alert.GetComponent<Alerta>().message.text = (string)au["error"];
+				alerta.GetComponent<Alerta>().message.text = (string)au["error"];
 			}
 			else
 			{
 				// The purchase is linked: the alert goes back Home.
-				alert.GetComponent<Alerta>().message.text = (string)au["mensaje"];
-				alert.GetComponent<Alerta>().changeScene = true;
-				alert.GetComponent<Alerta>().sceneToGo = "Home";
+				alerta.GetComponent<Alerta>().message.text = (string)au["mensaje"];
+				alerta.GetComponent<Alerta>().changeScene = true;
+				alerta.GetComponent<Alerta>().sceneToGo = "Home";
 			}
 		}
 		else
 		{
 			Debug.Log("WWW Error: " + www.error);
-			alert.GetComponent<Alerta>().message.text = www.error;
+			alerta.GetComponent<Alerta>().message.text = www.error;
 		}
 	}
 }

@@ -37,8 +37,8 @@ public class Licencias : MonoBehaviour {
 			au = JSON.Parse(www.text);
 			if (au["error"] != null)
 			{
-				GameObject oso = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
-				oso.GetComponent<Alerta>().message.text = (string)au["error"];
+				GameObject alerta = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
+				alerta.GetComponent<Alerta>().message.text = (string)au["error"];
 			}
 			else
 			{

@@ -59,8 +59,8 @@ public class Purchaser : MonoBehaviour {
 	public void upComprar(tk2dUIItem bot){
 		LicenciasIAP sel = licencias.Find(l => l.selected);
 		if (sel == null) {
-			GameObject oso = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
-			oso.GetComponent<Alerta>().message.text = "Elige una licencia.";
+			GameObject alerta = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
+			alerta.GetComponent<Alerta>().message.text = "Elige una licencia.";
 			return;
 		}
 		StartCoroutine (iniCompra (sel));
@@ -85,8 +85,8 @@ public class Purchaser : MonoBehaviour {
 			au = JSON.Parse(www.text);
 			if (au["error"] != null)
 			{
-				GameObject oso = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
-				oso.GetComponent<Alerta>().message.text = (string)au["error"];
+				GameObject alerta = (GameObject)Instantiate(Resources.Load("Prefabs/Alerta"));
+				alerta.GetComponent<Alerta>().message.text = (string)au["error"];
 			}
 			else
 			{
