@@ -351,13 +351,13 @@ public class Oda1_1RetoFinal : MonoBehaviour{
 
 		// Records are appended with plain commas and no separator of their own, so no field may
 		// contain a comma.
-		string text2 = string.Join(",", cola );
+		string linea = string.Join(",", cola );
 		// An empty queue gets no leading comma.
 		if (PlayerPrefs.GetString("colasOda1_1").Length > 0) {
-			PlayerPrefs.SetString("colasOda1_1", PlayerPrefs.GetString("colasOda1_1") + "," + text2);
+			PlayerPrefs.SetString("colasOda1_1", PlayerPrefs.GetString("colasOda1_1") + "," + linea);
 		}
 		else {
-			PlayerPrefs.SetString("colasOda1_1", text2);
+			PlayerPrefs.SetString("colasOda1_1", linea);
 		}
 
 		StartCoroutine (subirColas ());
@@ -420,17 +420,17 @@ public class Oda1_1RetoFinal : MonoBehaviour{
 		for (int i = 0; i < arreglos.Count; i++)
 		{
 			temporal = (ArrayList)arreglos[i];
-			string[] String1 = new string[temporal.Count];
+			string[] nuevaCola = new string[temporal.Count];
 			for (int j = 0; j < temporal.Count; j++)
 			{
-				String1[j] = temporal[j].ToString();
+				nuevaCola[j] = temporal[j].ToString();
 			}
 
 			if (finalText != string.Empty)
 			{
 				finalText += ",";
 			}
-			finalText += string.Join(",", String1);
+			finalText += string.Join(",", nuevaCola);
 		}
 		PlayerPrefs.SetString("colasOda1_1", finalText);
 

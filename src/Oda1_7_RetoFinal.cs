@@ -440,16 +440,16 @@ public class Oda1_7_RetoFinal : MonoBehaviour
 
         // Fields are joined with commas, so no field may contain a comma or the record splits
         // wrongly when read back.
-        var awnse = string.Join(",", cola);
+        var linea = string.Join(",", cola);
 
         // Appending keeps earlier records that have not been acknowledged by the server.
         if ((PlayerPrefs.GetString("colasOda1_7")).Length > 0)
         {
-            PlayerPrefs.SetString("colasOda1_7", PlayerPrefs.GetString("colasOda1_7") + "," + awnse);
+            PlayerPrefs.SetString("colasOda1_7", PlayerPrefs.GetString("colasOda1_7") + "," + linea);
         }
         else
         {
-            PlayerPrefs.SetString("colasOda1_7", awnse);
+            PlayerPrefs.SetString("colasOda1_7", linea);
         }
         print("Terminar");
         StartCoroutine(subirColas());

@@ -463,16 +463,16 @@ public class Oda2_4RetoFinal : MonoBehaviour {
 
         // Records are joined with commas into one flat string, so no field may contain a comma.
         // subirColas later splits the string into records using the year in the date field.
-        string re1 = string.Join(",", cola);
+        string linea = string.Join(",", cola);
         // Appends to any queue left from earlier sessions, so results that were never uploaded are
         // kept.
         if (PlayerPrefs.GetString("colasOda2_4").Length > 0)
         {
-            PlayerPrefs.SetString("colasOda2_4", PlayerPrefs.GetString("colasOda2_4") + "," + re1);
+            PlayerPrefs.SetString("colasOda2_4", PlayerPrefs.GetString("colasOda2_4") + "," + linea);
         }
         else
         {
-            PlayerPrefs.SetString("colasOda2_4", re1);
+            PlayerPrefs.SetString("colasOda2_4", linea);
         }
         print("Terminar");
         StartCoroutine(subirColas());
@@ -498,14 +498,14 @@ public class Oda2_4RetoFinal : MonoBehaviour {
         cola[4] = GetComponent<Oda2_4Reto1>().idOda;
         cola[5] = calificacion;
         cola[6] = GetComponent<Oda2_4Reto1>().fecha;
-        string re1 = string.Join(",", cola);
+        string linea = string.Join(",", cola);
         if (PlayerPrefs.GetString("colasOda2_4").Length > 0)
         {
-            PlayerPrefs.SetString("colasOda2_4", PlayerPrefs.GetString("colasOda2_4") + "," + re1);
+            PlayerPrefs.SetString("colasOda2_4", PlayerPrefs.GetString("colasOda2_4") + "," + linea);
         }
         else
         {
-            PlayerPrefs.SetString("colasOda2_4", re1);
+            PlayerPrefs.SetString("colasOda2_4", linea);
         }
         print("Terminar");
         StartCoroutine(subirColas());
@@ -639,17 +639,17 @@ public class Oda2_4RetoFinal : MonoBehaviour {
         for (int a = 0; a < arreglos.Count; a++)
         {
             temporal = (ArrayList)arreglos[a];
-            string[] cool = new string[temporal.Count];
+            string[] nuevaCola = new string[temporal.Count];
             for (int i = 0; i < temporal.Count; i++)
             {
-                cool[i] = temporal[i].ToString();
+                nuevaCola[i] = temporal[i].ToString();
             }
 
             if (txtFinal != string.Empty)
             {
                 txtFinal += ",";
             }
-            txtFinal += string.Join(",", cool);
+            txtFinal += string.Join(",", nuevaCola);
         }
         PlayerPrefs.SetString("colasOda2_4", txtFinal);
         // Returning to the start shows the saved clone and destroys this object. The project path

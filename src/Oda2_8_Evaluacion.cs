@@ -327,13 +327,13 @@ public class Oda2_8_Evaluacion : MonoBehaviour {
 		cola[5] = calificacion;
 		cola[6] = GetComponent<Oda2_8_Reto1> ().fecha;
 
-		string yep = string.Join(",", cola);
+		string linea = string.Join(",", cola);
 		// Records are appended with a comma. An empty stored string means nothing is pending, so
 		// no leading comma is added.
 		if (PlayerPrefs.GetString ("colasOda8").Length > 0) {
-			PlayerPrefs.SetString ("colasOda8", PlayerPrefs.GetString ("colasOda8") + "," + yep);
+			PlayerPrefs.SetString ("colasOda8", PlayerPrefs.GetString ("colasOda8") + "," + linea);
 		} else {
-			PlayerPrefs.SetString ("colasOda8",yep);
+			PlayerPrefs.SetString ("colasOda8",linea);
 		}
 
 		print ("Terminar");
