@@ -158,7 +158,8 @@ public class Oda1_1Reto3 : MonoBehaviour {
 			//selecciona 5 frases al azar, de todo el conjunto
 			for (int i = 0; i < 5; i++) {
 				int aleatorio = Random.Range(0, frases.Count);
-				// The last pick is redrawn until unhealthy when none has been chosen yet, so the round is never won at once.
+				// The last pick is redrawn until unhealthy when none has been chosen yet, so the round
+				// is never won at once.
 				while (i == 4 && !frases[aleatorio].GetBasura() && !frasesSeleccionadas.Exists(f => f.GetBasura()) && frases.Exists(f => f.GetBasura())) {
 					aleatorio = Random.Range(0, frases.Count);
 				}

@@ -1,6 +1,6 @@
 // Stand-in for SimpleJSON's JSONNode (not the library itself), with the members the scripts
-// call: Parse, the string and int indexers, Count, AsInt, Value, the string conversion, ToString and
-// comparison with null. A string value's ToString() keeps its JSON quotes; the string
+// call: Parse, the string and int indexers, Count, AsInt, Value, the string conversion, ToString
+// and comparison with null. A string value's ToString() keeps its JSON quotes; the string
 // conversion gives the raw value; a missing key gives a node equal to null.
 using System;
 using System.Collections.Generic;
