@@ -222,8 +222,6 @@ public class Oda2_9Tests
         bool menor = StartFigures(world, 16);
         for (int step = 0; step < 60 && !world.Shown("Reto4/pantalla3"); step++)
         {
-            foreach (Transform figure in Falling(world))
-                for (int tap = 0; tap < (menor ? 2 : 1); tap++) TapFigure(world, figure);
             if (world.Shown("Reto4/pantalla2/pop"))
             {
                 world.Tap("Reto4/pantalla2/pop/si");
@@ -232,6 +230,8 @@ public class Oda2_9Tests
                 world.Tap("Reto4/pantalla2/popTiempo/pop/btnAceptar");
                 Assert.Equal("0", world.Text("Reto4/pantalla2/fichas/#0"));
             }
+            foreach (Transform figure in Falling(world))
+                for (int tap = 0; tap < (menor ? 2 : 1); tap++) TapFigure(world, figure);
             world.Wait(5);
         }
         Assert.True(world.Shown("Reto4/pantalla3/encontradas"));
